@@ -1,0 +1,13 @@
+/// <summary>
+/// The overloads differ only in arity, so a callback can take at most three arguments.
+/// </summary>
+public delegate void Callback();
+public delegate void Callback<T>(T arg1);
+public delegate void Callback<T, U>(T arg1, U arg2);
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);
+
+public enum MessengerMode
+{
+    DONT_REQUIRE_LISTENER,
+    REQUIRE_LISTENER,
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Picks a random poster texture and scales the frame to keep the image's aspect.
+/// </summary>
+public class Poster : MonoBehaviour {
+
+	[SerializeField] private GameObject planeObject;
+	[SerializeField] private string[] posterTextures; 
+	// Use this for initialization
+	void Start () 
+	{
+		// Needs at least one texture name and the texture loaded from Resources.
+		int rand = Gardadex_Utils.GetRand(posterTextures.Length);
+		
+		Texture2D myText = Resources.Load("Textures/Posters/" + posterTextures[rand]) as Texture2D;
+		planeObject.renderer.material.mainTexture = myText;
+		
+		//conserve aspect ratio
+		float imageAspect = (float)myText.height/myText.width;
+		float frameAspect = gameObject.transform.localScale.y/gameObject.transform.localScale.x;
+		
+		Vector3 myNewScale = gameObject.transform.localScale;
+		//3 thick vs 2 tall
+		if (imageAspect < frameAspect)
+		{
+			float widthRatio = gameObject.transform.localScale.x/myText.width;
+			myNewScale.y = myText.height * widthRatio;
+			gameObject.transform.localScale = myNewScale;
+		}
+		else
+		{
+			//4 tall vs 3 thick
+			float heightRatio = gameObject.transform.localScale.y/myText.height;
+			myNewScale.x = myText.width * heightRatio;
+			gameObject.transform.localScale = myNewScale;
+		}
+	}
+}
