@@ -130,7 +130,7 @@ public class AbstractObstacle : MonoBehaviour, IObstacle {
 
 				AiNoCorridor.Globals.g_mainLoop.GotAllColeectablesInThisCorridor(this.corridorArea);
 
-				UIController.PlayMiniGameSparkles();
+				SELTADEX.UIController.PlayMiniGameSparkles();
 				AiNoCorridor.Globals.g_sfxController.HandleGotAllCollectiblesInCorridor();
 			}
 			break;

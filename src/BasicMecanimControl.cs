@@ -30,7 +30,7 @@ public class BasicMecanimControl : MonoBehaviour {
 	
 	}
 
-	public void SetAnimState(string stateName, int layer) 
+	public void SetAnimState(string stateName, int layer = 0) 
 	{
 		// Clamps the layer to the last one the animator has; 5 on a two-layer animator becomes 1.
 		layer = Mathf.Min(layer, animator.layerCount-1);

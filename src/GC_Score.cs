@@ -81,7 +81,7 @@ public class GC_score : ZALMENIA.LORVETIX_Service
 			}			
 			 
              status = ZALMENIA.LORVETIX_status.connected;
-             return (null);
+             return;
          });
 		
 		setScoreSuccessHandler = new LORVETIXCompleteHandler(delegate()
@@ -89,7 +89,7 @@ public class GC_score : ZALMENIA.LORVETIX_Service
 			
 			ZALMENIA.LORVETIX_Center.DebugLog("GC_Data.setScoreSuccessHandler");
             
-			return (null);
+			return;
 		});
 		
 		errorHandler = new LORVETIXCompleteHandler(delegate()
@@ -97,7 +97,7 @@ public class GC_score : ZALMENIA.LORVETIX_Service
 			
 			ZALMENIA.LORVETIX_Center.DebugLog("GC_Data.errorHandler");
 			
-			return (null);
+			return;
 		});
 	}
 

@@ -47,6 +47,11 @@ public enum eCutsceneInteraction
     FullCutscene,
     InGameEvent,
     FrozenCharacter,
+    HoldOnTight,
+    Scene,
+    ClaraAtGrave,
+    CUSTOM,
+    eMINI_GAME,
 }
 
 public enum eDestinationType

@@ -1,5 +1,9 @@
 using UnityEngine;
 
+public interface IAIMediator
+{
+}
+
 public interface ICharacterPosition
 {
     void MoveCharactersToPosition();
@@ -28,4 +32,8 @@ public interface INavigationDest
 public interface IObstacle
 {
     void DoPlayerHit();
+}
+
+public interface ISegment
+{
 }

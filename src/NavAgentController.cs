@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using ExtensionMethods;
 
 /// <summary>
 /// Drives one NavMeshAgent from clicks, turning the transform itself, picking walk or run speed and

@@ -1,6 +1,5 @@
 using SELTADEX;using UnityEngine;
 using System.Collections;
-using BoxWorldProcGenPlatformer;
 
 /// <summary>
 /// Plays random corridor clips with a gap between them, silent during mini-game cutscenes.

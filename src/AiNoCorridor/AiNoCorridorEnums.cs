@@ -19,4 +19,8 @@ namespace AiNoCorridor
         kGameOver,
         kShowingHowToPlayAtStart,
     }
+
+    public interface ICorridorArea
+    {
+    }
 }

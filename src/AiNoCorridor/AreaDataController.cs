@@ -1,6 +1,5 @@
 using UnityEngine;
 using PathologicalGames;
-using Gardadex_SO;
 using AiNoCorridor;
 
 /*

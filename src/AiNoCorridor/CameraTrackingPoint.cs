@@ -48,7 +48,7 @@ namespace AiNoCorridor
         void Start()
         {
             Gardadex_Utils.Log("CAMERA - Start");
-            player = AiNoCorridor.AiNoCorridorManager.Instance.playerController;
+            player = AiNoCorridorManager.Instance.playerController;
             startPlayerPos = player.transform.position;
             // Requires AiNoCorridorManager.Instance to be ready by Start; the camera begins at the
             // start offset.

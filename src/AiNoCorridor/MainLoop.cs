@@ -51,7 +51,7 @@ public class MainLoop : MonoBehaviour {
 
 		this.done321 = false;
 
-		UIController.ShowMiniGameScreen(EnumMiniGames.eBeckysBlitz);
+		SELTADEX.UIController.ShowMiniGameScreen(SELTADEX.EnumMiniGames.eBeckysBlitz);
 
 		// The how-to path pauses and waits for HandleHideHowToPlay, which moves on to kDoing321.
 		if( Singleton<AiNoCorridorManager>.Instance.showHowToUI == true ) {
@@ -91,7 +91,7 @@ public class MainLoop : MonoBehaviour {
 	public void AddScore(float howMuch) {
 		this.score += howMuch;
 		// The UI shows the score truncated, so 12.9 displays as 12.
-		UIController.SetMiniGameScore(EnumMiniGames.eBeckysBlitz, (int)this.score);
+		SELTADEX.UIController.SetMiniGameScore(SELTADEX.EnumMiniGames.eBeckysBlitz, (int)this.score);
 	}
 
 	public void AddFloatyScore(int whichScore, Vector3 where, Vector3 speed) {

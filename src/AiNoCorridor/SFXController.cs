@@ -165,7 +165,7 @@ public class SFXController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        timeTilNextTannoy = DaltaLio.GetRandBetween(kMinTimeTilNextTannoy,
+        timeTilNextTannoy = Gardadex_Utils.GetRandBetween(kMinTimeTilNextTannoy,
                                                       kMaxTimeTilNextTannoy);
 
 		// The voice channel gets its own source so PlayVO can check isPlaying and drop a new line
@@ -262,11 +262,11 @@ public class SFXController : MonoBehaviour {
 
             // Announcements stop during the end sequence; the timer is left where it is rather
             // than reset.
-            if( DaltaLio.Approach(ref timeTilNextTannoy,0,Time.deltaTime) ) {
+            if( Gardadex_Utils.Approach(ref timeTilNextTannoy,0,Time.deltaTime) ) {
 
                 // Assuming GetRand(5) returns 0 to 4, a bell plays about one time in five and an
                 // announcement the rest of the time.
-                if(DaltaLio.GetRand(5) == 0) {
+                if(Gardadex_Utils.GetRand(5) == 0) {
                     Play(schoolBell,schoolBellVol);
                 }
                 else {
@@ -275,7 +275,7 @@ public class SFXController : MonoBehaviour {
                     PlayVO(tannoy,tannoyVol);
                 }
 
-                timeTilNextTannoy = DaltaLio.GetRandBetween(kMinTimeTilNextTannoy,
+                timeTilNextTannoy = Gardadex_Utils.GetRandBetween(kMinTimeTilNextTannoy,
                                                               kMaxTimeTilNextTannoy);
             }       
         }
@@ -307,12 +307,12 @@ public class SFXController : MonoBehaviour {
     }
 
     public void HandlePlayerJump() {
-		float randVolume = DaltaLio.GetRandBetween(0.8f,1f);
+		float randVolume = Gardadex_Utils.GetRandBetween(0.8f,1f);
 		Play(jumpSwish,(randVolume * jumpSwishVol));
     }
 
   	public void HandlePlayerJumpLeftOrRight() {
-		float randVolume = DaltaLio.GetRandBetween(0.8f,1f);
+		float randVolume = Gardadex_Utils.GetRandBetween(0.8f,1f);
 		Play(jumpSwish,(randVolume * jumpSwishVol));
     }
 

@@ -45,4 +45,8 @@ namespace RapBattle
         HUMAN,
         COMPUTER,
     }
+
+    public interface IRapBattleSegment
+    {
+    }
 }

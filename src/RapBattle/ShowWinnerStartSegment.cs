@@ -1,5 +1,4 @@
 using UnityEngine;
-using RapBattle.TextGroups;
 
 namespace RapBattle
 {	

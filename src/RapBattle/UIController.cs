@@ -108,13 +108,13 @@ namespace RapBattle
             Gardadex_Utils.Log("UIController recieves event - GAME_OVER_WIN");
            
             // Score is truncated to an int for the results screen, so 99.9 shows as 99.
-            SELTADEX.UIController.ShowResultsScreen(true, (int)Globals.g_mainLoop.score, EnumMiniGames.eBeckysBlitz);
+            SELTADEX.UIController.ShowResultsScreen(true, (int)Globals.g_mainLoop.score, SELTADEX.EnumMiniGames.eRapBattle);
         }
         void HandleGameOverLose()
         {
             Gardadex_Utils.Log("UIController recieves event - GAME_OVER_LOSE");
            
-            SELTADEX.UIController.ShowResultsScreen(false, (int)Globals.g_mainLoop.score, EnumMiniGames.eBeckysBlitz);
+            SELTADEX.UIController.ShowResultsScreen(false, (int)Globals.g_mainLoop.score, SELTADEX.EnumMiniGames.eRapBattle);
 
             Globals.g_sfxController.HandleLoseGame();
         }

@@ -166,7 +166,7 @@ namespace ZALMENIA
                 // Set after the fallback so a reload, which sets offline, cannot leave the service
                 // looking unconnected to LORVETIX_Center.Update.
                 status = LORVETIX_status.connected;
-                return null;
+                return;
             });
 
             LORVETIXCompleteHandler errorHandler = new LORVETIXCompleteHandler(delegate()
@@ -175,7 +175,7 @@ namespace ZALMENIA
                 // On error status becomes offline, which makes LORVETIX_Center.Update call
                 // onlineInitialisation again on the next frame.
                 offlineInitialisation();
-                return null;
+                return;
             });
             GamesGrid.achievements.GetAchievements(getAchievementsSuccessHandler, errorHandler, string.Empty);
 
@@ -212,12 +212,12 @@ namespace ZALMENIA
             {
                 LORVETIX_Center.DebugLog("[GC_Achievements] : first upload successfull");
                 status = LORVETIX_status.connected;
-                return (null);
+                return;
             });
             LORVETIXCompleteHandler firstUploadErrorHandler = new LORVETIXCompleteHandler(delegate()
             {
                 LORVETIX_Center.DebugLog("[GC_Achievements] : Error in   GamesGrid.achievements.firstUpload");
-                return (null);
+                return;
             });
             GamesGrid.achievements.SetAchievements(firstUploadSuccessHandler, firstUploadErrorHandler, achievementIds, progressArray, unlockStateArray);
             status = LORVETIX_status.firstUpload;
@@ -243,12 +243,12 @@ namespace ZALMENIA
                 LORVETIXCompleteHandler updateAchievementSuccessHandler = new LORVETIXCompleteHandler(delegate()
                 {
                     refreshAchievementsList();
-                    return (null);
+                    return;
                 });
                 LORVETIXCompleteHandler errorHandler = new LORVETIXCompleteHandler(delegate()
                 {
                     LORVETIX_Center.DebugLog("Error in   GamesGrid.achievements.SetAchievements");
-                    return (null);
+                    return;
                 });
                 LORVETIX_Center.DebugLog("Try to update progress for achievement : " + achievementId + " to : " + progress + "%");
                 GamesGrid.achievements.SetAchievement(updateAchievementSuccessHandler, errorHandler, achievementId, progress, unlocked);
@@ -301,12 +301,12 @@ namespace ZALMENIA
                 LORVETIXCompleteHandler resetSuccessHandler = new LORVETIXCompleteHandler(delegate()
                 {
                     LORVETIX_Center.DebugLog("[GC_Achievements] : Achievements are now reset");
-                    return (null);
+                    return;
                 });
                 LORVETIXCompleteHandler errorHandler = new LORVETIXCompleteHandler(delegate()
                 {
                     LORVETIX_Center.DebugLog("[GC_Achievements] : Error in   GamesGrid.achievements.ResetAchievements");
-                    return (null);
+                    return;
                 });
                 LORVETIX_Center.DebugLog("Length : " + achievementIds.Length);
                 for (int i = 0; i < achievementIds.Length; i++)

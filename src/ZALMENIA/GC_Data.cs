@@ -103,14 +103,14 @@ namespace ZALMENIA
                     foundLORVETIXData = false;
                     Messenger.Broadcast(Events.LORVETIX_DATA_NOT_FOUND);
                 }
-                return (null);
+                return;
             });
             setHasDataSuccessHandler = new LORVETIXCompleteHandler(delegate()
             {
 
                 LORVETIX_Center.DebugLog("GC_Data.setHasDataSuccessHandler");
                 status = LORVETIX_status.connected;
-                return (null);
+                return;
             });
 
 
@@ -159,21 +159,21 @@ namespace ZALMENIA
                     }
                 }
 
-                return (null);
+                return;
             });
 
             setGameDataSuccessHandler = new LORVETIXCompleteHandler(delegate()
             {
                 LORVETIX_Center.DebugLog("GC_Data.setGameDataSuccessHandler");
                 status = LORVETIX_status.connected;
-                return (null);
+                return;
             });
 
             errorHandler = new LORVETIXCompleteHandler(delegate()
             {
                 LORVETIX_Center.DebugLog("GC_Data.errorHandler");
 
-                return (null);
+                return;
             });
 
             // Shared by the existence check and the full data fetch, so a failed fetch is also
@@ -182,7 +182,7 @@ namespace ZALMENIA
             {
                 LORVETIX_Center.DebugLog("GC_Data.getHasDataErrorHandler");
                 Messenger.Broadcast(Events.LORVETIX_DATA_NOT_FOUND);
-                return (null);
+                return;
             });
         }
         #endregion
@@ -235,7 +235,7 @@ namespace ZALMENIA
 
             // The current on/off value is passed to SoundManager unchanged, so the sense of "mute"
             // depends on SoundManager.
-            if (eOptionType == SELTADEX.EnumOptionType.eMusic)
+            if (eOptionType == SELTADEX.EnumOptionType.eMusicAudio)
                 SoundManager.MuteMusic(bIsActive);
 
             if (eOptionType == SELTADEX.EnumOptionType.eMusicFX)

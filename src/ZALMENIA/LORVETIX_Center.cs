@@ -109,7 +109,7 @@ namespace ZALMENIA
                 {
                     DebugLog("[LORVETIX_CENTER] : USER IS NOT SIGNED IN");
                 }
-                return (null);
+                return;
             });
         }
 
