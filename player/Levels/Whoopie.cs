@@ -1,0 +1,7 @@
+// The levels of ... (being written).
+using UnityEngine;
+
+public static partial class Levels
+{
+	static void Whoopie() {}
+}
