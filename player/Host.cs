@@ -54,6 +54,18 @@ public static class Host
 		}
 	}
 
+	// A field or property of a script by name, public or not: the state that a job shows only as drawing or sound.
+	static object Member(object o, string name)
+	{
+		const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
+		for (Type t = o.GetType(); t != null; t = t.BaseType)
+		{
+			if (t.GetField(name, all) != null) return t.GetField(name, all).GetValue(o);
+			if (t.GetProperty(name, all) != null) return t.GetProperty(name, all).GetValue(o);
+		}
+		return "(no member " + name + ")";
+	}
+
 	// Splits a command line into words; "quoted words" stay whole.
 	static List<string> Words(string line)
 	{
@@ -79,10 +91,12 @@ public static class Host
 			case "release": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true), false); Engine.Frame(); break;
 			case "click":
 				g = Object(arg);
+				// click Path Label: the button under Path whose text is Label.
+				if (g != null && w.Count > 2 && (g = g.GetComponentsInChildren<tk2dUIItem>(true).Select(i => i.gameObject).FirstOrDefault(b => b.GetComponentsInChildren<tk2dTextMesh>(true).Any(t => t.text == w[2]))) == null) Engine.Print("host: no button " + w[2] + " under " + arg);
 				if (g != null)
 				{
 					tk2dUIItem item = g.GetComponent<tk2dUIItem>();
-					if (item == null) Engine.Print("host: " + arg + " is not a button"); else item.SimulateClick();
+					if (item == null) Engine.Print("host: " + arg + " is not a button"); else try { item.SimulateClick(); } catch (Exception e) { Debug.LogException(e); }
 					Engine.Frame();
 				}
 				break;
@@ -110,7 +124,14 @@ public static class Host
 				Engine.Frame();
 				break;
 			case "gesture": FingerGestures.SimulateCustomGesture(arg); Engine.Frame(); break;
-			case "gui": GUI.click = arg; Engine.Frame(); break;
+			case "gui": GUI.click = arg; GUI.clickIndex = w.Count > 2 ? int.Parse(w[2]) : 0; Engine.Frame(); break;
+			case "shown": Engine.Print("gui: " + string.Join(" | ", GUI.shown)); break;
+			case "down":
+			case "up":
+				g = Object(arg);
+				if (g != null && g.GetComponent<tk2dUIItem>() != null) try { if (w[0] == "down") g.GetComponent<tk2dUIItem>().SimulateDown(); else g.GetComponent<tk2dUIItem>().SimulateUp(); } catch (Exception e) { Debug.LogException(e); }
+				Engine.Frame();
+				break;
 			case "enter": Contact("OnTriggerEnter", w[1], w[2]); Engine.Frame(); break;
 			case "exit": Contact("OnTriggerExit", w[1], w[2]); Engine.Frame(); break;
 			case "hit": Contact("OnCollisionEnter", w[1], w[2]); Engine.Frame(); break;
@@ -134,6 +155,47 @@ public static class Host
 			case "where":
 				g = Object(arg);
 				if (g != null) Engine.Print(arg + " at " + g.transform.position);
+				break;
+			case "pose":
+				g = Object(arg);
+				if (g != null) Engine.Print(arg + " turned " + g.transform.localEulerAngles + " scale " + g.transform.localScale + (g.GetComponent<Rigidbody>() != null ? " velocity " + g.GetComponent<Rigidbody>().velocity : ""));
+				break;
+			case "signin": LORVETIX.GamesGrid.SignIn(w[1], w.Count > 2 ? w[2] : w[1]); Engine.Frame(); break;
+			case "signout": LORVETIX.GamesGrid.SignOut(); Engine.Frame(); break;
+			case "service":
+				if (w.Count > 3) LORVETIX.GamesGrid.SetServiceData(w[1], w[2], w[3].Split(',').Select(kv => kv.Split('=')).ToDictionary(kv => kv[0], kv => kv.Length > 1 ? kv[1] : ""));
+				else if (LORVETIX.GamesGrid.ServiceData.ContainsKey(arg))
+					foreach (KeyValuePair<string, Dictionary<string, object>> r in LORVETIX.GamesGrid.ServiceData[arg].OrderBy(x => x.Key))
+						Engine.Print("service " + arg + " " + r.Key + ": " + string.Join(",", r.Value.OrderBy(x => x.Key).Select(x => x.Key + "=" + x.Value)));
+				break;
+			case "achievements":
+				Engine.Print("service " + arg + " achievements: " + string.Join(",", LORVETIX.GamesGrid.AchievementsOf(arg).Select(a => a.unlockableId + "=" + a.progress + (a.unlocked ? " unlocked" : ""))));
+				break;
+			case "reply":
+				string[] rw = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+				WebPage.Reply(rw[1], rw[2], rw.Length > 3 ? rw[3] : null);
+				Engine.Frame();
+				break;
+			case "jscall":
+				g = Object(arg);
+				string call = w[2];
+				if (g != null) g.GetComponent<LORVETIX.JSInterface>().MakeJSCall(call, w.Count > 3 ? w[3].Split(',').Select(kv => kv.Split('=')).ToDictionary(kv => kv[0], kv => (object)(kv.Length > 1 ? kv[1] : "")) : null, d => Engine.Print("jscall " + call + " answered: " + MiniJSON.Json.Serialize(d)));
+				Engine.Frame();
+				break;
+			case "anim":
+				g = Object(arg);
+				Animator an = g == null ? null : g.GetComponent<Animator>();
+				if (an != null) Engine.Print("anim " + arg + ": " + string.Join(" ", an.parameters.Where(x => true.Equals(x.Value)).Select(x => x.Key)));
+				break;
+			case "sprite":
+				g = Object(arg);
+				tk2dBaseSprite sp = g == null ? null : g.GetComponent<tk2dBaseSprite>();
+				if (sp != null) Engine.Print("sprite " + arg + ": " + sp.spriteName + (sp is tk2dClippedSprite ? " clip " + ((tk2dClippedSprite)sp).ClipRect.height + (((tk2dClippedSprite)sp).ClipRect.x != 0 ? " x " + ((tk2dClippedSprite)sp).ClipRect.x.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : "") : ""));
+				break;
+			case "get":
+				g = Object(arg);
+				Component gc = g == null ? null : g.GetComponents(typeof(Component)).FirstOrDefault(c => c.GetType().Name == w[2].Split('.')[0]);
+				if (gc != null) Engine.Print(arg + " " + w[2] + " = " + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Member(gc, w[2].Split('.')[1])));
 				break;
 			default: Engine.Print("host: unknown command " + w[0]); break;
 		}

@@ -45,7 +45,7 @@ public class CorridorSegmentDoors : AbstractSegment {
 
 		// Tweens the doors over one second to rotationAmount degrees about the Y axis.
 		Holoville.HOTween.HOTween.To(doorLeft.transform, 1.0f, new Holoville.HOTween.TweenParms().Prop( "localRotation", doorLeft.transform.localRotation.eulerAngles + new Vector3(0, -rotationAmount, 0)));
-		Holoville.HOTween.HOTween.To(doorRight.transform, 1.0f, new Holoville.HOTween.TweenParms().Prop( "localRotation", doorLeft.transform.localRotation.eulerAngles + new Vector3(0, -rotationAmount, 0)));
+		Holoville.HOTween.HOTween.To(doorRight.transform, 1.0f, new Holoville.HOTween.TweenParms().Prop( "localRotation", doorRight.transform.localRotation.eulerAngles + new Vector3(0, -rotationAmount, 0)));
 	}
 
 	/// <summary>

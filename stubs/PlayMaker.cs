@@ -9,7 +9,7 @@ namespace HutongGames.PlayMaker
 	public class FsmState
 	{
 		public string Name;
-		public Action OnEnter;
+		public Action OnEnter, OnUpdate;
 		public readonly Dictionary<string, string> Transitions = new Dictionary<string, string>();
 	}
 }
@@ -24,9 +24,10 @@ public class PlayMakerFSM : MonoBehaviour
 	public string ActiveStateName { get; private set; }
 	bool started;
 
-	public FsmState AddState(string name, Action onEnter = null)
+	// onUpdate: the state's every-frame actions.
+	public FsmState AddState(string name, Action onEnter = null, Action onUpdate = null)
 	{
-		FsmState s = new FsmState { Name = name, OnEnter = onEnter };
+		FsmState s = new FsmState { Name = name, OnEnter = onEnter, OnUpdate = onUpdate };
 		States[name] = s;
 		if (StartState == null) StartState = name;
 		return s;
@@ -38,6 +39,12 @@ public class PlayMakerFSM : MonoBehaviour
 
 	void Start() { Begin(); }
 
+	void Update()
+	{
+		FsmState s;
+		if (ActiveStateName != null && States.TryGetValue(ActiveStateName, out s) && s.OnUpdate != null) s.OnUpdate();
+	}
+
 	void Begin()
 	{
 		if (started) return;
@@ -45,9 +52,10 @@ public class PlayMakerFSM : MonoBehaviour
 		if (StartState != null) Enter(StartState, "START");
 	}
 
-	// An event that the active state has no transition for is dropped, as PlayMaker does.
+	// An event that the active state has no transition for is dropped, as PlayMaker does; so is any event sent to a destroyed FSM.
 	public void SendEvent(string eventName)
 	{
+		if (this == null) return;
 		Begin();
 		FsmState cur;
 		string to;

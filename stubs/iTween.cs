@@ -26,6 +26,7 @@ public class iTween : MonoBehaviour
 	public static void CameraFadeTo(float amount, float time)
 	{
 		if (fade == null) return;
+		Engine.Print("fade to " + amount + " over " + time + " s");
 		iTween t = fade.GetComponent<iTween>();
 		t.from = fadeAmount; t.to = amount; t.duration = time; t.elapsed = 0;
 	}

@@ -361,6 +361,7 @@ namespace AiNoCorridor
 				// With the shield, time score doubles, e.g. multiplier 10 gives 1 point per second
 				// instead of 0.5.
 				Globals.g_mainLoop.AddScore(Time.deltaTime * (kTimeScoreMultiplier * scoreMult) * 0.1f);
+				score = Globals.g_mainLoop.score;
 
 				if ((int)score != lastScoreShown)
 				{

@@ -58,10 +58,9 @@ namespace AiNoCorridor
 			else
 			{
 				currentDifficulty = CorridorDifficulty.Medium;
-				// Skipping the tutorial sets the counter to tutorialCount; the first increment
-				// then lands one past it, so the first fixed corridor after the tutorial is passed
-				// over.
-				iterativeCorridor = tutorialCount;
+				// One before the first fixed corridor after the tutorial, as GetRandomAreaData
+				// increments before use.
+				iterativeCorridor = tutorialCount - 1;
 			}
         }
         

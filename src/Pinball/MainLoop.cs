@@ -86,12 +86,13 @@ SELTADEX.UIController.ShowMiniGameScreen(SELTADEX.EnumMiniGames.ePinballWhizzer)
 
 if (Singleton<PinballManager>.Instance.showHowToUI) {
 Messenger.Broadcast(Events.SHOW_HOW_TO_SCREEN, MessengerMode.DONT_REQUIRE_LISTENER);
+// Only the how-to path begins paused, until its screen is closed.
+Messenger.Broadcast(Events.GAME_PAUSE);
 } else {
 Messenger.Broadcast (Events.MINI_GAME_START_COUNTDOWN, MessengerMode.DONT_REQUIRE_LISTENER);
+Time.timeScale = 1f;
 }
 
-// A new game begins paused until the countdown or the how-to screen moves it on.
-Messenger.Broadcast(Events.GAME_PAUSE);
 SELTADEX.UIController.SetMiniGameValueBar(1f);
 SELTADEX.UIController.SetMiniGameScore(SELTADEX.EnumMiniGames.ePinballWhizzer, (int)score);
 }

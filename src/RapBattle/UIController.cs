@@ -127,7 +127,7 @@ namespace RapBattle
         {
 
             Gardadex_Utils.Log("UIController recieves event - UI_MINI_GAME_PLAY_AGAIN");
-            Application.LoadLevel("AiNoCorridor");
+            Application.LoadLevel("RapBattle");
         }
 
 
@@ -150,7 +150,7 @@ namespace RapBattle
             Gardadex_Utils.Log("UIController recieves event - HIDE_HOW_TO_SCREEN");
             // The manager flag is cleared before the main loop decides whether this starts the
             // game or resumes it.
-            Singleton<AiNoCorridorManager>.Instance.showHowToUI = false;
+            Singleton<RapBattleManager>.Instance.showHowToUI = false;
 
             Globals.g_mainLoop.HandleHideHowToPlay();
 

@@ -46,7 +46,7 @@ namespace SELTADEX
 			hoTparms.Prop ("localPosition", new Vector3 (0, -300, -60));
 			hoTparms.OnComplete(HideObject);
 
-			Holoville.HOTween.HOTween.To (tButton, 0.5f, "localPosition", new Vector3 (0, -300, -60));
+			Holoville.HOTween.HOTween.To (tButton, 0.5f, hoTparms);
 		}
 
 		void HideObject()

@@ -61,7 +61,7 @@ namespace SELTADEX
                 // least 1 here.
                 if (iPrankObjectives != 0)
                 {
-                    fBeckyBlitz = 6.0f / iPrankObjectives;
+                    fBeckyBlitz = iPrankObjectives / 6.0f;
                 }
                 else
                 {
@@ -75,7 +75,7 @@ namespace SELTADEX
                 // 0.
                 if (iPrankObjectives != 0)
                 {
-                    fPinballWhizzer = 6.0f / iPrankObjectives;
+                    fPinballWhizzer = iPrankObjectives / 6.0f;
                 }
                 else
                 {
@@ -122,7 +122,7 @@ namespace SELTADEX
                 // the last section.
                 if (iTimePieceObjectives != 0)
                 {
-                    fRap = 6.0f / iTimePieceObjectives;
+                    fRap = iTimePieceObjectives / 6.0f;
                 }
                 else
                 {

@@ -117,6 +117,8 @@ public class MainLoop : MonoBehaviour {
 		SELTADEX.UIController.SetMiniGameValueBar(inflatometer);
 		
 		Gardadex_Utils.Log("MainLoop - SHOW HOW TO");
+		Messenger.Broadcast(Events.SHOW_HOW_TO_SCREEN, MessengerMode.DONT_REQUIRE_LISTENER);
+		Messenger.Broadcast(Events.GAME_PAUSE);
 		
 		// The game opens on the how-to screen; the countdown only starts when it is hidden.
 		SetState(GameState.kShowingHowToPlayAtStart);

@@ -65,7 +65,6 @@ namespace ZALMENIA
         {
             getGameDataFromLORVETIX();
             // Set after the request, so a callback that ran synchronously would be overwritten.
-            // Note the get-data success handler never sets connected itself.
             status = LORVETIX_status.connecting;
         }
 
@@ -93,9 +92,6 @@ namespace ZALMENIA
                     LORVETIX_Center.DebugLog("foundLORVETIXData = true");
                     foundLORVETIXData = true;
                     Messenger.Broadcast(Events.LORVETIX_DATA_FOUND);
-                    // Marked connected here, so during async connect Update skips re-requesting
-                    // data once this reply has arrived.
-                    status = LORVETIX_status.connected;
                 }
                 else
                 {
@@ -131,7 +127,7 @@ namespace ZALMENIA
                     }
                 }
 
-                foreach (EnumMiniGames eMinigame in System.Enum.GetValues(typeof(EnumMiniGames)))
+                foreach (SELTADEX.EnumMiniGames eMinigame in System.Enum.GetValues(typeof(SELTADEX.EnumMiniGames)))
                 {
                     if (data.ContainsKey("unlocked" + eMinigame.ToString()))
                     {
@@ -159,6 +155,7 @@ namespace ZALMENIA
                     }
                 }
 
+                status = LORVETIX_status.connected;
                 return;
             });
 
@@ -233,13 +230,11 @@ namespace ZALMENIA
                 LORVETIX_Center.data.saveGameDataToLORVETIX();
 
 
-            // The current on/off value is passed to SoundManager unchanged, so the sense of "mute"
-            // depends on SoundManager.
             if (eOptionType == SELTADEX.EnumOptionType.eMusicAudio)
-                SoundManager.MuteMusic(bIsActive);
+                SoundManager.MuteMusic(!bIsActive);
 
             if (eOptionType == SELTADEX.EnumOptionType.eMusicFX)
-                SoundManager.MuteSFX(bIsActive);
+                SoundManager.MuteSFX(!bIsActive);
         }
 
         public static void SetSettingsOption(SELTADEX.EnumOptionType eOptionType, bool bIsActive)
@@ -247,12 +242,12 @@ namespace ZALMENIA
             SetSettingsOption(eOptionType, bIsActive, true);
         }
 
-        public static bool HasUnlockedMinigame(EnumMiniGames eMinigame)
+        public static bool HasUnlockedMinigame(SELTADEX.EnumMiniGames eMinigame)
         {
             return (PlayerPrefs.GetInt("unlocked" + eMinigame, 0) == 1);
         }
 
-        public static void SetUnlockStateMinigame(EnumMiniGames eMinigame, bool bIsUnlocked, bool saveToLORVETIX)
+        public static void SetUnlockStateMinigame(SELTADEX.EnumMiniGames eMinigame, bool bIsUnlocked, bool saveToLORVETIX)
         {
             PlayerPrefs.SetInt("unlocked" + eMinigame, bIsUnlocked ? 1 : 0);
 
@@ -261,12 +256,12 @@ namespace ZALMENIA
 
         }
 
-        public static void SetUnlockStateMinigame(EnumMiniGames eMinigame, bool bIsUnlocked)
+        public static void SetUnlockStateMinigame(SELTADEX.EnumMiniGames eMinigame, bool bIsUnlocked)
         {
             SetUnlockStateMinigame(eMinigame, bIsUnlocked, true);
         }
 
-        public static int GetMiniGameScore(EnumMiniGames eMinigame)
+        public static int GetMiniGameScore(SELTADEX.EnumMiniGames eMinigame)
         {
             return (PlayerPrefs.GetInt("score_" + eMinigame, 0));
         }
@@ -275,7 +270,7 @@ namespace ZALMENIA
         /// Saved only on the device. It is never uploaded, and saveGameDataToLORVETIX does not include
         /// it.
         /// </summary>
-        public static void SetMiniGameScore(EnumMiniGames eMinigame, int iScore)
+        public static void SetMiniGameScore(SELTADEX.EnumMiniGames eMinigame, int iScore)
         {
             PlayerPrefs.SetInt("score_" + eMinigame, iScore);
         }
@@ -345,7 +340,7 @@ namespace ZALMENIA
             {
                 data.Add("option_" + kind.ToString(), GC_Data.GetSettingsOption(kind).ToString());
             }
-            foreach (EnumMiniGames eMinigame in System.Enum.GetValues(typeof(EnumMiniGames)))
+            foreach (SELTADEX.EnumMiniGames eMinigame in System.Enum.GetValues(typeof(SELTADEX.EnumMiniGames)))
             {
                 data.Add("unlocked" + eMinigame.ToString(), GC_Data.HasUnlockedMinigame(eMinigame).ToString());
             }

@@ -41,6 +41,7 @@ namespace ZALMENIA
             if (GC_USE_LORVETIX)
             {
                 Messenger.AddListener(Events.UI_SIGN_IN, onSignInButtonPressed);
+                Messenger.AddListener(Events.UI_REGISTER, onSignInButtonPressed);
                 Messenger.AddListener(Events.LORVETIX_DATA_FOUND, onLORVETIXDataFound);
                 Messenger.AddListener(Events.LORVETIX_DATA_NOT_FOUND, onLORVETIXDataNotFound);
             }
@@ -267,6 +268,7 @@ namespace ZALMENIA
             if (GC_USE_LORVETIX)
             {
                 Messenger.RemoveListener(Events.UI_SIGN_IN, onSignInButtonPressed);
+                Messenger.RemoveListener(Events.UI_REGISTER, onSignInButtonPressed);
                 Messenger.RemoveListener(Events.LORVETIX_DATA_FOUND, onLORVETIXDataFound);
                 Messenger.RemoveListener(Events.LORVETIX_DATA_NOT_FOUND, onLORVETIXDataNotFound);
             }

@@ -259,10 +259,11 @@ namespace UnityEngine
 		public static RaycastHit[] RaycastAll(Ray ray, float max = Mathf.Infinity, int mask = DefaultRaycastLayers)
 		{
 			List<RaycastHit> hits = new List<RaycastHit>();
+			// As in the engine, a collider that holds the ray's origin is not met.
 			foreach (Collider c in Object.FindObjectsOfType<Collider>())
 			{
 				RaycastHit h;
-				if (((1 << c.gameObject.layer) & mask) != 0 && Hit(c, ray, max, out h)) hits.Add(h);
+				if (((1 << c.gameObject.layer) & mask) != 0 && !c.bounds.Contains(ray.origin) && Hit(c, ray, max, out h)) hits.Add(h);
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
 		}

@@ -135,9 +135,16 @@ namespace UnityEngine
 			Behaviour b = c as Behaviour;
 			if (b != null && b.enabledFlag && !c.destroyed && c.gameObject.activeInHierarchy) Call(c, "OnEnable");
 		}
+		// The object itself and the descendants that are active under it: the ones whose active state in the hierarchy changed.
+		static IEnumerable<GameObject> Lit(GameObject g)
+		{
+			yield return g;
+			foreach (Transform c in g.transform.children.ToList())
+				if (c.gameObject.activeSelf) foreach (GameObject d in Lit(c.gameObject)) yield return d;
+		}
 		internal static void ActiveChanged(GameObject g, bool active)
 		{
-			foreach (GameObject t in Tree(g, true).Where(x => x.activeSelf).ToList())
+			foreach (GameObject t in Lit(g).ToList())
 				foreach (Component c in t.components.ToList())
 				{
 					if (active)

@@ -312,6 +312,8 @@ namespace UnityEngine
 		public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
 		public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;
 
+		public AnimationCurve() {}
+
 		public AnimationCurve(params Keyframe[] keys)
 		{
 			this.keys = keys;

@@ -205,14 +205,17 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static string click;
+		public static int clickIndex;
 		static string clicked;
+		static int clickedIndex, seen;
 		public static readonly List<string> shown = new List<string>();
-		internal static void BeginFrame() { clicked = click; click = null; shown.Clear(); }
+		internal static void BeginFrame() { clicked = click; click = null; clickedIndex = clickIndex; clickIndex = 0; seen = 0; shown.Clear(); }
 		internal static void EndFrame() { clicked = null; }
+		// With a click index n (from 1), only the n-th button of that label in the frame is pressed.
 		internal static bool Press(string label)
 		{
 			shown.Add(label);
-			return clicked != null && label != null && label.Trim() == clicked;
+			return clicked != null && label != null && label.Trim() == clicked && (++seen == clickedIndex || clickedIndex == 0);
 		}
 		public static bool Button(Rect r, string label) { return Press(label); }
 		public static void Label(Rect r, string label) { shown.Add(label); }
