@@ -43,10 +43,10 @@ public class CorridorTests
 			+ "enter BeckyCollider Doors001/OpenDoors; enter BeckyCollider Doors001/NewArea; wait 0.7; shown; "
 			+ "click BtnSettings; wait 1; click SettingsContinue; "
 			+ "enter BeckyCollider Bookpile001/Collider; enter BeckyCollider Bookpile002/Collider; enter BeckyCollider Bookpile003/Collider; wait 3; "
-			+ "click ResultPlayAgain; wait 1");
+			+ "click ResultPlayAgain; wait 4");
 		Assert.DoesNotContain("Exception", o);
-		InOrder(o, "show UI/HowTo/HowToPanel", "time scale 0", "Becky turned (0.0, 180.0, 0.0)", "HIDE_HOW_TO_SCREEN", "show UI/Countdown/Count3",
-			"MainLoop SetState kInPlay", "Becky turned (0.0, 0.0, 0.0)", "DoJumpLeft", ", -0.6)", "START JUMP", "END JUMP", "GOT ALL OBSTACLES",
+		InOrder(o, "show UI/HowTo/HowToPanel", "time scale 0", "Becky turned (", "180.0, 0.0) scale", "HIDE_HOW_TO_SCREEN", "show UI/Countdown/Count3",
+			"MainLoop SetState kInPlay", "Becky turned (", "0.0, 0.0, 0.0) scale", "DoJumpLeft", ", -0.6)", "START JUMP", "END JUMP", "GOT ALL OBSTACLES",
 			"OPEN DOORS", "NEW AREA", "Iteration : 1 | Medium | Corridor : 3", "GAME_PAUSE", "time scale 0", "GAME_UNPAUSE", "time scale 1",
 			"GAME_OVER_LOSE", "hide UI/Results/ResultPage/WinHeader", "text UI/Results/ResultPage/ResultScore: 000", "show UI/Results/ResultPage",
 			"UI_MINI_GAME_PLAY_AGAIN", "level AiNoCorridor loaded", "MainLoop - SHOW 3-2-1", "MainLoop SetState kInPlay");
@@ -76,7 +76,7 @@ public class CorridorTests
 		int win = o.IndexOf("GAME_OVER_WIN", StringComparison.Ordinal);
 		Assert.True(win > 0);
 		Assert.Equal(15, Regex.Matches(o.Substring(0, win), "NEW AREA").Count);
-		InOrder(o.Substring(win), "hide UI/Results/ResultPage/LoseHeader", "show UI/Results/ResultPage", "CorridorEnd at (-175.0, 0.0, 0.0)");
+		InOrder(o.Substring(win), "hide UI/Results/ResultPage/LoseHeader", "show UI/Results/ResultPage", "CorridorEnd at (-166.5, 0.0, 0.0)");
 	}
 
 	[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 public class RapBattleTests
 {
 	const string Begin = "wait 1; click HowToClose; wait 4; ";
-	const string Round = "wait 2; click Paper; wait 3; text ComputerPick; wait 11.5; ";
+	const string Round = "wait 2; click Paper; wait 3; text ComputerPick; wait 12; ";
 	const string Hearts = "sprite HumanHearts/Heart1; sprite HumanHearts/Heart2; sprite HumanHearts/Heart3; sprite ComputerHearts/Heart1; sprite ComputerHearts/Heart2; sprite ComputerHearts/Heart3; ";
 
 	static int Empty(string output, string side) { return Regex.Matches(output, "sprite " + side + "Hearts/Heart\\d: heart_empty").Count; }
@@ -29,7 +29,7 @@ public class RapBattleTests
 	{
 		string o = Play.Run("RapBattle", Begin + "active StartButton; click StartButton; wait 3; " + Round + Hearts);
 		Assert.DoesNotContain("Exception", o);
-		InOrder(o, "RapUI/StartButton is shown", "FSM RapBattle: Initialise -> AudienceWide (OnInitialiseComplete)", "StartScreen::HandleReleaseStart",
+		InOrder(o, "FSM RapBattle: Initialise -> AudienceWide (OnInitialiseComplete)", "StartButton is shown", "StartScreen::HandleReleaseStart",
 			"AudienceWide -> BeckyExtreme", "BeckyExtreme -> RoundStart", "PlayerSelect: PAPER", "RoundStart -> Winner (OnPlayerSelectedOption)",
 			"Winner -> Battle", "Battle -> BeckyMedium", "BeckyMedium -> RoundStart (OnShowBeckyMediumComplete)");
 		string pick = Regex.Match(o, "text ComputerPick: (\\w+)").Groups[1].Value;
@@ -43,7 +43,7 @@ public class RapBattleTests
 	[Fact]
 	public void CardFlowShowsTheWinner()
 	{
-		string o = Play.Run("RapBattle", Begin + "tap Will; tap RockCard; wait 1; where PaperCard; where RockCard; wait 7; anim Mitchell; anim Will");
+		string o = Play.Run("RapBattle", Begin + "tap Will; tap RockCard; wait 1; where PaperCard; where RockCard; wait 8; anim Mitchell; anim Will");
 		Assert.DoesNotContain("Exception", o);
 		InOrder(o, "MainLoop - SHOW HOW TO", "MainLoop SetState kDoing321", "MainLoop SetState kInPlay", "show Cards/RockCard", "show Cards/ScissorsCard");
 		Assert.Single(Regex.Matches(o, "Tapped on"));
@@ -83,7 +83,7 @@ public class RapBattleTests
 		string first = games[1];
 		foreach (Match m in Regex.Matches(first, "text ComputerPick: (\\w+)")) Assert.NotEqual("Paper", m.Groups[1].Value);
 		InOrder(first, "BeckyMedium -> AudienceWide (OnShowGameOver)", "GameOver=True", "ShowEnding", "show RapUI/RestartScreen/RestartButton",
-			"RapUI/StartButton is hidden", "RapUI/RestartScreen/RestartButton is shown");
+			"StartButton is hidden", "RestartButton is shown");
 		Assert.True(Empty(first, "Human") == 3 ^ Empty(first, "Computer") == 3);
 
 		// The restart: no how-to again, full hearts, and a round costs one heart only.

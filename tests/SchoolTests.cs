@@ -117,6 +117,29 @@ public class SchoolTests
 		Assert.Contains("PART1/Item is hidden", o);
 	}
 
+	// Needs MinigameCheatWin (W) in each mini-game level.
+	[Fact]
+	public void J18_J23_ACheatWinReturnsToTheStageAfterEachMiniGame()
+	{
+		const string win = "frames 3; click HowToClose; wait 1; key W; wait 1; frames 2; ";
+		string o = Play.Run("Pinball", (win + "active ROPE/Item; active PART1/Item; where Mitchell; prefs").Replace("; ", "\n") + "\n", Saved("collectableTulip"));
+		Assert.Contains("level Interstitial loaded", o);
+		Assert.Contains("MoveCharactersToPosition::PostPinball", o);
+		Assert.Contains("Switch Camera to:CamPostPinball", o);
+		Assert.Contains("Mitchell at (-3.0, 0.0, -5.5)", o);
+		Assert.Contains("ROPE/Item is shown\nPART1/Item is hidden", o);
+		Assert.Contains("pref minigamePinball = 1", o);
+		o = Play.Run("AiNoCorridor", (win + "active PART1/Item; level RapBattle; " + win + "wait 4.5; " + win + "prefs").Replace("; ", "\n") + "\n",
+			Saved("collectableTulip", "collectableRope", "collectableMirror", "collectableWhoopie", "collectableInquisitor", "collectableQueen"));
+		Assert.Contains("Switch Camera to:CamPostAiNoCorridor", o);
+		Assert.Contains("PART1/Item is shown", o);
+		Assert.Contains("Switch Camera to:CamPostRapBattle", o);
+		Assert.Contains("Switch Camera to:CamPreWhoopie", o);
+		Assert.Contains("level Whoopie loaded", o);
+		Assert.Contains("Switch Camera to:CamPostWhoopie", o);
+		Assert.Contains("pref minigameSurfNTurf = 1", o);
+	}
+
 	[Fact]
 	public void J21_EnteringAndLeavingARoomSwitchesItsLights()
 	{

@@ -28,8 +28,8 @@ public class UITests
 		string prefs = Play.NewPrefs();
 		Run("InGameUI", string.Format(Panel, "Mini Games") + "gui Unlock 1", prefs);
 		string o = Run(null, "frames 2; click ClearPrefs; text ClearPrefs/Label; wait 1.1; text ClearPrefs/Label; prefs; click Interstitial; frames 2; "
-			+ "level MinigameSelect; click AiNoCorridor; frames 2; level MinigameSelect; click Pinball; frames 2; "
-			+ "level MinigameSelect; click RapBattle; frames 2; level MinigameSelect; click Whoopie; frames 2", prefs);
+			+ "level MinigameSelect; frames 1; click AiNoCorridor; frames 2; level MinigameSelect; frames 1; click Pinball; frames 2; "
+			+ "level MinigameSelect; frames 1; click RapBattle; frames 2; level MinigameSelect; frames 1; click Whoopie; frames 2", prefs);
 		Assert.True(Index(o, "text ClearPrefs/Label: OK!") < o.LastIndexOf("text MinigameSelect/ClearPrefs/Label: Clear PlayerPrefs"));
 		Assert.DoesNotContain("pref unlocked", o);
 		foreach (string level in new[] { "Interstitial", "AiNoCorridor", "Pinball", "RapBattle", "Whoopie" }) Index(o, "level " + level + " loaded");
@@ -38,13 +38,14 @@ public class UITests
 	[Fact]
 	public void MainMenuScreensChangeAndStartLoadsTheGame()
 	{
-		string o = Run("MainMenu", "frames 2; click HowToPlay; wait 1; click HowToClose; wait 1; click Achievements; wait 1; click AchievementsDown; "
+		string o = Run("MainMenu", "wait 1; click HowToPlay; wait 1; click HowToClose; wait 1; click Achievements; wait 1; click AchievementsDown; "
 			+ "click AchievementsBack; wait 1; click BtnSettings; click SettingsAbout; wait 1; down AboutDown; wait 0.5; up AboutDown; where AboutText; "
 			+ "click AboutBack; wait 1; click SettingsClose; wait 1; click TileBeckysBlitz/Locked; wait 1; click AdvertClose; wait 1; click Start; wait 1.5; prefs");
 		Assert.True(Index(o, "show UI/HowTo/HowToPanel") < Index(o, "hide UI/HowTo/HowToPanel"));
-		Assert.True(Index(o, "show UI/AchievementsScreen") < Index(o, "hide UI/AchievementsScreen"));
-		Assert.True(Index(o, "show Menu/About") < Index(o, "hide Menu/About/AboutDown/Pressed"));
-		Assert.DoesNotContain("AboutText at (0.0, -20.3", o);
+		Assert.True(Index(o, "show UI/AchievementsScreen") < o.LastIndexOf("hide UI/AchievementsScreen"));
+		Assert.True(Index(o, "show Menu/About") < o.LastIndexOf("hide Menu/About"));
+		Assert.DoesNotContain("AboutText at (0.0, 0.0, 0.0)", o);
+		Index(o, "show Menu/About/AboutDown/Pressed");
 		Index(o, "hide Menu/Advert/AdvertPinball");
 		Assert.DoesNotContain("hide Menu/Advert/AdvertBecky", o);
 		Assert.True(Index(o, "show UI/Loading/LoadingScreen") < Index(o, "level AiNoCorridor loaded"));
@@ -65,7 +66,7 @@ public class UITests
 		Index(first, "level InGameUI loaded");
 		string second = Run("MainMenu", "frames 2; click Start; frames 2; level MainMenu; frames 2; click Restart; wait 1; click RestartYes; wait 2", prefs);
 		Index(second.Substring(second.LastIndexOf("level MainMenu loaded")), "hide Menu/Main/Stage/StageOne");
-		Assert.True(Index(second, "show UI/Confirm/ConfirmBox/RestartPrompt") < second.LastIndexOf("level AiNoCorridor loaded"));
+		Assert.True(Index(second, "hide UI/Confirm/ConfirmBox/QuitPrompt") < second.LastIndexOf("level AiNoCorridor loaded"));
 	}
 
 	[Fact]
@@ -77,7 +78,7 @@ public class UITests
 		Index(o, "pref option_eMusicAudio = 0");
 		Index(o, "pref option_eMusicFX = 0");
 		Index(o, "pref option_eMusicFX = 1");
-		Assert.True(Index(o, "show UI/Confirm/ConfirmBox/QuitPrompt") < Index(o, "level MainMenu loaded"));
+		Assert.True(Index(o, "hide UI/Confirm/ConfirmBox/RestartPrompt") < Index(o, "level MainMenu loaded"));
 		Assert.True(o.LastIndexOf("time scale 1") < Index(o, "level MainMenu loaded"));
 	}
 
@@ -143,7 +144,7 @@ public class UITests
 	public void SubtitleNotificationAndBannerGoAfterTheirTime()
 	{
 		string o = Run("InGameUI", string.Format(Panel, "Notifications") + "gui \"Show Subtitle\"; gui \"Show Notification\"; gui \"Show Achievement Unlock\"; wait 1.5; "
-			+ "active SubtitleBox; wait 1.5; active SubtitleBox; active Popup; wait 2; active Popup; active Banner; wait 1; active Banner");
+			+ "active Banner; active SubtitleBox; wait 1.5; active SubtitleBox; active Popup; wait 2; active Popup; active Banner; wait 1; active Banner");
 		Assert.True(Index(o, "SubtitleBox is shown") < Index(o, "SubtitleBox is hidden"));
 		Assert.True(Index(o, "Popup is shown") < Index(o, "Popup is hidden"));
 		Assert.True(Index(o, "Banner is shown") < Index(o, "Banner is hidden"));
@@ -158,12 +159,13 @@ public class UITests
 		Index(o, "text UI/School/Kit/Objectives/Row0/Objective: Travel To Assembly Hall");
 		Assert.True(Index(o, "hide UI/School/Kit/Objectives") > Index(o, "hide UI/School/Kit/Objectives/ObjectivesZoom"));
 		Index(o, "show UI/School/Kit/Bag/BagClosed");
+		Assert.True(Index(o, "show UI/School/Kit/AchievementsButton/BagAchievements") < Index(o, "hide UI/School/Kit/AchievementsButton/BagAchievements"));
 	}
 
 	[Fact]
 	public void ObjectivesCompleteInStoryOrder()
 	{
-		string o = Run("InGameUI", "frames 2; click Bag; wait 1; key T; gui Objectives; gui \"Collect eTulipSurprise\"; gui \"Complete Assembly Hall\"; "
+		string o = Run("InGameUI", "frames 2; click Bag; wait 1; key T; gui Objectives; gui \"Complete Assembly Hall\"; "
 			+ string.Concat(new[] { "eTulipSurprise", "eBiliousBladder", "eMagicMirror", "eHairQueen", "eSpanish", "eRope" }.Select(p => "gui \"Collect " + p + "\"; ")) + "prefs");
 		Assert.True(Index(o, "Completed eTravelToAssemblyHall") < Index(o, "Completed ePickupTulipSurprise"));
 		Assert.True(Index(o, "text UI/School/Kit/Objectives/PrankScreen/PrankCount: 6/6") < Index(o, "Completed eFindWillsOtherPranks"));

@@ -61,13 +61,15 @@ public static partial class Levels
 		menu.AddComponent<CutsceneDebugMenu>().debugPanel = panel;
 
 		// The assembly hall: a room on the nav mesh's "Room" layer, entered through its trigger.
-		Bounds hall = new Bounds(new Vector3(15, 0, 14), new Vector3(8, 2, 8));
+		Bounds hall = new Bounds(new Vector3(6, 0, -17), new Vector3(8, 2, 4));
 		NavMesh.areas.Add(new KeyValuePair<Bounds, int>(hall, NavMesh.GetNavMeshLayerFromName("Room")));
 		GameObject assembly = Make("[root_assembly]", level);
 		GameRoom room = assembly.AddComponent<GameRoom>();
 		room.roomName = RoomConfig.eRoomName.ASSEMBLY;
 		room.roomLights = new[] { UIOff(Make("AssemblyLight", assembly)).AddComponent<Light>() };
-		Set(room, "roomTrigger", zone("AssemblyTrigger", assembly, hall.center, hall.size).gameObject.AddComponent<MainRoomTrigger>().GetComponent<Collider>());
+		BoxCollider entry = zone("AssemblyTrigger", assembly, hall.center, hall.size);
+		entry.gameObject.AddComponent<MainRoomTrigger>();
+		Set(room, "roomTrigger", entry);
 
 		// Camera trigger zones, each with the camera it switches to.
 		Action<string, Vector3, SchoolCamera> trigger = (n, v, linked) =>

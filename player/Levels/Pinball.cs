@@ -8,8 +8,6 @@ public static partial class Levels
 	static void Pinball()
 	{
 		GameObject table = Make("Table");
-		table.tag = "PinballTable";
-		table.AddComponent<BoxCollider>();
 		Func<string, float, float, GameObject> at = (name, x, z) => { GameObject g = Make(name, table); g.transform.localPosition = new Vector3(x, 0, z); return g; };
 		Func<int, AudioClip[]> clips = n => { AudioClip[] a = new AudioClip[n]; for (int i = 0; i < n; i++) a[i] = new AudioClip(); return a; };
 		Func<GameObject, bool, GameObject> hitBox = (g, trigger) => { g.AddComponent<BoxCollider>().isTrigger = trigger; return g; };
@@ -22,7 +20,8 @@ public static partial class Levels
 		PinballTempleton templeton = ball.AddComponent<PinballTempleton>();
 		Set(templeton, "templetonMesh", Make("Mesh", ball));
 		Set(templeton, "ballStartPosition", at("BallStart", 0, 2.1f));
-		Set(templeton, "smashMirrorTarget", at("SmashTarget", 0, 2.6f));
+		GameObject smashTarget = at("SmashTarget", 0, 2.6f);
+		Set(templeton, "smashMirrorTarget", smashTarget);
 		Set(templeton, "fireOutVelocity", new Vector3(0, 0, -3));
 		Set(templeton, "jumpUpVector", new Vector3(0, 300, -200));
 		Set(templeton, "rocketSteeringPower", 5f);
@@ -52,7 +51,7 @@ public static partial class Levels
 		// Two flippers of each kind: physics flippers on the arrow keys, and the tweened top flippers that follow them.
 		foreach (bool left in new[] { true, false })
 		{
-			FlipperGardadex f = hitBox(at(left ? "FlipperLeft" : "FlipperRight", left ? -0.3f : 0.3f, -0.9f), false).AddComponent<FlipperGardadex>();
+			FlipperGardadex f = at(left ? "FlipperLeft" : "FlipperRight", left ? -0.3f : 0.3f, -0.9f).AddComponent<FlipperGardadex>();
 			f.gameObject.AddComponent<Rigidbody>();
 			Set(f, "useKey", left ? KeyCode.LeftArrow : KeyCode.RightArrow);
 			f.leftFlipper = left;
@@ -100,7 +99,7 @@ public static partial class Levels
 		follow.toiletBowlCameraPos = at("ToiletCamera", 0, -0.8f);
 		follow.toiletBowlLookAtObject = at("ToiletLookAt", 0, -0.6f);
 		follow.smashCamPos = at("SmashCamera", 0, 2);
-		follow.smashCamLookAtObject = at("SmashLookAt", 0, 2.6f);
+		follow.smashCamLookAtObject = smashTarget;
 		Set(follow, "camOffsetFromPositionForState", new Vector3[6]);
 		Set(follow, "moveVelocity", new Vector3[6]);
 		Set(follow, "cameraPosCube", Make("CameraPosCube", table));

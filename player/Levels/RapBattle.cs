@@ -8,6 +8,7 @@ public static partial class Levels
 {
 	static void RapBattle()
 	{
+		Set(Make("CheatWin").AddComponent<MinigameCheatWin>(), "minigameType", EnumMiniGames.RAPBATTLE);
 		Func<string, string, GameObject> rapper = (name, tag) =>
 		{
 			GameObject g = Make(name);

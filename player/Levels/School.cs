@@ -1,5 +1,5 @@
 // The levels "Corridor - expanded" (the school), Interstitial (its loader) and Music_room (the room loaded into the school).
-// School objects, all under the root "[school]" passed to SchoolCutscenes: characters under "Characters" named and tagged
+// School objects, all under the root "[school]" passed to SchoolCutscenes (the singletons "[SchoolSceneManager]", "[GameStateManager]" are roots): characters under "Characters" named and tagged
 // Mitchell (Player-Mitchell, the primary), Becky, Templeton, Abercrombie, Will (Player-<Name>), each with NavMeshAgent,
 // NavMeshObstacle, NavAgentController (Becky and Templeton also FollowLeader); "[Navigation]" NavigationController;
 // "[Cameras]" CameraController with a SchoolCamera per stage ("Cam<Stage>", tagged MainCamera, looking down from above);
@@ -25,8 +25,9 @@ public static partial class Levels
 			return c;
 		};
 		int floorLayer = LayerMask.NameToLayer("Floor"), doorLayer = LayerMask.NameToLayer("NavDoor"), collectLayer = LayerMask.NameToLayer("Collectables");
-		if (UnityEngine.Object.FindObjectOfType(typeof(SchoolSceneManager)) == null) Make("[SchoolSceneManager]", level).AddComponent<SchoolSceneManager>();
-		if (UnityEngine.Object.FindObjectOfType(typeof(GameStateManager)) == null) Make("[GameStateManager]", level).AddComponent<GameStateManager>();
+		// The managers are roots, as the singletons keep their objects across level loads.
+		if (UnityEngine.Object.FindObjectOfType(typeof(SchoolSceneManager)) == null) Make("[SchoolSceneManager]").AddComponent<SchoolSceneManager>();
+		if (UnityEngine.Object.FindObjectOfType(typeof(GameStateManager)) == null) Make("[GameStateManager]").AddComponent<GameStateManager>();
 
 		// The floor, and the girls' toilet: floor on the nav mesh layer only girls may walk.
 		NavMesh.areas.Clear();
@@ -84,6 +85,27 @@ public static partial class Levels
 		Set(door, "doorSide2", side("DoorBack", -0.7f, -2.5f));
 		Set(door, "door1", at("Leaf", door.gameObject, new Vector3(-4, 1, -1)).transform);
 
+		// The collectables: six of each kind in the scene, and the showcase that shows one collected (set up before the stages start).
+		CollectableController shown = Make("[Collectables]", level).AddComponent<CollectableController>();
+		shown.gameObject.AddComponent<AudioSource>();
+		Set(shown, "bgSprite", Make("BG", shown.gameObject).AddComponent<tk2dSprite>());
+		Set(shown, "itemCountTextMesh", Make("ItemCount", shown.gameObject).AddComponent<tk2dTextMesh>());
+		string[] showFields = { "", "tulipItem", "ropeItem", "mirrorItem", "whoopieItem", "inquisitorItem", "queenItem" };
+		for (int t = 1; t <= 18; t++)
+		{
+			eCollectableType type = (eCollectableType)t;
+			int kind = (t - 1) / 6, i = (t - 1) % 6;
+			Set(shown, kind == 0 ? showFields[t] : (kind == 1 ? "part" : "homework") + (i + 1), Make("Show" + type, shown.gameObject).transform);
+			GameObject g = at(type.ToString(), level, new Vector3(-6.5f + 2.5f * i, 0, 3 + 3 * kind));
+			AbstractCollectable ac = g.AddComponent<AbstractCollectable>();
+			ac.collectableType = type;
+			ac.collectableItemType = (eCollectableItemType)kind;
+			Set(ac, "navDest", at("NavDest", g, g.transform.position + new Vector3(0, 0, -1)).transform);
+			GameObject item = Make("Item", g);
+			item.AddComponent<MeshRenderer>();
+			Set(ac, "collectableItem", item.AddComponent<AbstractCollectableItem>());
+			Set(ac, "collectableCollider", box("Collider", g, g.transform.position + new Vector3(0, 0.5f, 0), new Vector3(0.5f, 0.5f, 0.5f), collectLayer).gameObject.AddComponent<CollectableCollider>());
+		}
 		// The cameras and the stages the characters are placed in.
 		CameraController cams = Make("[Cameras]", level).AddComponent<CameraController>();
 		CharacterPositionController stages = Make("[CharacterPositions]", level).AddComponent<CharacterPositionController>();
@@ -109,27 +131,6 @@ public static partial class Levels
 		stage("PreWhoopie", typeof(PreWhoopie));
 		stage("PostWhoopie", typeof(PostWhoopie));
 
-		// The collectables: six of each kind in the scene, and the showcase that shows one collected.
-		CollectableController shown = Make("[Collectables]", level).AddComponent<CollectableController>();
-		shown.gameObject.AddComponent<AudioSource>();
-		Set(shown, "bgSprite", Make("BG", shown.gameObject).AddComponent<tk2dSprite>());
-		Set(shown, "itemCountTextMesh", Make("ItemCount", shown.gameObject).AddComponent<tk2dTextMesh>());
-		string[] showFields = { "", "tulipItem", "ropeItem", "mirrorItem", "whoopieItem", "inquisitorItem", "queenItem" };
-		for (int t = 1; t <= 18; t++)
-		{
-			eCollectableType type = (eCollectableType)t;
-			int kind = (t - 1) / 6, i = (t - 1) % 6;
-			Set(shown, kind == 0 ? showFields[t] : (kind == 1 ? "part" : "homework") + (i + 1), Make("Show" + type, shown.gameObject).transform);
-			GameObject g = at(type.ToString(), level, new Vector3(-6.5f + 2.5f * i, 0, 3 + 3 * kind));
-			AbstractCollectable ac = g.AddComponent<AbstractCollectable>();
-			ac.collectableType = type;
-			ac.collectableItemType = (eCollectableItemType)kind;
-			Set(ac, "navDest", at("NavDest", g, g.transform.position + new Vector3(0, 0, -1)).transform);
-			GameObject item = Make("Item", g);
-			item.AddComponent<MeshRenderer>();
-			Set(ac, "collectableItem", item.AddComponent<AbstractCollectableItem>());
-			Set(ac, "collectableCollider", box("Collider", g, g.transform.position + new Vector3(0, 0.5f, 0), new Vector3(0.5f, 0.5f, 0.5f), collectLayer).gameObject.AddComponent<CollectableCollider>());
-		}
 		Make("[MinigameLauncher]", level).AddComponent<MinigameLauchController>();
 
 		// The corridor's room and lights; the music room comes from its own level.

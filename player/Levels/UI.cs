@@ -326,16 +326,13 @@ public static partial class Levels
 		advert.gRap = Make("AdvertRap", advert.gameObject);
 		advert.gRide = Make("AdvertRide", advert.gameObject);
 		UIBtn<UIBtnCloseAdvert>("AdvertClose", advert.gameObject);
-		UIPause();
 	}
-
-	// The game's pause listener (GAME_PAUSE stops time, GAME_UNPAUSE starts it) outside the school and the mini-games.
-	static void UIPause() { Make("SchoolSceneManager").AddComponent<SchoolSceneManager>(); }
 
 	// The UI kit's own scene (what the unlocked tiles load): the kit's screens are the kept set; here the test panel (T) and the dev shortcuts.
 	static void InGameUI()
 	{
-		UIPause();
+		// The game's pause listener (GAME_PAUSE stops time, GAME_UNPAUSE starts it), as in the school.
+		Make("SchoolSceneManager").AddComponent<SchoolSceneManager>();
 		GameObject dev = Make("Dev");
 		dev.AddComponent<UIInGameTests>();
 		dev.AddComponent<GlobalPause>();
