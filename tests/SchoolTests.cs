@@ -121,7 +121,7 @@ public class SchoolTests
 	[Fact]
 	public void J18_J23_ACheatWinReturnsToTheStageAfterEachMiniGame()
 	{
-		const string win = "frames 3; click HowToClose; wait 1; key W; wait 1; frames 2; ";
+		const string win = "frames 3; click HowToClose; wait 1; key W; wait 3; frames 2; ";
 		string o = Play.Run("Pinball", (win + "active ROPE/Item; active PART1/Item; where Mitchell; prefs").Replace("; ", "\n") + "\n", Saved("collectableTulip"));
 		Assert.Contains("level Interstitial loaded", o);
 		Assert.Contains("MoveCharactersToPosition::PostPinball", o);
@@ -143,7 +143,7 @@ public class SchoolTests
 	[Fact]
 	public void J21_EnteringAndLeavingARoomSwitchesItsLights()
 	{
-		string o = School("frames 10; enter MusicRoomTrigger Mitchell; active MusicLight; active CorridorLight; exit MusicRoomTrigger Mitchell; active MusicLight; active CorridorLight");
+		string o = School("wait 2.5; enter MusicRoomTrigger Mitchell; active MusicLight; active CorridorLight; exit MusicRoomTrigger Mitchell; active MusicLight; active CorridorLight");
 		Assert.Contains("MainRoomTrigger::Enter Room:Music_room : Mitchell", o);
 		Assert.Contains("show [root]/MusicSky", o);
 		Assert.Contains("HandleRoomChanged::MUSIC", o);
@@ -165,8 +165,9 @@ public class SchoolTests
 	[Fact]
 	public void J24_TheLoaderLoadsTheSchoolAndPauseStopsTime()
 	{
-		string o = Play.Run("Interstitial", "frames 12\nkey P\nkey P\nclick BtnSettings\nclick SettingsClose\n");
+		string o = Play.Run("Interstitial", "wait 2.5\nkey P\nkey P\nclick BtnSettings\nclick SettingsClose\n");
 		Assert.Contains("text Loading: Loading\n", o);
+		Assert.Contains("text Loading: Loading.\n", o);
 		Assert.Contains("level Corridor - expanded loaded", o);
 		Assert.Matches("time scale 0\n(.*\n)*time scale 1\n(.*\n)*time scale 0\n(.*\n)*time scale 1", o);
 	}

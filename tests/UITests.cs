@@ -40,7 +40,7 @@ public class UITests
 	{
 		string o = Run("MainMenu", "wait 1; click HowToPlay; wait 1; click HowToClose; wait 1; click Achievements; wait 1; click AchievementsDown; "
 			+ "click AchievementsBack; wait 1; click BtnSettings; click SettingsAbout; wait 1; down AboutDown; wait 0.5; up AboutDown; where AboutText; "
-			+ "click AboutBack; wait 1; click SettingsClose; wait 1; click TileBeckysBlitz/Locked; wait 1; click AdvertClose; wait 1; click Start; wait 1.5; prefs");
+			+ "click AboutBack; wait 1; click SettingsClose; wait 1; click TileBeckysBlitz/Locked; wait 1; click AdvertClose; wait 1; click Start; wait 3; prefs");
 		Assert.True(Index(o, "show UI/HowTo/HowToPanel") < Index(o, "hide UI/HowTo/HowToPanel"));
 		Assert.True(Index(o, "show UI/AchievementsScreen") < o.LastIndexOf("hide UI/AchievementsScreen"));
 		Assert.True(Index(o, "show Menu/About") < o.LastIndexOf("hide Menu/About"));
@@ -58,13 +58,13 @@ public class UITests
 		string prefs = Play.NewPrefs();
 		Run("InGameUI", string.Format(Panel, "Objectives") + "gui \"Collect eTulipSurprise\"; gui \"Collect eRope\"; gui \"Collect eLockingThingy\"; "
 			+ "gui \"Collect ePileOfGears\"; gui \"Collect eVitalGizmo\"; gui Back; gui \"Mini Games\"; gui Unlock 3", prefs);
-		string first = Run("MainMenu", "frames 2; click TileRideLikeTheWind/Unlocked; wait 1.5", prefs);
+		string first = Run("MainMenu", "frames 2; click TileRideLikeTheWind/Unlocked; wait 3", prefs);
 		Index(first, "hide Menu/Main/Stage/StageTwo");
 		Index(first, "hide Menu/Main/Tentacle/Pranks/PranksSucker1/Off");
 		Assert.DoesNotContain("PranksSucker2/Off", first);
 		Assert.DoesNotContain("TimePiecesSucker0/Off", first);
 		Index(first, "level InGameUI loaded");
-		string second = Run("MainMenu", "frames 2; click Start; frames 2; level MainMenu; frames 2; click Restart; wait 1; click RestartYes; wait 2", prefs);
+		string second = Run("MainMenu", "frames 2; click Start; frames 2; level MainMenu; frames 2; click Restart; wait 1; click RestartYes; wait 3", prefs);
 		Index(second.Substring(second.LastIndexOf("level MainMenu loaded")), "hide Menu/Main/Stage/StageOne");
 		Assert.True(Index(second, "hide UI/Confirm/ConfirmBox/QuitPrompt") < second.LastIndexOf("level AiNoCorridor loaded"));
 	}
@@ -73,7 +73,7 @@ public class UITests
 	public void SettingsPauseTogglesAndQuit()
 	{
 		string o = Run("InGameUI", "frames 2; click BtnSettings; wait 1; click Music; click Effects; prefs; click Effects; prefs; "
-			+ "click SettingsQuit; wait 1; click QuitYes; wait 2");
+			+ "click SettingsQuit; wait 1; click QuitYes; wait 3");
 		Assert.True(Index(o, "time scale 0") < Index(o, "show UI/Settings/SettingsPanel/Music/Off"));
 		Index(o, "pref option_eMusicAudio = 0");
 		Index(o, "pref option_eMusicFX = 0");
@@ -87,7 +87,7 @@ public class UITests
 	{
 		string quit = "click BtnSettings; wait 1; click SettingsQuit; wait 1; ";
 		string o = Run("InGameUI", "frames 2; " + quit + "click QuitContinue; wait 1; active ConfirmBox; " + quit + "click QuitClose; wait 1; active ConfirmBox; active SettingsPanel; "
-			+ "click SettingsQuit; wait 1; click QuitYes; wait 2");
+			+ "click SettingsQuit; wait 1; click QuitYes; wait 3");
 		int cont = Index(o, "time scale 1"), close = o.IndexOf("ConfirmBox is hidden", cont + 1);
 		Assert.True(cont < Index(o, "ConfirmBox is hidden"));
 		Assert.True(close > 0 && Index(o, "SettingsPanel is shown") > close);
@@ -97,7 +97,7 @@ public class UITests
 	[Fact]
 	public void LoadingScreenShowsProgressThenActivatesAtTimeScaleOne()
 	{
-		string o = Run("InGameUI", "frames 2; key P; click BtnSettings; click SettingsQuit; wait 1; click QuitYes; wait 2");
+		string o = Run("InGameUI", "frames 2; key P; click BtnSettings; click SettingsQuit; wait 1; click QuitYes; wait 3");
 		Assert.True(Index(o, "text UI/Loading/LoadingScreen/LoadingPercent: 90%") < Index(o, "level MainMenu loaded"));
 		Index(o, "text UI/Loading/LoadingScreen/LoadingPercent: 45%");
 		Assert.True(o.LastIndexOf("time scale 1", Index(o, "level MainMenu loaded")) > Index(o, "text UI/Loading/LoadingScreen/LoadingPercent: 90%"));
@@ -130,7 +130,7 @@ public class UITests
 	public void ResultsSaveABeatenBestOnlyAndTheirButtonsWork()
 	{
 		string o = Run("InGameUI", string.Format(Panel, "Mini Games") + "gui \"Show Results (WIN)\" 4; wait 1; click ResultContinue; wait 1; "
-			+ "gui \"Show Results (LOSE)\" 4; wait 1; click ResultPlayAgain; wait 1; gui \"Show Results (LOSE)\" 4; wait 1; prefs; click ResultMainMenu; wait 2");
+			+ "gui \"Show Results (LOSE)\" 4; wait 1; click ResultPlayAgain; wait 1; gui \"Show Results (LOSE)\" 4; wait 1; prefs; click ResultMainMenu; wait 3");
 		int[] scores = o.Split('\n').Where(l => l.StartsWith("text UI/Results/ResultPage/ResultScore: ")).Select(l => int.Parse(l.Substring(40))).ToArray();
 		Assert.Equal(3, scores.Length);
 		Assert.True(scores[2] < scores[1]);

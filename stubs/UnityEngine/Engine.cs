@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static Action<string> output = Console.WriteLine;
 		public static bool quiet;
 		public static readonly float frameStep = 0.02f;
+		// An asynchronous load takes this long (real time) to reach 0.9, as a real load takes a while.
+		public static readonly float asyncLoadSeconds = 2f;
 		internal static int prefabDepth;
 
 		static readonly List<GameObject> scene = new List<GameObject>();
@@ -382,8 +384,10 @@ namespace UnityEngine
 			while (fixedTime >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
 			{
 				fixedTime -= Time.fixedDeltaTime;
+				Time.inFixedUpdate = true;
 				Each("FixedUpdate");
 				RunRoutines(typeof(WaitForFixedUpdate));
+				Time.inFixedUpdate = false;
 			}
 			Each("Update");
 			foreach (NavMeshAgent a in FindObjects(typeof(NavMeshAgent)).Cast<NavMeshAgent>().ToList()) a.Walk(Time.deltaTime);
@@ -408,7 +412,7 @@ namespace UnityEngine
 			if (pendingLoad != null)
 			{
 				AsyncOperation op = pendingLoad;
-				if (!op.allowSceneActivation || op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.15f);
+				if (!op.allowSceneActivation || op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.9f * frameStep / asyncLoadSeconds);
 				else
 				{
 					pendingLoad = null;

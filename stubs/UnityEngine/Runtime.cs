@@ -10,7 +10,10 @@ namespace UnityEngine
 	{
 		static float scale = 1;
 		public static float time { get; private set; }
-		public static float deltaTime { get; private set; }
+		static float frameDelta;
+		internal static bool inFixedUpdate;
+		// Inside FixedUpdate the engine gives the fixed step.
+		public static float deltaTime { get { return inFixedUpdate ? fixedDeltaTime : frameDelta; } private set { frameDelta = value; } }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float fixedDeltaTime = 0.02f;
