@@ -10,19 +10,8 @@ public class CorridorTests
 {
 	const string Start = "frames 2; click HowToClose; wait 4.5; ";
 
-	static string Run(string commands) { return Play.Run("AiNoCorridor", commands.Replace("; ", "\n") + "\n"); }
+	static string Run(string commands) { return Play.Run("AiNoCorridor", commands); }
 
-	// Each part must come after the one before it.
-	static void InOrder(string output, params string[] parts)
-	{
-		int at = 0;
-		foreach (string p in parts)
-		{
-			int i = output.IndexOf(p, at, StringComparison.Ordinal);
-			Assert.True(i >= 0, "missing, in order: " + p + "\n" + output);
-			at = i + p.Length;
-		}
-	}
 
 	static float[] Where(string output, string obj)
 	{
@@ -45,7 +34,7 @@ public class CorridorTests
 			+ "enter BeckyCollider Bookpile001/Collider; enter BeckyCollider Bookpile002/Collider; enter BeckyCollider Bookpile003/Collider; wait 3; "
 			+ "click ResultPlayAgain; wait 4");
 		Assert.DoesNotContain("Exception", o);
-		InOrder(o, "show UI/HowTo/HowToPanel", "time scale 0", "Becky turned (", "180.0, 0.0) scale", "HIDE_HOW_TO_SCREEN", "show UI/Countdown/Count3",
+		Play.InOrder(o, "show UI/HowTo/HowToPanel", "time scale 0", "Becky turned (", "180.0, 0.0) scale", "HIDE_HOW_TO_SCREEN", "show UI/Countdown/Count3",
 			"MainLoop SetState kInPlay", "Becky turned (", "0.0, 0.0, 0.0) scale", "DoJumpLeft", ", -0.6)", "START JUMP", "END JUMP", "GOT ALL OBSTACLES",
 			"OPEN DOORS", "NEW AREA", "Iteration : 1 | Medium | Corridor : 3", "GAME_PAUSE", "time scale 0", "GAME_UNPAUSE", "time scale 1",
 			"GAME_OVER_LOSE", "hide UI/Results/ResultPage/WinHeader", "text UI/Results/ResultPage/ResultScore: 000", "show UI/Results/ResultPage",
@@ -65,7 +54,7 @@ public class CorridorTests
 		}
 		string o = Run(cmds + "where CorridorEnd");
 		Assert.DoesNotContain("Exception", o);
-		InOrder(o, "Collectible001 at (-3.0, 0.0, 0.0)", "Bookpile001 at (-5.0, 0.0, -0.6)", "WoodenJumper001 at (-9.0, 0.0, 0.0)",
+		Play.InOrder(o, "Collectible001 at (-3.0, 0.0, 0.0)", "Bookpile001 at (-5.0, 0.0, -0.6)", "WoodenJumper001 at (-9.0, 0.0, 0.0)",
 			"Doors001/DoorLeft turned (0.0, 270.0, 0.0)", "Doors001/DoorRight turned (-0.0, 90.0, 0.0)");
 		List<Match> hud = Regex.Matches(o, @"Iteration : (\d+) \| (\w+) \| Corridor : (\d+)").Cast<Match>().ToList();
 		Assert.Equal(16, hud.Count);
@@ -76,7 +65,7 @@ public class CorridorTests
 		int win = o.IndexOf("GAME_OVER_WIN", StringComparison.Ordinal);
 		Assert.True(win > 0);
 		Assert.Equal(15, Regex.Matches(o.Substring(0, win), "NEW AREA").Count);
-		InOrder(o.Substring(win), "hide UI/Results/ResultPage/LoseHeader", "show UI/Results/ResultPage", "CorridorEnd at (-166.5, 0.0, 0.0)");
+		Play.InOrder(o.Substring(win), "hide UI/Results/ResultPage/LoseHeader", "show UI/Results/ResultPage", "CorridorEnd at (-166.5, 0.0, 0.0)");
 	}
 
 	[Fact]
@@ -90,7 +79,7 @@ public class CorridorTests
 		Assert.True(slowed < free / 2, "slowed " + slowed + " free " + free);
 		Assert.NotEqual(Where(o, "CameraTrackingPoint"), Where(o, "Camera"));
 		Assert.Contains("sprite ValueBar:  clip 1 x -0.32", o);
-		InOrder(o, "CorridorStart at", "GAME_OVER_LOSE", "hide UI/Results/ResultPage/WinHeader", "show UI/Results/ResultPage");
+		Play.InOrder(o, "CorridorStart at", "GAME_OVER_LOSE", "hide UI/Results/ResultPage/WinHeader", "show UI/Results/ResultPage");
 	}
 
 	[Fact]
@@ -107,7 +96,7 @@ public class CorridorTests
 		Assert.Contains("sprite ValueBar:  clip 1\n", o.Replace("\r", ""));
 		float[] b = Where(o, "Becky");
 		Assert.InRange(b[0] - b[3], 1.6f, 1.9f);
-		InOrder(o, "show Becky/Shield/WoodenShield", "hide Becky/BeckyCollider", "show Becky/ShieldCollider", "show Becky/BeckyCollider", "hide Becky/ShieldCollider");
+		Play.InOrder(o, "show Becky/Shield/WoodenShield", "hide Becky/BeckyCollider", "show Becky/ShieldCollider", "show Becky/BeckyCollider", "hide Becky/ShieldCollider");
 	}
 
 	// Lanes 0..2: a change past an outer lane is dropped; at a door wall an outer lane is pushed to the middle, with panic.
@@ -120,6 +109,6 @@ public class CorridorTests
 		Assert.Equal(new[] { -0.6f, 0.6f, 0f }, new[] { b[2], b[5], b[8] });
 		Assert.Equal(2, Regex.Matches(o, "DoJumpLeft").Count);
 		Assert.Equal(2, Regex.Matches(o, "DoJumpRight").Count);
-		InOrder(o, "sprite ValueBar:  clip 1\n", "DoJumpLeft", "sprite ValueBar:  clip 1 x -0.1");
+		Play.InOrder(o, "sprite ValueBar:  clip 1\n", "DoJumpLeft", "sprite ValueBar:  clip 1 x -0.1");
 	}
 }

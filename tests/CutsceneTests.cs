@@ -7,19 +7,8 @@ public class CutsceneTests
 {
 	const string AfterStart = "wait 4.5; ";
 
-	static string School(string commands) { return Play.Run("Corridor - expanded", commands.Replace("; ", "\n") + "\n"); }
+	static string School(string commands) { return Play.Run("Corridor - expanded", commands); }
 
-	// The lines appear in this order in the output.
-	static void InOrder(string output, params string[] lines)
-	{
-		int at = 0;
-		foreach (string line in lines)
-		{
-			int next = output.IndexOf(line, at, StringComparison.Ordinal);
-			Assert.True(next >= 0, "missing in order: " + line);
-			at = next + line.Length;
-		}
-	}
 
 	static int Count(string output, string line) { return output.Split(line).Length - 1; }
 
@@ -29,7 +18,7 @@ public class CutsceneTests
 		string o = School("wait 2; touch Waypoint0; wait 1; where Mitchell; wait 2; touch Waypoint0; wait 1; where Mitchell; " +
 			"enter AssemblyTrigger Mitchell; wait 4; exit AssemblyTrigger Mitchell; enter AssemblyTrigger Mitchell; wait 1; " +
 			"click [CutsceneDebug] FinalPrankCutscene; wait 3");
-		InOrder(o, "CutsceneController::HandleCharPosStart", "Dequeueing cutscene", "Mitchell at (-4.0, 0.0, -6.0)",
+		Play.InOrder(o, "CutsceneController::HandleCharPosStart", "Dequeueing cutscene", "Mitchell at (-4.0, 0.0, -6.0)",
 			"CutsceneController::HandleEndCutscene::StartCutscene", "NavigationController::hit layer", "Mitchell at (-3.",
 			"HandleRoomChanged::ASSEMBLY : False", "HandleEndCutscene::AssemblyCutscene", "HandleRoomChanged::ASSEMBLY : True",
 			"hide [school]/[CutsceneDebug]", "HandleEndCutscene::FinalPrankCutscene");
@@ -42,7 +31,7 @@ public class CutsceneTests
 	{
 		string o = School("wait 5; gesture C; click CheatTULIP; click CheatROPE; click CheatMIRROR; click CheatWHOOPIE; click CheatINQUISITOR; click CheatQUEEN; click Close; " +
 			"active Skip; enter AssemblyTrigger Mitchell; wait 0.5; click Skip; active Skip; wait 2; active Skip; wait 1.5; active Skip");
-		InOrder(o, "Skip is shown", "ProcessCutsceneQueue::2", "HandleEndCutscene::FinalPrankCutscene", "ProcessCutsceneQueue::1", "Skip is shown",
+		Play.InOrder(o, "Skip is shown", "ProcessCutsceneQueue::2", "HandleEndCutscene::FinalPrankCutscene", "ProcessCutsceneQueue::1", "Skip is shown",
 			"Skip is shown", "HandleEndCutscene::AssemblyCutscene", "==End of cutscenes==", "hide [school]/Skip", "Skip is hidden");
 		Assert.DoesNotContain("Exception", o);
 	}
@@ -51,7 +40,7 @@ public class CutsceneTests
 	public void J20_TheActiveCharacterEnteringATriggerZoneSwitchesTheCameraAndAnotherDoesNot()
 	{
 		string o = School(AfterStart + "enter CamTriggerHall Becky; active CamHall; enter CamTriggerHall Mitchell; active CamHall; active CamStart");
-		InOrder(o, "CamHall is hidden", "Switch Camera to:CamHall", "hide [school]/[Cameras]/CamStart", "CamHall is shown", "CamStart is hidden");
+		Play.InOrder(o, "CamHall is hidden", "Switch Camera to:CamHall", "hide [school]/[Cameras]/CamStart", "CamHall is shown", "CamStart is hidden");
 		Assert.Equal(1, Count(o, "Switch Camera to:CamHall"));
 	}
 
@@ -59,7 +48,7 @@ public class CutsceneTests
 	public void ATriggerBackToThePreviousCameraIsHeldOffForHalfASecond()
 	{
 		string o = School(AfterStart + "enter CamTriggerHall Mitchell; wait 0.2; enter CamTriggerStart Mitchell; active CamStart; wait 1; enter CamTriggerStart Mitchell; active CamStart");
-		InOrder(o, "Switch Camera to:CamHall", "CamStart is hidden", "Switch Camera to:CamStart", "CamStart is shown");
+		Play.InOrder(o, "Switch Camera to:CamHall", "CamStart is hidden", "Switch Camera to:CamStart", "CamStart is shown");
 		Assert.Equal(1, Count(o, "Switch Camera to:CamStart (SchoolCamera)\nWarning: Same camera"));
 	}
 
@@ -67,7 +56,7 @@ public class CutsceneTests
 	public void J22_TheTeacherPatrolsSeesThePlayerChasesAndCatchesHimIntoDetention()
 	{
 		string o = School(AfterStart + "touch Waypoint0; wait 19.3; where Mitchell; where Abercrombie; active CamDetention");
-		InOrder(o, "FSM Abercrombie: Init -> Patrol (OnInitialisationComplete)", "Patrol -> Idle (OnWaypointReached)", "Idle -> Patrol (OnIdleDurationEnd)",
+		Play.InOrder(o, "FSM Abercrombie: Init -> Patrol (OnInitialisationComplete)", "Patrol -> Idle (OnWaypointReached)", "Idle -> Patrol (OnIdleDurationEnd)",
 			"Patrol -> Announce (OnPlayerDetected)", "Announce -> Pursue (OnAnnounceComplete)", "fade to 1 over 1 s",
 			"Pursue -> Caught (OnPlayerCaught)", "Switch Camera to:CamDetention", "fade to 0 over 1 s",
 			"Mitchell at (-15.0, 0.0, 13.0)", "Abercrombie at (-14.0, 0.0, 17.0)", "CamDetention is shown");
@@ -79,10 +68,10 @@ public class CutsceneTests
 	{
 		string seen = AfterStart + "touch Waypoint0; wait 12.7; ";
 		string o = School(seen + "touch MitchellSpot 2; wait 8");
-		InOrder(o, "Patrol -> Announce (OnPlayerDetected)", "Pursue -> Search (OnPlayerLost)", "Search -> Patrol (OnSearchTimeOut)");
+		Play.InOrder(o, "Patrol -> Announce (OnPlayerDetected)", "Pursue -> Search (OnPlayerLost)", "Search -> Patrol (OnSearchTimeOut)");
 		Assert.DoesNotContain("OnPlayerCaught", o);
 		o = School(seen + "touch AssemblyTrigger 2; wait 5");
-		InOrder(o, "Announce -> Pursue (OnAnnounceComplete)", "Sending OnPlayerEnterRoom, state was Pursue", "Pursue -> Idle (OnPlayerEnterRoom)");
+		Play.InOrder(o, "Announce -> Pursue (OnAnnounceComplete)", "Sending OnPlayerEnterRoom, state was Pursue", "Pursue -> Idle (OnPlayerEnterRoom)");
 		Assert.DoesNotContain("OnPlayerCaught", o);
 	}
 }

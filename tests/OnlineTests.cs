@@ -7,17 +7,6 @@ public class OnlineTests
 {
 	const string OpenPrompt = "key G; gui \"LORVETIX : not signed in\"; wait 1; ";
 
-	// Each needle must appear after the one before it.
-	static void InOrder(string output, params string[] needles)
-	{
-		int at = 0;
-		foreach (string n in needles)
-		{
-			int i = output.IndexOf(n, at, StringComparison.Ordinal);
-			Assert.True(i >= 0, "not found after " + at + ": " + n + "\n" + output);
-			at = i + n.Length;
-		}
-	}
 
 	static int Count(string output, string needle) { return output.Split('\n').Count(l => l.Contains(needle)); }
 
@@ -26,7 +15,7 @@ public class OnlineTests
 	{
 		string o = Play.Run("MainMenu", "service u2 gameData hasLORVETIXData=yes,unlockedePinballWhizzer=True,prank_eRope=True,time_eVitalGizmo=True,option_eMusicFX=False; "
 			+ "service u2 scores highscore_Pinball=420; " + OpenPrompt + "click SignInBtn; signin u2 Bob; frames 12; prefs; level MainMenu; frames 2");
-		InOrder(o, "GamesGrid: sign-in page opened", "foundLORVETIXData = true",
+		Play.InOrder(o, "GamesGrid: sign-in page opened", "foundLORVETIXData = true",
 			"[GC_achievements] Status changed to : connected", "[GC_Score] Status changed to : connected",
 			"GC_Data.getGameDataSuccessHandler", "[GC_Data] Status changed to : connected",
 			"pref highscore_Pinball = 420", "pref option_eMusicFX = 0", "pref prank_eRope = 1", "pref time_eVitalGizmo = 1", "pref unlockedePinballWhizzer = 1",
@@ -39,7 +28,7 @@ public class OnlineTests
 	{
 		string o = Play.Run("MainMenu", "key G; gui \"time_eLockingThingy : False\"; gui \"LORVETIX : not signed in\"; wait 1; "
 			+ "click RegisterBtn; signin u1 Alice; frames 12; click SignInBtn; frames 2; service u1");
-		InOrder(o, "GamesGrid: sign-in page opened", "foundLORVETIXData = false",
+		Play.InOrder(o, "GamesGrid: sign-in page opened", "foundLORVETIXData = false",
 			"[GC_Data] Status changed to : first upload", "[GC_Data] Status changed to : connected",
 			"[GC_achievements] Status changed to : first upload", "[GC_achievements] Status changed to : connected",
 			"[GC_Score] Status changed to : connected", "Score service successfully passed first upload", "service u1 gameData: hasLORVETIXData=yes");
@@ -54,7 +43,7 @@ public class OnlineTests
 		string o = Play.Run("MainMenu", "key G; gui \"Original Prankster -- 0%\"; gui \"Original Prankster -- 25%\"; prefs; "
 			+ "gui \"Original Prankster -- 50%\"; gui \"Original Prankster -- 75%\"; prefs; wait 6; key G; "
 			+ "click Achievements; wait 1; sprite Left/Achievement(Clone)/Badge");
-		InOrder(o, "pref 2737_progress = 50", "Text: Original Prankster", "show UI/Achievement/Banner", "pref 2737_progress = 100",
+		Play.InOrder(o, "pref 2737_progress = 50", "Text: Original Prankster", "show UI/Achievement/Banner", "pref 2737_progress = 100",
 			"hide UI/Achievement/Banner", "Refresh badge for Original Prankster", "sprite Left/Achievement(Clone)/Badge: 2737 clip 1");
 		Assert.Equal(36, Count(o, "/Title: "));
 		Assert.Contains("/Description: Earn the Cheats Prosper badge.", o);
@@ -65,7 +54,7 @@ public class OnlineTests
 	public void AchievementProgressSignedInGoesToTheService()
 	{
 		string o = Play.Run("MainMenu", "signin u4 Dee; frames 12; key G; gui \"Time Lord -- 0%\"; frames 4; achievements u4");
-		InOrder(o, "Try to update progress for achievement : 2741 to : 25%", "[GC_Achievements] : refreshAchievementsList", "2741=25,");
+		Play.InOrder(o, "Try to update progress for achievement : 2741 to : 25%", "[GC_Achievements] : refreshAchievementsList", "2741=25,");
 		Assert.DoesNotContain("Exception", o);
 	}
 
@@ -75,7 +64,7 @@ public class OnlineTests
 		string o = Play.Run(null, "send JSInterface Init; jscall JSInterface getHighscore game=Pinball; "
 			+ "reply JSInterface JSCallback {\"key\":\"JSCall1\",\"score\":\"420\"}; reply JSInterface JSCallback {\"key\":\"JSCall1\"}; "
 			+ "reply JSInterface JSCallback {\"key\":\"JSCall9\"}; jscall JSInterface getFriends; reply JSInterface JSCallbackError JSCall2; reply JSInterface JSCallback {\"key\":\"JSCall2\"}");
-		InOrder(o, "page: script injected", "page: lorvetixUnityCall(getHighscore, {\"game\":\"Pinball\"}, JSCall1)",
+		Play.InOrder(o, "page: script injected", "page: lorvetixUnityCall(getHighscore, {\"game\":\"Pinball\"}, JSCall1)",
 			"jscall getHighscore answered: {\"key\":\"JSCall1\",\"score\":\"420\"}", "page: lorvetixUnityCall(getFriends, null, JSCall2)",
 			"Callback error for call with key: JSCall2");
 		Assert.Equal(1, Count(o, "jscall getHighscore answered"));
@@ -88,7 +77,7 @@ public class OnlineTests
 	{
 		string o = Play.Run("MainMenu", "gui \"Get Achievements\"; frames 2; signin u3 Cara; frames 12; gui \"Set Data\"; frames 2; gui \"Get Data\"; frames 2; "
 			+ "key G; gui \"Set Score for highscore_Pinball to :20\"; frames 2; gui \"Set Score for highscore_Pinball to :10\"; frames 2; prefs; service u3");
-		InOrder(o, "Retrieving achievements...", "Error.", "Found private data containing 'priv_data", "pref highscore_Pinball = 20", "service u3 scores: highscore_Pinball=20");
+		Play.InOrder(o, "Retrieving achievements...", "Error.", "Found private data containing 'priv_data", "pref highscore_Pinball = 20", "service u3 scores: highscore_Pinball=20");
 		Assert.DoesNotContain("Exception", o);
 	}
 }

@@ -25,11 +25,23 @@ public static class Play
 		start.Environment["UNITY_PREFS_DIR"] = prefs ?? NewPrefs();
 		using (Process p = Process.Start(start))
 		{
-			p.StandardInput.Write(commands.Replace("; ", "\n"));
+			p.StandardInput.Write(commands.Replace("; ", "\n") + "\n");
 			p.StandardInput.Close();
 			string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
 			p.WaitForExit();
 			return output;
+		}
+	}
+
+	// Each part appears in the output after the one before it.
+	public static void InOrder(string output, params string[] parts)
+	{
+		int at = 0;
+		foreach (string part in parts)
+		{
+			int i = output.IndexOf(part, at, StringComparison.Ordinal);
+			Assert.True(i >= 0, "missing, in order: " + part + "\n" + output);
+			at = i + part.Length;
 		}
 	}
 }

@@ -13,23 +13,13 @@ public class RapBattleTests
 
 	static int Empty(string output, string side) { return Regex.Matches(output, "sprite " + side + "Hearts/Heart\\d: heart_empty").Count; }
 
-	static void InOrder(string output, params string[] lines)
-	{
-		int at = 0;
-		foreach (string l in lines)
-		{
-			int i = output.IndexOf(l, at, StringComparison.Ordinal);
-			Assert.True(i >= 0, "missing in order: " + l + "\n" + output);
-			at = i + l.Length;
-		}
-	}
 
 	[Fact]
 	public void SegmentFlowPlaysARound()
 	{
 		string o = Play.Run("RapBattle", Begin + "active StartButton; click StartButton; wait 3; " + Round + Hearts);
 		Assert.DoesNotContain("Exception", o);
-		InOrder(o, "FSM RapBattle: Initialise -> AudienceWide (OnInitialiseComplete)", "StartButton is shown", "StartScreen::HandleReleaseStart",
+		Play.InOrder(o, "FSM RapBattle: Initialise -> AudienceWide (OnInitialiseComplete)", "StartButton is shown", "StartScreen::HandleReleaseStart",
 			"AudienceWide -> BeckyExtreme", "BeckyExtreme -> RoundStart", "PlayerSelect: PAPER", "RoundStart -> Winner (OnPlayerSelectedOption)",
 			"Winner -> Battle", "Battle -> BeckyMedium", "BeckyMedium -> RoundStart (OnShowBeckyMediumComplete)");
 		string pick = Regex.Match(o, "text ComputerPick: (\\w+)").Groups[1].Value;
@@ -45,9 +35,9 @@ public class RapBattleTests
 	{
 		string o = Play.Run("RapBattle", Begin + "tap Will; tap RockCard; wait 1; where PaperCard; where RockCard; wait 8; anim Mitchell; anim Will");
 		Assert.DoesNotContain("Exception", o);
-		InOrder(o, "MainLoop - SHOW HOW TO", "MainLoop SetState kDoing321", "MainLoop SetState kInPlay", "show Cards/RockCard", "show Cards/ScissorsCard");
+		Play.InOrder(o, "MainLoop - SHOW HOW TO", "MainLoop SetState kDoing321", "MainLoop SetState kInPlay", "show Cards/RockCard", "show Cards/ScissorsCard");
 		Assert.Single(Regex.Matches(o, "Tapped on"));
-		InOrder(o, "Tapped on RockCard", "show Cards/WillCard", "show RapUI/ScreenTexts/VS", "ShowCamera=MITCHELL_MEDIUM");
+		Play.InOrder(o, "Tapped on RockCard", "show Cards/WillCard", "show RapUI/ScreenTexts/VS", "ShowCamera=MITCHELL_MEDIUM");
 		Assert.Matches("PaperCard at \\(0\\.0, -\\d", o);
 		Assert.Contains("RockCard at (-1.5, 0.0,", o);
 		Assert.Contains("anim Mitchell: TriggerShowWinner GoToRock", o);
@@ -82,7 +72,7 @@ public class RapBattleTests
 		// No pick is ever a tie, one side loses a heart a round, and the game ends when a side has none.
 		string first = games[1];
 		foreach (Match m in Regex.Matches(first, "text ComputerPick: (\\w+)")) Assert.NotEqual("Paper", m.Groups[1].Value);
-		InOrder(first, "BeckyMedium -> AudienceWide (OnShowGameOver)", "GameOver=True", "ShowEnding", "show RapUI/RestartScreen/RestartButton",
+		Play.InOrder(first, "BeckyMedium -> AudienceWide (OnShowGameOver)", "GameOver=True", "ShowEnding", "show RapUI/RestartScreen/RestartButton",
 			"StartButton is hidden", "RestartButton is shown");
 		Assert.True(Empty(first, "Human") == 3 ^ Empty(first, "Computer") == 3);
 

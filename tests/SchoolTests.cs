@@ -7,7 +7,7 @@ public class SchoolTests
 {
 	const string Start = "wait 4.5; ";
 
-	static string School(string commands, string prefs = null) { return Play.Run("Corridor - expanded", commands.Replace("; ", "\n") + "\n", prefs); }
+	static string School(string commands, string prefs = null) { return Play.Run("Corridor - expanded", commands, prefs); }
 
 	// Saved progress as a returning player has it.
 	static string Saved(params string[] keys)
@@ -122,14 +122,14 @@ public class SchoolTests
 	public void J18_J23_ACheatWinReturnsToTheStageAfterEachMiniGame()
 	{
 		const string win = "frames 3; click HowToClose; wait 1; key W; wait 3; frames 2; ";
-		string o = Play.Run("Pinball", (win + "active ROPE/Item; active PART1/Item; where Mitchell; prefs").Replace("; ", "\n") + "\n", Saved("collectableTulip"));
+		string o = Play.Run("Pinball", (win + "active ROPE/Item; active PART1/Item; where Mitchell; prefs"), Saved("collectableTulip"));
 		Assert.Contains("level Interstitial loaded", o);
 		Assert.Contains("MoveCharactersToPosition::PostPinball", o);
 		Assert.Contains("Switch Camera to:CamPostPinball", o);
 		Assert.Contains("Mitchell at (-3.0, 0.0, -5.5)", o);
 		Assert.Contains("ROPE/Item is shown\nPART1/Item is hidden", o);
 		Assert.Contains("pref minigamePinball = 1", o);
-		o = Play.Run("AiNoCorridor", (win + "active PART1/Item; level RapBattle; " + win + "wait 4.5; " + win + "prefs").Replace("; ", "\n") + "\n",
+		o = Play.Run("AiNoCorridor", (win + "active PART1/Item; level RapBattle; " + win + "wait 4.5; " + win + "prefs"),
 			Saved("collectableTulip", "collectableRope", "collectableMirror", "collectableWhoopie", "collectableInquisitor", "collectableQueen"));
 		Assert.Contains("Switch Camera to:CamPostAiNoCorridor", o);
 		Assert.Contains("PART1/Item is shown", o);
