@@ -20,12 +20,6 @@ public static class FingerGestures
 		Send<FingerDownDetector>("OnFingerDown", new FingerDownEvent { Finger = finger, Position = screenPos, Selection = selection });
 	}
 
-	public static void SimulateFingerMove(Vector2 screenPos, GameObject selection)
-	{
-		finger.Position = screenPos;
-		Send<FingerMotionDetector>("OnFingerMove", new FingerMotionEvent { Finger = finger, Position = screenPos, Selection = selection });
-	}
-
 	public static void SimulateFingerUp(Vector2 screenPos, GameObject selection)
 	{
 		finger.Position = screenPos;
@@ -59,7 +53,6 @@ public static class FingerGestures
 
 public class FingerDownDetector : MonoBehaviour {}
 public class FingerUpDetector : MonoBehaviour {}
-public class FingerMotionDetector : MonoBehaviour {}
 public class SwipeRecognizer : MonoBehaviour {}
 public class TapRecognizer : MonoBehaviour {}
 public class PointCloudRecognizer : MonoBehaviour {}

@@ -14,8 +14,6 @@ namespace Holoville.HOTween
 
 	public interface IHOTweenComponent
 	{
-		void Kill();
-		void Play();
 	}
 
 	public class TweenEvent
@@ -59,14 +57,6 @@ namespace Holoville.HOTween
 		{
 			int n = 0;
 			foreach (ABSTweenComponent c in tweens.ToArray()) n += c.KillTarget(target);
-			return n;
-		}
-
-		public static int Kill()
-		{
-			int n = 0;
-			foreach (ABSTweenComponent c in tweens.ToArray()) if (!c.killed) { c.Kill(); n++; }
-			tweens.Clear();
 			return n;
 		}
 

@@ -27,12 +27,6 @@ namespace PathologicalGames
 			}
 		}
 
-		public bool ContainsKey(string poolName)
-		{
-			SpawnPool pool;
-			return TryGetValue(poolName, out pool);
-		}
-
 		public bool TryGetValue(string poolName, out SpawnPool pool)
 		{
 			if (pools.TryGetValue(poolName, out pool) && pool != null && pool.poolName == poolName)
@@ -114,12 +108,6 @@ namespace PathologicalGames
 				byName[prefab.name] = pp = new PrefabPool();
 			}
 			pp.prefab = prefab;
-		}
-
-		public bool IsSpawned(Transform instance)
-		{
-			PrefabPool pp;
-			return instance != null && byInstance.TryGetValue(instance, out pp) && pp.spawned.Contains(instance);
 		}
 
 		public Transform Spawn(Transform prefab)

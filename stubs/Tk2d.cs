@@ -43,15 +43,6 @@ public class tk2dUIItem : MonoBehaviour
 		if (OnRelease != null) OnRelease();
 		if (OnReleaseUIItem != null) OnReleaseUIItem(this);
 	}
-
-	// Host: the pointer moves over the item or off it.
-	public void SimulateHover(bool isOver)
-	{
-		if (isOver == over || isOver && !Live) return;
-		over = isOver;
-		Action a = isOver ? OnHoverOver : OnHoverOut;
-		if (a != null) a();
-	}
 }
 
 public class tk2dTextMesh : MonoBehaviour

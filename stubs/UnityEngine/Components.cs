@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Texture : Object { public int width = 1, height = 1; public FilterMode filterMode; public TextureWrapMode wrapMode; }
+	public class Texture : Object { public int width = 1, height = 1; }
 	public class Texture2D : Texture
 	{
 		public Texture2D(int w, int h) { width = w; height = h; }
@@ -19,19 +19,15 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 		public Material() {}
-		public Material(Material m) { if (m != null) { color = m.color; mainTexture = m.mainTexture; } }
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
-		public Shader shader;
+		public Vector2 mainTextureOffset;
 		public void SetColor(string n, Color c) { if (n == "_Color") color = c; else props[n] = c; }
 		public Color GetColor(string n) { object v; return n == "_Color" ? color : props.TryGetValue(n, out v) ? (Color)v : Color.white; }
-		public void SetFloat(string n, float v) { props[n] = v; }
-		public float GetFloat(string n) { object v; return props.TryGetValue(n, out v) ? (float)v : 0; }
 		public bool HasProperty(string n) { return n == "_Color" || n == "_MainTex" || props.ContainsKey(n); }
 		public void SetTextureOffset(string n, Vector2 o) { if (n == "_MainTex") mainTextureOffset = o; }
 	}
-	public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; public Color[] colors = new Color[0]; public Bounds bounds; }
+	public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; public Color[] colors = new Color[0]; }
 	public class MeshFilter : Component { public Mesh mesh = new Mesh(), sharedMesh; }
 	public class Renderer : Component
 	{
@@ -39,64 +35,38 @@ namespace UnityEngine
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-		public bool castShadows, receiveShadows;
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 	public class MeshRenderer : Renderer {}
-	public class SkinnedMeshRenderer : Renderer {}
-	public class LineRenderer : Renderer
-	{
-		public void SetPosition(int i, Vector3 p) {}
-		public void SetVertexCount(int n) {}
-		public void SetWidth(float a, float b) {}
-	}
-	public class GUITexture : Behaviour { public Color color = Color.white; public Texture texture; public Rect pixelInset; }
+	public class GUITexture : Behaviour { public Color color = Color.white; public Texture texture; }
 	public class TextMesh : Component { public string text = ""; public Color color = Color.white; }
 
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1, range = 10; }
+	public class Light : Behaviour { public Color color = Color.white; }
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public bool loop, playOnAwake;
-		public float emissionRate, startSize, startSpeed, startLifetime, duration;
-		public Color startColor = Color.white;
-		public bool enableEmission = true;
 		public void Play() { isPlaying = true; }
-		public void Play(bool withChildren) { Play(); }
 		public void Stop() { isPlaying = false; }
 		public void Stop(bool withChildren) { Stop(); }
-		public void Pause() { isPlaying = false; }
 		public void Clear() {}
-		public void Emit(int n) {}
 	}
 	public class Animation : Behaviour
 	{
 		public string playing;
-		public bool isPlaying { get { return playing != null; } }
-		public bool Play() { return true; }
-		public bool Play(string n) { playing = n; return true; }
-		public void CrossFade(string n) { playing = n; }
 		public void Stop() { playing = null; }
 	}
 
 	public class AudioClip : Object { public float length = 1; }
-	public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+	public class AudioListener : Behaviour { public static bool pause; }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1, time;
-		public bool loop, mute, playOnAwake;
+		public float volume = 1, time;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) {}
 		public void PlayOneShot(AudioClip c, float v) {}
-		public static void PlayClipAtPoint(AudioClip c, Vector3 p) {}
 	}
 
 	public struct AnimatorStateInfo
@@ -106,27 +76,18 @@ namespace UnityEngine
 		public int nameHash { get { return Animator.StringToHash(stateName ?? ""); } }
 		public bool IsName(string n) { return stateName == n || (stateName != null && stateName.EndsWith("." + n)); }
 	}
-	public struct AnimationInfo { public AnimationClip clip; public float weight; }
+	public struct AnimationInfo { public AnimationClip clip; }
 	public class AnimationClip : Object { public float length = 1; }
-	public class RuntimeAnimatorController : Object {}
 	public class Animator : Behaviour
 	{
 		public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public string state;
 		public float speed = 1;
 		public int layerCount = 1;
-		public bool applyRootMotion;
-		public RuntimeAnimatorController runtimeAnimatorController;
 		public static int StringToHash(string n) { unchecked { int h = 17; foreach (char c in n) h = h * 31 + c; return h; } }
 		public void SetTrigger(string n) { parameters[n] = true; }
-		public void ResetTrigger(string n) { parameters.Remove(n); }
-		public void SetBool(string n, bool v) { parameters[n] = v; }
 		public void SetFloat(string n, float v) { parameters[n] = v; }
-		public void SetFloat(int id, float v) { parameters[id.ToString()] = v; }
 		public void SetFloat(string n, float v, float dampTime, float deltaTime) { SetFloat(n, v); }
-		public void SetInteger(string n, int v) { parameters[n] = v; }
-		public bool GetBool(string n) { object v; return parameters.TryGetValue(n, out v) && (bool)v; }
-		public float GetFloat(string n) { object v; return parameters.TryGetValue(n, out v) ? (float)v : 0; }
 		public bool IsInTransition(int layer) { return false; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { stateName = state, normalizedTime = 1, length = 1 }; }
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
@@ -140,16 +101,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public static Camera main { get { return (Camera)Engine.All().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); } }
-		public static Camera current { get { return main; } }
-		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray(); } }
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth, orthographicSize = 5;
-		public bool orthographic;
-		public int cullingMask = -1;
-		public Color backgroundColor;
-		public Rect rect = new Rect(0, 0, 1, 1);
+		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 		// Perspective projection between the world and the screen (pixels, origin bottom left; z = distance).
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
@@ -169,9 +122,6 @@ namespace UnityEngine
 			Vector3 far = ScreenToWorldPoint(new Vector3(s.x, s.y, 1));
 			return new Ray(transform.position, (far - transform.position).normalized);
 		}
-		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		public Vector3 ViewportToWorldPoint(Vector3 v) { return ScreenToWorldPoint(new Vector3(v.x * Screen.width, v.y * Screen.height, v.z)); }
-		public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(new Vector3(v.x * Screen.width, v.y * Screen.height, 0)); }
 	}
 
 	// ---- physics: contacts come from the host; rays meet the colliders' boxes ----
@@ -179,7 +129,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		public PhysicMaterial material, sharedMaterial;
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
 		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
@@ -193,31 +142,23 @@ namespace UnityEngine
 		}
 		public bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Physics.Hit(this, ray, distance, out hit); }
 	}
-	public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
 	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; internal override Vector3 LocalSize { get { return size; } } internal override Vector3 LocalCenter { get { return center; } } }
 	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; internal override Vector3 LocalSize { get { return Vector3.one * radius * 2; } } internal override Vector3 LocalCenter { get { return center; } } }
 	public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2; internal override Vector3 LocalSize { get { return new Vector3(radius * 2, height, radius * 2); } } internal override Vector3 LocalCenter { get { return center; } } }
-	public class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
-	public class CharacterController : Collider { public bool isGrounded = true; public Vector3 velocity; public CollisionFlags Move(Vector3 m) { transform.position += m; return CollisionFlags.None; } }
+	public class CharacterController : Collider { public Vector3 velocity; }
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
+	public struct ContactPoint { public Vector3 normal; }
 	public class Collision
 	{
 		public Collider collider;
-		public ContactPoint[] contacts = new ContactPoint[0];
 		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity, centerOfMass;
-		public bool isKinematic, useGravity = true, freezeRotation, detectCollisions = true;
-		public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
-		public RigidbodyConstraints constraints;
-		public CollisionDetectionMode collisionDetectionMode;
-		public RigidbodyInterpolation interpolation;
+		public Vector3 velocity;
+		public bool isKinematic;
+		public float mass = 1;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddForce(Vector3 f, ForceMode m = ForceMode.Force)
@@ -225,21 +166,13 @@ namespace UnityEngine
 			if (isKinematic) return;
 			velocity += m == ForceMode.Impulse ? f / mass : m == ForceMode.VelocityChange ? f : m == ForceMode.Acceleration ? f * Time.fixedDeltaTime : f / mass * Time.fixedDeltaTime;
 		}
-		public void AddForce(float x, float y, float z, ForceMode m = ForceMode.Force) { AddForce(new Vector3(x, y, z), m); }
-		public void AddRelativeForce(Vector3 f, ForceMode m = ForceMode.Force) { AddForce(transform.TransformDirection(f), m); }
-		public void AddTorque(Vector3 t, ForceMode m = ForceMode.Force) {}
 		public void AddExplosionForce(float force, Vector3 at, float radius, float up = 0, ForceMode m = ForceMode.Force)
 		{
 			Vector3 d = transform.position - at;
 			if (d.magnitude <= radius) AddForce(d.normalized * force * (1 - d.magnitude / radius), m);
 		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
-		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() {}
 	}
 	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
 	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 
 	public static class Physics
@@ -276,7 +209,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 from, Vector3 dir, out RaycastHit hit, float max = Mathf.Infinity, int mask = DefaultRaycastLayers) { return Raycast(new Ray(from, dir), out hit, max, mask); }
 		public static bool Raycast(Vector3 from, Vector3 dir, float max = Mathf.Infinity, int mask = DefaultRaycastLayers) { RaycastHit h; return Raycast(new Ray(from, dir), out h, max, mask); }
 		public static bool Raycast(Ray ray, float max = Mathf.Infinity, int mask = DefaultRaycastLayers) { RaycastHit h; return Raycast(ray, out h, max, mask); }
-		public static bool Linecast(Vector3 a, Vector3 b, int mask = DefaultRaycastLayers) { return Raycast(a, b - a, (b - a).magnitude, mask); }
 		public static RaycastHit[] SphereCastAll(Vector3 from, float radius, Vector3 dir, float max = Mathf.Infinity, int mask = DefaultRaycastLayers)
 		{
 			return Object.FindObjectsOfType<Collider>().Where(c => c.enabled && ((1 << c.gameObject.layer) & mask) != 0).Select(c =>
@@ -292,11 +224,9 @@ namespace UnityEngine
 	// ---- navigation: areas are boxes that the level lays; an agent walks straight to its destination ----
 	public struct NavMeshHit { public Vector3 position, normal; public float distance; public int mask; public bool hit; }
 	public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
-	public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
-	public class NavMeshPath { public Vector3[] corners = new Vector3[0]; public NavMeshPathStatus status; public void ClearCorners() { corners = new Vector3[0]; } }
+	public class NavMeshPath { public Vector3[] corners = new Vector3[0]; public NavMeshPathStatus status; }
 	public static class NavMesh
 	{
-		public const int AllAreas = -1;
 		// The layers by name (index = bit) and the level's areas: a box with the layer it belongs to.
 		public static readonly List<string> layers = new List<string> { "Default", "Not Walkable", "Jump" };
 		public static readonly List<KeyValuePair<Bounds, int>> areas = new List<KeyValuePair<Bounds, int>>();
@@ -318,24 +248,20 @@ namespace UnityEngine
 			return path.status == NavMeshPathStatus.PathComplete;
 		}
 	}
-	public class NavMeshObstacle : Behaviour { public float radius = 0.5f, height = 2; public bool carving; public Vector3 velocity; }
+	public class NavMeshObstacle : Behaviour { public float height = 2; public Vector3 velocity; }
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f, acceleration = 8, angularSpeed = 120, stoppingDistance, radius = 0.5f, height = 2, baseOffset;
-		public bool updateRotation = true, updatePosition = true, autoBraking = true, autoRepath = true;
+		public float speed = 3.5f, stoppingDistance, height = 2;
+		public bool updateRotation = true;
 		public int avoidancePriority = 50, walkableMask = -1;
-		public ObstacleAvoidanceType obstacleAvoidanceType;
 		public bool hasPath { get; private set; }
 		public bool pathPending { get { return false; } }
 		public bool isStopped { get; private set; }
-		public bool isOnOffMeshLink { get { return false; } }
 		public Vector3 velocity { get; set; }
 		public NavMeshPathStatus pathStatus { get; private set; }
 		Vector3 target;
 		public Vector3 destination { get { return target; } set { SetDestination(value); } }
 		public Vector3 steeringTarget { get { return target; } }
-		public Vector3 nextPosition { get { return transform.position; } }
-		public NavMeshPath path { get { return new NavMeshPath { corners = new[] { transform.position, target } }; } }
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(Flat(transform.position), Flat(target)) : 0; } }
 		static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0, v.z); }
 		public bool SetDestination(Vector3 p)
@@ -348,10 +274,8 @@ namespace UnityEngine
 		public bool CalculatePath(Vector3 p, NavMeshPath path) { return NavMesh.CalculatePath(transform.position, p, walkableMask, path); }
 		public void Stop() { isStopped = true; velocity = Vector3.zero; }
 		public void Stop(bool stopUpdates) { Stop(); }
-		public void Resume() { isStopped = false; }
 		public void ResetPath() { hasPath = false; velocity = Vector3.zero; }
 		public bool Warp(Vector3 p) { transform.position = p; hasPath = false; return true; }
-		public void Move(Vector3 offset) { transform.position += offset; }
 		internal void Walk(float dt)
 		{
 			if (!enabled || !hasPath || isStopped) { velocity = Vector3.zero; return; }

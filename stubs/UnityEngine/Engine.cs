@@ -334,7 +334,6 @@ namespace UnityEngine
 		class Invocation { public MonoBehaviour owner; public string method; public float at, rate; }
 		internal static void AddInvoke(MonoBehaviour o, string m, float t, float rate) { invokes.Add(new Invocation { owner = o, method = m, at = Time.time + t, rate = rate }); }
 		internal static void CancelInvoke(MonoBehaviour o, string m) { invokes.RemoveAll(i => i.owner == o && (m == null || i.method == m)); }
-		internal static bool IsInvoking(MonoBehaviour o, string m) { return invokes.Any(i => i.owner == o && i.method == m); }
 
 		// ---- levels ----
 		internal static AsyncOperation RequestLoad(object level, bool additive, bool activate)
@@ -436,6 +435,5 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation;
-		public int priority;
 	}
 }

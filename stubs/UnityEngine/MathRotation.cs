@@ -7,7 +7,6 @@ namespace UnityEngine
 	[Serializable]
 	public struct Quaternion
 	{
-		public const float kEpsilon = 1E-06f;
 		public float x, y, z, w;
 
 		public Quaternion(float x, float y, float z, float w)
@@ -18,7 +17,6 @@ namespace UnityEngine
 			this.w = w;
 		}
 
-		public float this[int i] { get => MathUtil.At(ref x, i, 4); set => MathUtil.At(ref x, i, 4) = value; }
 		public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
 		public Vector3 eulerAngles
@@ -64,16 +62,6 @@ namespace UnityEngine
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, MathF.Cos(h));
 		}
 
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = Norm(this);
-			if (q.w < 0f)
-				q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-			angle = 2f * MathF.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-			float s = MathF.Sqrt(Math.Max(0f, 1f - q.w * q.w));
-			axis = s > 1E-06f ? new Vector3(q.x / s, q.y / s, q.z / s) : Vector3.right;
-		}
-
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -86,16 +74,6 @@ namespace UnityEngine
 				return FromToRotation(Vector3.forward, f);
 			r.Normalize();
 			return FromBasis(r, Vector3.Cross(f, r), f);
-		}
-
-		public void SetLookRotation(Vector3 view, Vector3 up)
-		{
-			this = LookRotation(view, up);
-		}
-
-		public void SetLookRotation(Vector3 view)
-		{
-			this = LookRotation(view);
 		}
 
 		internal static Quaternion FromBasis(Vector3 c0, Vector3 c1, Vector3 c2)
@@ -138,11 +116,6 @@ namespace UnityEngine
 				axis = Vector3.Cross(a, Math.Abs(a.x) < 0.9f ? Vector3.right : Vector3.up);
 			}
 			return AngleAxis(Vector3.Angle(a, b), axis);
-		}
-
-		public void SetFromToRotation(Vector3 from, Vector3 to)
-		{
-			this = FromToRotation(from, to);
 		}
 
 		static Quaternion Norm(Quaternion q)
@@ -192,12 +165,6 @@ namespace UnityEngine
 			return Norm(new Quaternion(u * a.x + s * t * b.x, u * a.y + s * t * b.y, u * a.z + s * t * b.z, u * a.w + s * t * b.w));
 		}
 
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			return angle == 0f ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
@@ -214,8 +181,6 @@ namespace UnityEngine
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 		}
 
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 		public override bool Equals(object o) => o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
 		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
 		public override string ToString() => MathUtil.F("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
@@ -228,7 +193,6 @@ namespace UnityEngine
 
 		[UnscopedRef]
 		ref float At(int i) => ref MathUtil.At(ref m00, i, 16);
-		public float this[int i] { get => At(i); set => At(i) = value; }
 		public float this[int row, int col] { get => At(row + col * 4); set => At(row + col * 4) = value; }
 		public static Matrix4x4 zero => new Matrix4x4();
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
@@ -241,12 +205,6 @@ namespace UnityEngine
 				this[r, i] = v[r];
 		}
 
-		public void SetRow(int i, Vector4 v)
-		{
-			for (int c = 0; c < 4; c++)
-				this[i, c] = v[c];
-		}
-
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
 			Matrix4x4 m = identity;
@@ -255,24 +213,6 @@ namespace UnityEngine
 			m.SetColumn(2, q * new Vector3(0f, 0f, s.z));
 			m.SetColumn(3, new Vector4(pos.x, pos.y, pos.z, 1f));
 			return m;
-		}
-
-		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s)
-		{
-			this = TRS(pos, q, s);
-		}
-
-		public static Matrix4x4 Scale(Vector3 s) => TRS(Vector3.zero, Quaternion.identity, s);
-
-		public Matrix4x4 transpose
-		{
-			get
-			{
-				Matrix4x4 t = new Matrix4x4();
-				for (int i = 0; i < 16; i++)
-					t[i / 4, i % 4] = this[i % 4, i / 4];
-				return t;
-			}
 		}
 
 		public Matrix4x4 inverse
@@ -321,9 +261,6 @@ namespace UnityEngine
 			return new Vector3(p.x / p.w, p.y / p.w, p.z / p.w);
 		}
 
-		public Vector3 MultiplyPoint3x4(Vector3 v) => this * new Vector4(v.x, v.y, v.z, 1f);
-		public Vector3 MultiplyVector(Vector3 v) => this * new Vector4(v.x, v.y, v.z, 0f);
-
 		public static Vector4 operator *(Matrix4x4 m, Vector4 v) => new Vector4(Vector4.Dot(m.GetRow(0), v), Vector4.Dot(m.GetRow(1), v), Vector4.Dot(m.GetRow(2), v), Vector4.Dot(m.GetRow(3), v));
 
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
@@ -334,9 +271,6 @@ namespace UnityEngine
 					m[r, c] = Vector4.Dot(a.GetRow(r), b.GetColumn(c));
 			return m;
 		}
-
-		public static bool operator ==(Matrix4x4 a, Matrix4x4 b) => a.Equals(b);
-		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !a.Equals(b);
 
 		public override bool Equals(object o)
 		{

@@ -17,35 +17,11 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) : this(r, g, b, 1f)
-		{
-		}
-
-		public float this[int i] { get => MathUtil.At(ref r, i, 4); set => MathUtil.At(ref r, i, 4) = value; }
 		public static Color red => new Color(1f, 0f, 0f, 1f);
 		public static Color green => new Color(0f, 1f, 0f, 1f);
-		public static Color blue => new Color(0f, 0f, 1f, 1f);
 		public static Color white => new Color(1f, 1f, 1f, 1f);
 		public static Color black => new Color(0f, 0f, 0f, 1f);
-		public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f, 1f);
-		public static Color cyan => new Color(0f, 1f, 1f, 1f);
-		public static Color magenta => new Color(1f, 0f, 1f, 1f);
-		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-		public static Color grey => gray;
 		public static Color clear => new Color(0f, 0f, 0f, 0f);
-		public float grayscale => 0.299f * r + 0.587f * g + 0.114f * b;
-		public static Color Lerp(Color x, Color y, float t) => LerpUnclamped(x, y, Mathf.Clamp01(t));
-		public static Color LerpUnclamped(Color x, Color y, float t) => new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-		public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-		public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-		public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-		public static Color operator *(float d, Color x) => x * d;
-		public static Color operator /(Color x, float d) => new Color(x.r / d, x.g / d, x.b / d, x.a / d);
-		public static bool operator ==(Color x, Color y) => (Vector4)x == (Vector4)y;
-		public static bool operator !=(Color x, Color y) => !(x == y);
-		public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
-		public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
 		public override bool Equals(object o) => o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
 		public override string ToString() => MathUtil.F("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
@@ -64,17 +40,7 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-		public float xMin => x;
-		public float yMin => y;
-		public float xMax => x + width;
-		public float yMax => y + height;
 		public Vector2 position => new Vector2(x, y);
-		public Vector2 size => new Vector2(width, height);
-		public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
-		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		public bool Contains(Vector3 p) => Contains((Vector2)p);
-		public bool Overlaps(Rect o) => o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax;
 		public static bool operator ==(Rect l, Rect r) => l.x == r.x && l.y == r.y && l.width == r.width && l.height == r.height;
 		public static bool operator !=(Rect l, Rect r) => !(l == r);
 		public override bool Equals(object o) => o is Rect r && this == r;
@@ -94,7 +60,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 center { get => c; set => c = value; }
-		public Vector3 extents { get => e; set => e = value; }
 		public Vector3 size { get => e * 2f; set => e = value * 0.5f; }
 		public Vector3 min { get => c - e; set => SetMinMax(value, max); }
 		public Vector3 max { get => c + e; set => SetMinMax(min, value); }
@@ -105,30 +70,13 @@ namespace UnityEngine
 			c = mn + e;
 		}
 
-		public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
-
-		public void Encapsulate(Bounds b)
-		{
-			Encapsulate(b.min);
-			Encapsulate(b.max);
-		}
-
 		public void Expand(float amount) => e += Vector3.one * (amount * 0.5f);
-		public void Expand(Vector3 amount) => e += amount * 0.5f;
 
 		public bool Contains(Vector3 p)
 		{
 			Vector3 a = min, b = max;
 			return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
 		}
-
-		public bool Intersects(Bounds o)
-		{
-			Vector3 a = min, b = max, oa = o.min, ob = o.max;
-			return a.x <= ob.x && b.x >= oa.x && a.y <= ob.y && b.y >= oa.y && a.z <= ob.z && b.z >= oa.z;
-		}
-
-		public bool IntersectRay(Ray ray) => IntersectRay(ray, out float d);
 
 		public bool IntersectRay(Ray ray, out float distance)
 		{
@@ -151,10 +99,6 @@ namespace UnityEngine
 			return t1 >= distance;
 		}
 
-		public Vector3 ClosestPoint(Vector3 p) => Vector3.Max(min, Vector3.Min(max, p));
-		public float SqrDistance(Vector3 p) => (ClosestPoint(p) - p).sqrMagnitude;
-		public static bool operator ==(Bounds l, Bounds r) => l.c == r.c && l.e == r.e;
-		public static bool operator !=(Bounds l, Bounds r) => !(l == r);
 		public override bool Equals(object o) => o is Bounds b && c.Equals(b.c) && e.Equals(b.e);
 		public override int GetHashCode() => HashCode.Combine(c, e);
 		public override string ToString() => MathUtil.F("Center: {0}, Extents: {1}", c, e);
@@ -187,22 +131,6 @@ namespace UnityEngine
 			distance = -Vector3.Dot(normal, inPoint);
 		}
 
-		public Plane(Vector3 inNormal, float d)
-		{
-			normal = inNormal.normalized;
-			distance = d;
-		}
-
-		public Plane(Vector3 a, Vector3 b, Vector3 c) : this(Vector3.Cross(b - a, c - a), a)
-		{
-		}
-
-		public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint) => this = new Plane(inNormal, inPoint);
-		public void Set3Points(Vector3 a, Vector3 b, Vector3 c) => this = new Plane(a, b, c);
-		public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(normal, p) + distance;
-		public bool GetSide(Vector3 p) => GetDistanceToPoint(p) > 0f;
-		public bool SameSide(Vector3 a, Vector3 b) => GetSide(a) == GetSide(b);
-
 		public bool Raycast(Ray ray, out float enter)
 		{
 			float v = Vector3.Dot(ray.direction, normal), n = -Vector3.Dot(ray.origin, normal) - distance;
@@ -231,16 +159,6 @@ namespace UnityEngine
 	{
 		static System.Random rng = new System.Random(0);
 		static int s;
-
-		public static int seed
-		{
-			get => s;
-			set
-			{
-				s = value;
-				rng = new System.Random(value);
-			}
-		}
 
 		public static float value => (float)(rng.Next(0x1000001) / 16777216.0);
 		public static float Range(float min, float max) => min + (max - min) * value;
@@ -329,40 +247,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int length => k.Count;
-		public Keyframe this[int i] => k[i];
-
-		public int AddKey(Keyframe key)
-		{
-			int i = 0;
-			while (i < k.Count && k[i].time < key.time)
-				i++;
-			if (i < k.Count && k[i].time == key.time)
-				return -1;
-			k.Insert(i, key);
-			return i;
-		}
-
-		public int AddKey(float time, float value)
-		{
-			int i = AddKey(new Keyframe(time, value));
-			if (i > 0 && i < k.Count - 1)
-			{
-				Keyframe key = k[i];
-				key.inTangent = key.outTangent = (k[i + 1].value - k[i - 1].value) / (k[i + 1].time - k[i - 1].time);
-				k[i] = key;
-			}
-			return i;
-		}
-
-		public int MoveKey(int index, Keyframe key)
-		{
-			k.RemoveAt(index);
-			return AddKey(key);
-		}
-
-		public void RemoveKey(int index) => k.RemoveAt(index);
-
 		public float Evaluate(float time)
 		{
 			int n = k.Count;
@@ -408,7 +292,6 @@ namespace UnityEngine
 	{
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null };
 		int m;
-		public int value { get => m; set => m = value; }
 		public static implicit operator int(LayerMask l) => l.m;
 		public static implicit operator LayerMask(int i) => new LayerMask { m = i };
 
@@ -426,18 +309,6 @@ namespace UnityEngine
 		}
 
 		public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? names[layer] ?? "" : "";
-
-		public static int GetMask(params string[] layerNames)
-		{
-			int r = 0;
-			foreach (string n in layerNames)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0)
-					r |= 1 << l;
-			}
-			return r;
-		}
 	}
 
 	public static class GeometryUtility
@@ -457,27 +328,9 @@ namespace UnityEngine
 				new Plane(-f, p + f * camera.farClipPlane),
 			};
 		}
-
-		public static bool TestPlanesAABB(Plane[] planes, Bounds bounds)
-		{
-			Vector3 c = bounds.center, e = bounds.extents;
-			foreach (Plane pl in planes)
-			{
-				Vector3 n = pl.normal;
-				if (pl.GetDistanceToPoint(c) + e.x * Math.Abs(n.x) + e.y * Math.Abs(n.y) + e.z * Math.Abs(n.z) < 0f)
-					return false;
-			}
-			return true;
-		}
 	}
 
 	public enum Space { World = 0, Self = 1 }
-
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 

@@ -11,13 +11,8 @@ namespace UnityEngine
 	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute {}
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute {}
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) {} }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string text) {} }
-	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string text) {} }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) {} public RequireComponent(Type a, Type b) {} }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) {} }
 	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) {} }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute {}
 
 	public class Object
 	{
@@ -28,7 +23,6 @@ namespace UnityEngine
 		public HideFlags hideFlags;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
@@ -44,17 +38,14 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Engine.Destroy(o, 0); }
 		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o is Component ? ((Component)o).gameObject : o as GameObject;
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
-		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
 		public static Object FindObjectOfType(Type t) { return Engine.FindObjects(t).FirstOrDefault(); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object[] FindObjectsOfType(Type t)
 		{
 			List<Object> found = Engine.FindObjects(t).ToList();
@@ -110,28 +101,17 @@ namespace UnityEngine
 		}
 		public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public Component[] GetComponents(Type t) { return components.Where(c => t.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
-		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type t) { return transform.GetComponentInChildren(t); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 
 		public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { Engine.Send(this, method, value, o, false); }
 		public void SendMessage(string method, SendMessageOptions o) { Engine.Send(this, method, null, o, false); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { Engine.Send(this, method, value, o, true); }
 		public void BroadcastMessage(string method, SendMessageOptions o) { Engine.Send(this, method, null, o, true); }
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = transform; t != null; t = t.parent) Engine.Send(t.gameObject, method, value, SendMessageOptions.DontRequireReceiver, false);
-		}
 		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string path) { return Engine.Find(path); }
-		public static GameObject FindWithTag(string t) { return FindGameObjectWithTag(t); }
 		public static GameObject FindGameObjectWithTag(string t) { return Engine.All().FirstOrDefault(g => g.tag == t && g.activeInHierarchy); }
-		public static GameObject[] FindGameObjectsWithTag(string t) { return Engine.All().Where(g => g.tag == t && g.activeInHierarchy).ToArray(); }
 		public static GameObject CreatePrimitive(PrimitiveType type)
 		{
 			GameObject g = new GameObject(type.ToString());
@@ -146,8 +126,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 	}
@@ -160,11 +138,7 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 
-		public Component GetComponent(Type t) { return go.GetComponent(t); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(string t) { return go.GetComponent(t); }
-		public Component[] GetComponents(Type t) { return go.GetComponents(t); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
 		public Component GetComponentInChildren(Type t) { return Engine.Tree(go, false).SelectMany(g => g.components).FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Engine.Tree(go, includeInactive).SelectMany(g => g.components).OfType<T>().ToArray(); }
@@ -175,8 +149,6 @@ namespace UnityEngine
 		}
 		public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { go.SendMessage(method, value, o); }
 		public void SendMessage(string method, SendMessageOptions o) { go.SendMessage(method, null, o); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(method, value, o); }
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { go.SendMessageUpwards(method, value, o); }
 		public bool CompareTag(string t) { return go.tag == t; }
 
 		public Renderer renderer { get { return go.renderer; } }
@@ -184,10 +156,7 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
 		public Camera camera { get { return go.camera; } }
-		public Light light { get { return go.light; } }
-		public Animation animation { get { return go.animation; } }
 		public ParticleSystem particleSystem { get { return go.particleSystem; } }
-		public GUITexture guiTexture { get { return go.guiTexture; } }
 	}
 
 	public class Behaviour : Component
@@ -203,25 +172,16 @@ namespace UnityEngine
 				if (go != null && !go.isPrefab && go.activeInHierarchy) Engine.EnabledChanged(this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method, object value = null)
 		{
 			return Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(this, method, value), method);
 		}
-		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
-		public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-		public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -36,44 +36,31 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel { get; internal set; }
-		public static int levelCount { get { return Engine.levels.Count; } }
 		public static int targetFrameRate;
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static bool isEditor { get { return false; } }
-		public static bool isWebPlayer { get { return false; } }
 		public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false, true); }
 		public static void LoadLevel(int index) { Engine.RequestLoad(index, false, true); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoad(name, false, false); }
-		public static AsyncOperation LoadLevelAsync(int index) { return Engine.RequestLoad(index, false, false); }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.RequestLoad(name, true, false); }
 		public static void ExternalCall(string function, params object[] args) { WebPage.Call(function, args); }
 		public static void ExternalEval(string script) { WebPage.Eval(script); }
 		public static void Quit() { Engine.Print("quit"); }
-		public static void OpenURL(string url) { Engine.Print("open url " + url); }
 	}
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
-		public TouchPhase phase;
-		public int tapCount;
+		public Vector2 position;
 	}
 
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		public static Vector3 mousePosition;
-		public static readonly List<Touch> touchList = new List<Touch>();
-		public static Dictionary<string, float> axes = new Dictionary<string, float>();
 		// The host presses and releases keys (mouse buttons are KeyCode.Mouse0..).
 		public static void SetKey(KeyCode k, bool pressed)
 		{
@@ -81,33 +68,14 @@ namespace UnityEngine
 			if (!pressed && held.Remove(k)) up.Add(k);
 		}
 		internal static void EndFrame() { down.Clear(); up.Clear(); }
-		static KeyCode Code(string name)
-		{
-			Dictionary<string, KeyCode> names = new Dictionary<string, KeyCode> { { "left", KeyCode.LeftArrow }, { "right", KeyCode.RightArrow }, { "up", KeyCode.UpArrow }, { "down", KeyCode.DownArrow }, { "space", KeyCode.Space }, { "escape", KeyCode.Escape }, { "return", KeyCode.Return } };
-			KeyCode k;
-			return names.TryGetValue(name, out k) ? k : (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
-		}
-		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-		public static bool GetKey(string k) { return GetKey(Code(k)); }
-		public static bool GetKeyDown(string k) { return GetKeyDown(Code(k)); }
-		public static bool GetKeyUp(string k) { return GetKeyUp(Code(k)); }
-		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
-		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static int touchCount { get { return touchList.Count; } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
 	}
 
 	public static class Screen
 	{
 		public static int width = 1024, height = 768;
-		public static float dpi = 96;
 	}
 
 	// Kept in a file in the folder that UNITY_PREFS_DIR names (a temporary folder when it is unset).
@@ -140,7 +108,6 @@ namespace UnityEngine
 		public static IDictionary<string, int> All { get { return Values; } }
 		public static int GetInt(string key, int fallback = 0) { int v; return Values.TryGetValue(key, out v) ? v : fallback; }
 		public static void SetInt(string key, int value) { Values[key] = value; Save(); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save() { File.WriteAllLines(FilePath, Values.Select(p => p.Key + "=" + p.Value)); }
@@ -149,7 +116,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 		public override string ToString() { return text; }
 	}
 
@@ -170,29 +136,22 @@ namespace UnityEngine
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path)) : null;
 			return file == null ? null : FromFile(file);
 		}
-		public static Object Load(string path, Type t) { Object o = Load(path); return t.IsInstanceOfType(o) ? o : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static Object[] LoadAll(string path)
 		{
 			string dir = Path.Combine(Root, path);
 			return Directory.Exists(dir) ? Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal).Select(FromFile).ToArray() : new Object[0];
 		}
 		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path).OfType<T>().ToArray(); }
-		public static Object[] LoadAll(string path, Type t) { return LoadAll(path).Where(t.IsInstanceOfType).ToArray(); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Engine.Print("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Engine.Print("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Engine.Print("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c = default(Color), float t = 0) {}
 		public static void DrawRay(Vector3 a, Vector3 d, Color c = default(Color), float t = 0) {}
-		public static bool isDebugBuild { get { return true; } }
 	}
 
 	public static class Gizmos
@@ -200,7 +159,6 @@ namespace UnityEngine
 		public static Color color;
 		public static void DrawLine(Vector3 a, Vector3 b) {}
 		public static void DrawCube(Vector3 c, Vector3 s) {}
-		public static void DrawIcon(Vector3 c, string name) {}
 		public static void DrawIcon(Vector3 c, string name, bool scale) {}
 	}
 
@@ -234,8 +192,6 @@ namespace UnityEngine
 		public static void EndVertical() {}
 		public static void BeginHorizontal(params GUILayoutOption[] o) {}
 		public static void EndHorizontal() {}
-		public static GUILayoutOption Width(float w) { return null; }
-		public static GUILayoutOption Height(float h) { return null; }
 	}
 	public class GUILayoutOption {}
 }
