@@ -73,7 +73,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	static readonly List<string> names = new List<string>();
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
-	public int spriteId;
 	public string spriteName = "";
 
 	public int GetSpriteIdByName(string name)
@@ -87,7 +86,6 @@ public class tk2dBaseSprite : MonoBehaviour
 
 	public void SetSprite(int id)
 	{
-		spriteId = id;
 		spriteName = id >= 0 && id < names.Count ? names[id] : "";
 	}
 

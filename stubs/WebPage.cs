@@ -1,14 +1,10 @@
-// Stand-in for the web page hosting the player: it records what the game calls and injects, and hands the page's replies back to the game.
-using System.Collections.Generic;
+// Stand-in for the web page hosting the player: it shows what the game calls and injects, and hands the page's replies back to the game.
 using System.Linq;
 
 namespace UnityEngine
 {
 	public static class WebPage
 	{
-		public static readonly List<string> Log = new List<string>();
-		public static readonly List<string> Scripts = new List<string>();
-
 		public static void Call(string function, object[] args)
 		{
 			Record(function + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString())) + ")");
@@ -16,7 +12,6 @@ namespace UnityEngine
 
 		public static void Eval(string script)
 		{
-			Scripts.Add(script);
 			Record("script injected (" + script.Length + " chars)");
 		}
 
@@ -30,7 +25,6 @@ namespace UnityEngine
 
 		static void Record(string line)
 		{
-			Log.Add(line);
 			Engine.Print("page: " + line);
 		}
 	}
