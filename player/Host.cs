@@ -25,6 +25,14 @@ public static class Host
 		return g;
 	}
 
+	// An object that the player can reach (touch, tap, contact): as in the engine, a hidden one can't be.
+	static GameObject Shown(string path)
+	{
+		GameObject g = Object(path);
+		if (g != null && !g.activeInHierarchy) { Engine.Print("host: " + path + " is hidden"); return null; }
+		return g;
+	}
+
 	static Vector2 ScreenPoint(GameObject g)
 	{
 		Camera cam = Camera.main;
@@ -42,7 +50,7 @@ public static class Host
 
 	static void Contact(string message, string a, string b)
 	{
-		GameObject ga = Object(a), gb = Object(b);
+		GameObject ga = Shown(a), gb = Shown(b);
 		if (ga == null || gb == null) return;
 		foreach (KeyValuePair<GameObject, GameObject> p in new[] { new KeyValuePair<GameObject, GameObject>(ga, gb), new KeyValuePair<GameObject, GameObject>(gb, ga) })
 		{
@@ -102,7 +110,7 @@ public static class Host
 				break;
 			case "touch":
 			case "tap":
-				g = Object(arg);
+				g = Shown(arg);
 				if (g == null) break;
 				Vector2 at = ScreenPoint(g);
 				Input.mousePosition = at;
@@ -146,7 +154,7 @@ public static class Host
 				break;
 			case "text":
 				g = Object(arg);
-				if (g != null) Engine.Print("text " + arg + ": " + g.GetComponent<tk2dTextMesh>().text);
+				if (g != null) Engine.Print(g.GetComponent<tk2dTextMesh>() == null ? "host: " + arg + " has no text" : "text " + arg + ": " + g.GetComponent<tk2dTextMesh>().text);
 				break;
 			case "active":
 				g = Object(arg);

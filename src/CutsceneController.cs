@@ -106,6 +106,7 @@ public class CutsceneController : MonoBehaviour {
 	
 	void RemoveListeners() {
 		Messenger.RemoveListener(  Events.CHAR_POS_START, HandleCharPosStart );
+		Messenger<GameRoom>.RemoveListener( Events.ROOM_CHANGED, HandleRoomChanged );
 	}
 	
 	void HandleRoomChanged( GameRoom gameRoom ) {

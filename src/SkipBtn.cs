@@ -72,6 +72,6 @@ public class SkipBtn : MonoBehaviour
 	
 	private void HandleClick()
 	{
-		Messenger.Broadcast(Events.SKIP_CUTSCENE);
+		Messenger.Broadcast(Events.SKIP_CUTSCENE, MessengerMode.DONT_REQUIRE_LISTENER);
 	}
 }

@@ -31,7 +31,7 @@ public class CorridorTests
 			+ "enter BeckyCollider Collectible001/Collider; enter BeckyCollider Collectible002/Collider; text HUDScore; "
 			+ "enter BeckyCollider Doors001/OpenDoors; enter BeckyCollider Doors001/NewArea; wait 0.7; shown; "
 			+ "click BtnSettings; wait 1; click SettingsContinue; "
-			+ "enter BeckyCollider Bookpile001/Collider; enter BeckyCollider Bookpile002/Collider; enter BeckyCollider Bookpile003/Collider; wait 3; "
+			+ "enter BeckyCollider Bookpile004/Collider; enter BeckyCollider Bookpile005/Collider; enter BeckyCollider Doors002/OpenDoors; enter BeckyCollider Doors002/NewArea; enter BeckyCollider Bookpile001/Collider; wait 3; "
 			+ "click ResultPlayAgain; wait 4");
 		Assert.DoesNotContain("Exception", o);
 		Play.InOrder(o, "show UI/HowTo/HowToPanel", "time scale 0", "Becky turned (", "180.0, 0.0) scale", "HIDE_HOW_TO_SCREEN", "show UI/Countdown/Count3",

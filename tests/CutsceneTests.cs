@@ -29,11 +29,23 @@ public class CutsceneTests
 	[Fact]
 	public void QueuedCutscenesWaitForTheQueueAndPlayInTurnAndASkipEndsOnlyTheCurrentOne()
 	{
-		string o = School("wait 5; gesture C; click CheatTULIP; click CheatROPE; click CheatMIRROR; click CheatWHOOPIE; click CheatINQUISITOR; click CheatQUEEN; click Close; " +
+		string o = School("wait 5; click Skip; gesture C; click CheatTULIP; click CheatROPE; click CheatMIRROR; click CheatWHOOPIE; click CheatINQUISITOR; click CheatQUEEN; click Close; " +
 			"active Skip; enter AssemblyTrigger Mitchell; wait 0.5; click Skip; active Skip; wait 2; active Skip; wait 1.5; active Skip");
 		Play.InOrder(o, "Skip is shown", "ProcessCutsceneQueue::2", "HandleEndCutscene::FinalPrankCutscene", "ProcessCutsceneQueue::1", "Skip is shown",
 			"Skip is shown", "HandleEndCutscene::AssemblyCutscene", "==End of cutscenes==", "hide [school]/Skip", "Skip is hidden");
 		Assert.DoesNotContain("Exception", o);
+	}
+
+	// After a return from a mini-game the live controller plays the hall's cutscene, and the teacher does not catch a player who stands still.
+	[Fact]
+	public void AfterReturnsTheHallPlaysItsCutsceneAndTheTeacherLetsAStillPlayerBe()
+	{
+		string win = "frames 2; click HowToClose; key W; wait 3; frames 2; ";
+		string o = School(AfterStart + "level Pinball; " + win + "enter AssemblyTrigger Mitchell; wait 4; level Whoopie; " + win + "wait 10");
+		Play.InOrder(o, "MoveCharactersToPosition::PostPinball", "HandleRoomChanged::ASSEMBLY : False", "HandleEndCutscene::AssemblyCutscene",
+			"MoveCharactersToPosition::PostWhoopie", "FSM Abercrombie: Init -> Patrol");
+		Assert.Equal(1, Count(o, "HandleEndCutscene::AssemblyCutscene"));
+		Assert.DoesNotContain("OnPlayerCaught", o);
 	}
 
 	[Fact]

@@ -33,9 +33,10 @@ public class RapBattleTests
 	[Fact]
 	public void CardFlowShowsTheWinner()
 	{
-		string o = Play.Run("RapBattle", Begin + "tap Will; tap RockCard; wait 1; where PaperCard; where RockCard; wait 8; anim Mitchell; anim Will");
+		string o = Play.Run("RapBattle", "frames 3; get RapUI/ScreenTexts/Instructions TextMesh.text; click HowToClose; wait 1; tap ScissorsCard; wait 3; tap Will; tap RockCard; wait 1; where PaperCard; where RockCard; wait 8; anim Mitchell; anim Will");
 		Assert.DoesNotContain("Exception", o);
 		Play.InOrder(o, "MainLoop - SHOW HOW TO", "MainLoop SetState kDoing321", "MainLoop SetState kInPlay", "show Cards/RockCard", "show Cards/ScissorsCard");
+		Assert.Contains("Instructions TextMesh.text = PLAY ROCK PAPER SCISSORS", o);
 		Assert.Single(Regex.Matches(o, "Tapped on"));
 		Play.InOrder(o, "Tapped on RockCard", "show Cards/WillCard", "show RapUI/ScreenTexts/VS", "ShowCamera=MITCHELL_MEDIUM");
 		Assert.Matches("PaperCard at \\(0\\.0, -\\d", o);

@@ -122,7 +122,7 @@ public class SchoolTests
 	public void J18_J23_ACheatWinReturnsToTheStageAfterEachMiniGame()
 	{
 		const string win = "frames 3; click HowToClose; wait 1; key W; wait 3; frames 2; ";
-		string o = Play.Run("Pinball", (win + "active ROPE/Item; active PART1/Item; where Mitchell; prefs"), Saved("collectableTulip"));
+		string o = Play.Run("Pinball", (win.Replace("key W", "gesture W") + "active ROPE/Item; active PART1/Item; where Mitchell; prefs"), Saved("collectableTulip"));
 		Assert.Contains("level Interstitial loaded", o);
 		Assert.Contains("MoveCharactersToPosition::PostPinball", o);
 		Assert.Contains("Switch Camera to:CamPostPinball", o);

@@ -43,9 +43,9 @@ public class UITests
 			+ "click AboutBack; wait 1; click SettingsClose; wait 1; click TileBeckysBlitz/Locked; wait 1; click AdvertClose; wait 1; click Start; wait 3; prefs");
 		Assert.True(Index(o, "show UI/HowTo/HowToPanel") < Index(o, "hide UI/HowTo/HowToPanel"));
 		Assert.True(Index(o, "show UI/AchievementsScreen") < o.LastIndexOf("hide UI/AchievementsScreen"));
-		Assert.True(Index(o, "show Menu/About") < o.LastIndexOf("hide Menu/About"));
+		Assert.True(Index(o, "show UI/Menus/About") < o.LastIndexOf("hide UI/Menus/About"));
 		Assert.DoesNotContain("AboutText at (0.0, 0.0, 0.0)", o);
-		Index(o, "show Menu/About/AboutDown/Pressed");
+		Index(o, "show UI/Menus/About/AboutDown/Pressed");
 		Index(o, "hide Menu/Advert/AdvertPinball");
 		Assert.DoesNotContain("hide Menu/Advert/AdvertBecky", o);
 		Assert.True(Index(o, "show UI/Loading/LoadingScreen") < Index(o, "level AiNoCorridor loaded"));
@@ -64,7 +64,7 @@ public class UITests
 		Assert.DoesNotContain("PranksSucker2/Off", first);
 		Assert.DoesNotContain("TimePiecesSucker0/Off", first);
 		Index(first, "level InGameUI loaded");
-		string second = Run("MainMenu", "frames 2; click Start; frames 2; level MainMenu; frames 2; click Restart; wait 1; click RestartYes; wait 3", prefs);
+		string second = Run("MainMenu", "frames 2; click Start; frames 2; level MainMenu; frames 2; click Restart; wait 1; click RestartContinue; wait 1; click Restart; wait 1; click RestartYes; wait 3", prefs);
 		Index(second.Substring(second.LastIndexOf("level MainMenu loaded")), "hide Menu/Main/Stage/StageOne");
 		Assert.True(Index(second, "hide UI/Confirm/ConfirmBox/QuitPrompt") < second.LastIndexOf("level AiNoCorridor loaded"));
 	}
@@ -177,8 +177,9 @@ public class UITests
 	[Fact]
 	public void TestPanelUnlocksLocksAndResets()
 	{
-		string o = Run("InGameUI", string.Format(Panel, "Mini Games") + "gui Unlock 2; prefs; gui Lock; prefs; gui Back; gui Objectives; gui \"Collect eRope\"; gui Reset; prefs; key T; gui Back");
+		string o = Run("InGameUI", string.Format(Panel, "Mini Games") + "gui Unlock 2; prefs; gui Lock; prefs; gui Back; gui Objectives; gui \"Complete Assembly Hall\"; prefs; gui \"Collect eRope\"; gui Reset; prefs; key T; gui Back");
 		Index(o, "pref unlockedeBeckysBlitz = 1");
+		Index(o, "pref completed_eTravelToAssemblyHall = 1");
 		Index(o, "pref unlockedeBeckysBlitz = 0");
 		Assert.DoesNotContain("pref prank_eRope", o);
 	}

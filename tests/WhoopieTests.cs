@@ -24,7 +24,8 @@ public class WhoopieTests
 	[Fact]
 	public void RideRunsFromHowToThroughCountdownAndPause()
 	{
-		string o = Play.Run("Whoopie", "frames 50; where Walker; " + Start + "get SFX AudioSource.clip; where Walker; wait 1; where Walker; click BtnSettings; wait 1; where Walker; wait 1; where Walker; click SettingsContinue; wait 4; where Walker");
+		string o = Play.Run("Whoopie", "frames 50; where Walker; " + Start + "get SFX AudioSource.clip; where Walker; wait 1; where Walker; click BtnSettings; wait 1; where Walker; wait 1; where Walker; click SettingsAbout; wait 1; click AboutBack; wait 1; click SettingsContinue; wait 4; where Walker; "
+			+ "click BtnSettings; click SettingsRestart; frames 2");
 		Assert.DoesNotContain("Exception", o);
 		int howTo = o.IndexOf("show UI/HowTo/HowToPanel"), paused = o.IndexOf("time scale 0"), countdown = o.IndexOf("MainLoop SetState kDoing321");
 		Assert.True(howTo >= 0 && paused > howTo && countdown > paused);
@@ -36,6 +37,7 @@ public class WhoopieTests
 		Assert.Equal(w[3], w[4]);
 		Assert.InRange(Moved(w[4], w[5]), 20, 180);
 		Assert.Matches(@"Spawn Obstacle001[\s\S]*OnDespawned Powerup001\nhide Obstacles/Powerup001", o);
+		Play.InOrder(o, "show UI/Menus/About", "hide UI/Menus/About", "time scale 1", "level Whoopie loaded", "MainLoop SetState kShowingHowToPlayAtStart");
 	}
 
 	[Fact]
@@ -50,11 +52,12 @@ public class WhoopieTests
 	[Fact]
 	public void HitShakesDrainsAddsClingerAndBringsFollowersCloser()
 	{
-		string o = Play.Run("Whoopie", Start + "get Will SplineWalkerFollower.followDistance; get CamRig SplineWalkerFollower.followDistance; enter Obstacle001/Collider Cushion; where CamRig; where Cam; "
+		string o = Play.Run("Whoopie", Start + "get Will SplineWalkerFollower.followDistance; get CamRig SplineWalkerFollower.followDistance; enter Obstacle001/Collider Cushion; enter Obstacle001/Collider Cushion; get Cushion WhoopieCushion.numberOfClingers; where CamRig; where Cam; "
 			+ "get HUD/ValueBar tk2dClippedSprite.ClipRect; get Will SplineWalkerFollower.followDistance; get CamRig SplineWalkerFollower.followDistance; wait 1; where CamRig; where Cam; where Clingers/Obstacle001; where Cling0");
 		Assert.Contains("Will SplineWalkerFollower.followDistance = -12", o);
 		Assert.Contains("CamRig SplineWalkerFollower.followDistance = -6", o);
 		Assert.Contains("Obstacle Trigered Cushion\nhide Obstacles/Obstacle001/Collider", o);
+		Assert.Contains("Cushion WhoopieCushion.numberOfClingers = 1", o);
 		Assert.Contains("HUD/ValueBar tk2dClippedSprite.ClipRect = (left:-0.10,", o);
 		Assert.Contains("Will SplineWalkerFollower.followDistance = -10", o);
 		Assert.Contains("CamRig SplineWalkerFollower.followDistance = -5", o);

@@ -9,7 +9,7 @@ public static partial class Levels
 {
 	static void AiNoCorridor()
 	{
-		Set(Make("CheatWin").AddComponent<MinigameCheatWin>(), "minigameType", EnumMiniGames.AINOCORRIDOR);
+		CheatWin(EnumMiniGames.AINOCORRIDOR);
 		Func<string, GameObject, float, GameObject> at = (name, parent, x) => { GameObject g = Make(name, parent); g.transform.localPosition = new Vector3(x, 0, 0); return g; };
 		Func<string, GameObject, GameObject> trigger = (name, parent) => { GameObject g = Make(name, parent); g.tag = "AiNoCorridorDoors"; g.AddComponent<BoxCollider>(); return g; };
 		Func<string, SpawnPool> pool = name => { SpawnPool p = Make(name + "Pool").AddComponent<SpawnPool>(); p.poolName = name; return p; };

@@ -25,10 +25,12 @@ public static partial class Levels
 		Make("UI_GC_Debugger", ui).AddComponent<UI_GC_Debugger>().bDrawTests = false;
 		Make("LorvetixShell", ui).AddComponent<LorvetixShell>();
 
-		// The sign-in prompt (shown on UI_SIGN_IN_CTA_SHOW): sign in and register open the service's sign-in page.
+		// The sign-in prompt (shown on UI_SIGN_IN_CTA_SHOW): sign in and register open the service's sign-in page; continue and close hide it.
 		GameObject signIn = Make("SignInScreen", ui), prompt = Make("SignInPrompt", signIn);
 		button("SignInBtn", prompt).AddComponent<UISignInBtn>();
 		button("RegisterBtn", prompt).AddComponent<UIRegisterBtn>();
+		button("SignInContinue", prompt).AddComponent<UISignInScreenContinueBtn>();
+		button("SignInClose", prompt).AddComponent<UISignInScreenCloseBtn>();
 		prompt.SetActive(false);
 		signIn.AddComponent<UISignInScreen>().tSignInScreen = prompt.transform;
 

@@ -7,7 +7,7 @@ public static partial class Levels
 {
 	static void Pinball()
 	{
-		Set(Make("CheatWin").AddComponent<MinigameCheatWin>(), "minigameType", EnumMiniGames.PINBALL);
+		CheatWin(EnumMiniGames.PINBALL);
 		GameObject table = Make("Table");
 		Func<string, float, float, GameObject> at = (name, x, z) => { GameObject g = Make(name, table); g.transform.localPosition = new Vector3(x, 0, z); return g; };
 		Func<int, AudioClip[]> clips = n => { AudioClip[] a = new AudioClip[n]; for (int i = 0; i < n; i++) a[i] = new AudioClip(); return a; };

@@ -8,7 +8,7 @@ public static partial class Levels
 {
 	static void RapBattle()
 	{
-		Set(Make("CheatWin").AddComponent<MinigameCheatWin>(), "minigameType", EnumMiniGames.RAPBATTLE);
+		CheatWin(EnumMiniGames.RAPBATTLE);
 		Func<string, string, GameObject> rapper = (name, tag) =>
 		{
 			GameObject g = Make(name);
@@ -110,7 +110,10 @@ public static partial class Levels
 		hearts("ComputerHearts", typeof(ComputerHealthUI));
 		GameObject texts = Make("ScreenTexts", ui);
 		ScreenTexts screenTexts = texts.AddComponent<ScreenTexts>();
-		screenTexts.texts = new[] { Make("VS", texts), Make("Choose", texts), Make("Instructions", texts) };
+		GameObject instructions = Make("Instructions", texts);
+		instructions.AddComponent<TextMesh>();
+		instructions.AddComponent<SetTextMesh>();
+		screenTexts.texts = new[] { Make("VS", texts), Make("Choose", texts), instructions };
 		texts.AddComponent<ScreenController>().screenTexts = screenTexts;
 
 		// The game's controllers: the main loop, the mini-game UI bridge, characters, sound and effects.

@@ -119,8 +119,9 @@ public static partial class Levels
 			Set(cam, "cameraItem", camGo.AddComponent<Camera>());
 			AbstractCharacterPosition s = (AbstractCharacterPosition)Make(n, stages.gameObject).AddComponent(t);
 			Set(s, "useCamera", cam);
+			// The cast stands in a row; after a return the teacher waits at the far end of his patrol, out of sight of the others.
 			for (int i = 0; i < schoolCast.Length; i++)
-				Set(s, char.ToLower(schoolCast[i][0]) + schoolCast[i].Substring(1) + "Pos", at(schoolCast[i], s.gameObject, new Vector3(-4 + i + k, 0, -6 + k * 0.5f)).transform);
+				Set(s, char.ToLower(schoolCast[i][0]) + schoolCast[i].Substring(1) + "Pos", at(schoolCast[i], s.gameObject, schoolCast[i] == "Abercrombie" && k > 0 ? new Vector3(9, 0, -10) : new Vector3(-4 + i + k, 0, -6 + k * 0.5f)).transform);
 		};
 		stage("Start", typeof(StartGamePosition));
 		stage("PostPinball", typeof(PostPinballPosition));

@@ -33,8 +33,14 @@ public static partial class Levels
 		Engine.quiet = true;
 		try { if (fresh) UIBuild(); else UIReset(); }
 		finally { Engine.quiet = false; }
-		if (fresh) Online(uiRoot);
+		if (fresh)
+		{
+			Online(uiRoot);
+			uiRoot.transform.Find("Menus").GetComponent<UIMainMenuController>().Screens = new[] { UIMenuScreen("Menus/About"), UIMenuScreen("AchievementsScreen") };
+		}
 	}
+
+	static UIScreen UIMenuScreen(string path) { return uiRoot.transform.Find(path).GetComponent<UIScreen>(); }
 
 	static void UIReset()
 	{
@@ -132,6 +138,7 @@ public static partial class Levels
 		UIBtn<UISettingsScreenBtnQuit>("SettingsQuit", panel);
 		settings.gRestartBtn = new[] { UIOff(UIBtn<UISettingsScreenBtnRestart>("SettingsRestart", panel).gameObject) };
 		UIBtn<UIBtnAbout>("SettingsAbout", panel);
+		UIBtn<UIShowSignInScreenBtn>("SettingsSignIn", panel);
 		foreach (EnumOptionType o in new[] { EnumOptionType.eMusicAudio, EnumOptionType.eMusicFX })
 		{
 			UIOptionToggle t = UIBtn<UIOptionToggle>(o == EnumOptionType.eMusicAudio ? "Music" : "Effects", panel);
@@ -139,6 +146,16 @@ public static partial class Levels
 			t.gToggleOn = Make("On", t.gameObject);
 			t.gToggleOff = Make("Off", t.gameObject);
 		}
+
+		// The menu screens that every level's settings and bag open (About, achievements), under a controller that is not the main menu's.
+		UIScreen about = UIOff(Make("About", UIScreen("Menus"))).AddComponent<UIScreen>();
+		about.screenType = EnumUIScreen.eAbout;
+		UIAboutScroll scroll = Make("AboutText", about.gameObject).AddComponent<UIAboutScroll>();
+		scroll.gAboutScrollBar = UIBtn<tk2dUIItem>("AboutScrollBar", about.gameObject).gameObject;
+		UIBtn<UIAboutButtonUp>("AboutUp", about.gameObject).gUpButton = UIOff(Make("Pressed", about.transform.Find("AboutUp").gameObject));
+		UIBtn<UIAboutButtonDown>("AboutDown", about.gameObject).gUpButton = UIOff(Make("Pressed", about.transform.Find("AboutDown").gameObject));
+		UIBtn<UIBtnHideAbout>("AboutBack", about.gameObject);
+		about.transform.parent.gameObject.AddComponent<UIMainMenuController>();
 
 		// Confirm: quit or restart, each with yes, continue and close.
 		UIConfirmScreen confirm = UIScreen("Confirm").AddComponent<UIConfirmScreen>();
@@ -310,14 +327,7 @@ public static partial class Levels
 		tentacle.aRap = section("TimePieces");
 		tentacle.aRide = section("Ride");
 
-		UIScreen about = UIOff(Make("About", menu)).AddComponent<UIScreen>();
-		about.screenType = EnumUIScreen.eAbout;
-		UIAboutScroll scroll = Make("AboutText", about.gameObject).AddComponent<UIAboutScroll>();
-		scroll.gAboutScrollBar = UIBtn<tk2dUIItem>("AboutScrollBar", about.gameObject).gameObject;
-		UIBtn<UIAboutButtonUp>("AboutUp", about.gameObject).gUpButton = UIOff(Make("Pressed", about.transform.Find("AboutUp").gameObject));
-		UIBtn<UIAboutButtonDown>("AboutDown", about.gameObject).gUpButton = UIOff(Make("Pressed", about.transform.Find("AboutDown").gameObject));
-		UIBtn<UIBtnHideAbout>("AboutBack", about.gameObject);
-		controller.Screens = new[] { main, about, uiRoot.transform.Find("AchievementsScreen").GetComponent<UIScreen>() };
+		controller.Screens = new[] { main, UIMenuScreen("Menus/About"), UIMenuScreen("AchievementsScreen") };
 
 		UIAdvertScreen advert = Make("Advert", menu).AddComponent<UIAdvertScreen>();
 		advert.transform.localPosition = new Vector3(1000, 0, 0);

@@ -6,7 +6,7 @@ public static partial class Levels
 {
 	static void Whoopie()
 	{
-		Set(Make("CheatWin").AddComponent<MinigameCheatWin>(), "minigameType", EnumMiniGames.WHOOPIE);
+		CheatWin(EnumMiniGames.WHOOPIE);
 		AnimationCurve hump = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
 
 		// The track: ten points on a circle of radius 50 round the origin, so each 0.1 of tf is the next point.

@@ -11,8 +11,7 @@ public class UIConfirmScreenContinueBtn : UIMainMenuBtn
 	protected override void HandleOnClick ()
 	{
 		Messenger.Broadcast (Events.HIDE_CONFIRM_SCREEN);
-		// Requires a listener, unlike the other unpause broadcasts.
-		Messenger.Broadcast (Events.GAME_UNPAUSE);
+		Messenger.Broadcast (Events.GAME_UNPAUSE, MessengerMode.DONT_REQUIRE_LISTENER);
 	}
 }
 }//- namespace

@@ -177,6 +177,7 @@ namespace SELTADEX
 
 		void DrawObjectiveTests()
 		{
+			ObjectiveController.GetObjectiveList();
 			if(GUILayout.Button("Complete Assembly Hall"))
 			{
 				Messenger.Broadcast(Events.OBJECTIVE_ASSEMBLY_HALL);

@@ -1,4 +1,4 @@
-// Bridges the shell's pause, how-to and countdown events to the ride's main loop.
+// Bridges the shell's pause, how-to, countdown and restart events to the ride's main loop.
 using UnityEngine;
 
 namespace Whoopie
@@ -11,6 +11,7 @@ namespace Whoopie
 			Messenger.AddListener(Events.GAME_UNPAUSE, HandleUnpause);
 			Messenger.AddListener(Events.HIDE_HOW_TO_SCREEN, HandleHideHowTo);
 			Messenger.AddListener(Events.MINI_GAME_FINISH_COUNTDOWN, HandleCountdownFinished);
+			Messenger.AddListener(Events.RESTART_GAME, HandleRestart);
 		}
 
 		void OnDestroy()
@@ -19,6 +20,7 @@ namespace Whoopie
 			Messenger.RemoveListener(Events.GAME_UNPAUSE, HandleUnpause);
 			Messenger.RemoveListener(Events.HIDE_HOW_TO_SCREEN, HandleHideHowTo);
 			Messenger.RemoveListener(Events.MINI_GAME_FINISH_COUNTDOWN, HandleCountdownFinished);
+			Messenger.RemoveListener(Events.RESTART_GAME, HandleRestart);
 		}
 
 		void HandlePause()
@@ -39,6 +41,11 @@ namespace Whoopie
 		void HandleCountdownFinished()
 		{
 			Globals.g_mainLoop.SetState(GameState.kInPlay);
+		}
+
+		void HandleRestart()
+		{
+			Application.LoadLevel("Whoopie");
 		}
 	}
 }

@@ -117,7 +117,8 @@ namespace UnityEngine
 		internal static void Send(GameObject g, string name, object arg, SendMessageOptions o, bool down)
 		{
 			bool any = false;
-			foreach (GameObject t in down ? Tree(g, false).ToList() : new List<GameObject> { g })
+			// As in the engine, no message reaches an inactive object.
+			foreach (GameObject t in Tree(g, false).Take(down ? int.MaxValue : 1).ToList())
 				foreach (Component c in t.components.ToList())
 					if (c is MonoBehaviour && !c.destroyed && Method(c.GetType(), name) != null) { any = true; Call(c, name, arg); }
 			if (!any && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver! (" + PathOf(g) + ")");
