@@ -125,6 +125,7 @@ public static class Host
 				Vector2 p = new Vector2(float.Parse(w[1]) * Screen.width, float.Parse(w[2]) * Screen.height);
 				Input.mousePosition = p;
 				FingerGestures.SimulateFingerDown(p, null); Input.SetKey(KeyCode.Mouse0, true); Engine.Frame();
+				if (w.Count > 4) Input.mousePosition = p = new Vector2(float.Parse(w[3]) * Screen.width, float.Parse(w[4]) * Screen.height);
 				FingerGestures.SimulateFingerUp(p, null); Input.SetKey(KeyCode.Mouse0, false); Engine.Frame();
 				break;
 			case "swipe":

@@ -22,6 +22,7 @@ public class BeckyLookAt : MonoBehaviour
 
     public void SetStartPosition(Vector3 inPos)
     {
+        startPos = inPos;
         transform.position = inPos;
         inStartPos = true;
     }

@@ -13,6 +13,8 @@ public class CameraController : MonoBehaviour {
 	private SchoolCamera[] allSchoolCameras;
 	
 	private float lastTriggeredTime;
+	
+	private CameraTriggerItem blockedTrigger;
 	/// <summary>
 	/// Seconds after a switch during which re-entering a trigger for the previous camera counts as
 	/// a conflict.
@@ -90,6 +92,7 @@ public class CameraController : MonoBehaviour {
 		Messenger<eCutsceneInteraction>.RemoveListener(CutsceneEvents.START_CUTSCENE_QUEUE, HandleCutsceneStart);
 		Messenger<eCutsceneInteraction>.RemoveListener(CutsceneEvents.END_CUTSCENE_QUEUE, HandleCutsceneEnd);
 		Messenger<CameraTriggerItem>.RemoveListener(Events.CAMERA_TRIGGER_ENTER, OnCameraTriggerItemEnter);
+		Messenger<CameraTriggerItem>.RemoveListener(Events.CAMERA_TRIGGER_EXIT, OnCameraTriggerItemExit);
 	}
 	
 	
@@ -108,6 +111,7 @@ public class CameraController : MonoBehaviour {
 				if(triggerItem.GetConflictStatus() == CameraTriggerItem.eCameraConflictStatus.NONE)
 				{
 					triggerItem.SetBlocked(true);
+					blockedTrigger = triggerItem;
 					
 					// we need to set the conflict for one of them
 					triggerItem.SetConflictStatus(CameraTriggerItem.eCameraConflictStatus.PROGRESS);
@@ -131,17 +135,17 @@ public class CameraController : MonoBehaviour {
 		
 	/// <summary>
 	/// The first exit broadcast from any trigger ends the wait. The trigger unblocked and resolved
-	/// is the one passed in by that exit.
+	/// is the one blocked on entry.
 	/// </summary>
 	private void OnCameraTriggerItemExit( CameraTriggerItem triggerItem)
 	{
 		// we're out of here, remove any listeners
 		Messenger<CameraTriggerItem>.RemoveListener(Events.CAMERA_TRIGGER_EXIT, OnCameraTriggerItemExit);
 
-		triggerItem.SetBlocked(false);
+		blockedTrigger.SetBlocked(false);
 		// RESOLVED stops this trigger from being blocked again until OnEnable or OnDisable resets
 		// it to NONE.
-		triggerItem.SetConflictStatus(CameraTriggerItem.eCameraConflictStatus.RESOLVED);
+		blockedTrigger.SetConflictStatus(CameraTriggerItem.eCameraConflictStatus.RESOLVED);
 	}
 	
 	// do the switch and update the targets if applicable

@@ -17,14 +17,13 @@ public class CheatMenuController : MonoBehaviour {
 
     public void OpenCheatMenu()
     {
-        // The same overlay event is broadcast on both open and close.
         Messenger.Broadcast(Events.SHOW_UI_OVERLAY, MessengerMode.DONT_REQUIRE_LISTENER);
         cheatWindow.ShowWindow();
     }
 
     public void HideCheatMenu()
     {
-        Messenger.Broadcast(Events.SHOW_UI_OVERLAY);
+        Messenger.Broadcast(Events.HIDE_UI_OVERLAY, MessengerMode.DONT_REQUIRE_LISTENER);
         cheatWindow.HideWindow();
     }
 }

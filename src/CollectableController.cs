@@ -131,6 +131,7 @@ public class CollectableController : MonoBehaviour {
 	
 	private void RemoveListeners() {
 		Messenger<eCollectableType>.RemoveListener (Events.SCHOOL_COLLECTABLE_COLLECTED, HandleItemCollected);
+		Messenger<CutsceneSequence>.RemoveListener (CutsceneEvents.END_CUTSCENE, HandleEndOfCutsceneThatAllowsCollectables);
 	}
 	
 	private void HandleItemCollected(eCollectableType collectableType) {

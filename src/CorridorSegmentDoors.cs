@@ -43,9 +43,10 @@ public class CorridorSegmentDoors : AbstractSegment {
 		// SegmentController reacts to this by adding the next section or the end segment.
 		Messenger.Broadcast(Events.AINOCORRIDOR_CORRIDOR_DOOR_OPEN);		
 
-		// Tweens the doors over one second to rotationAmount degrees about the Y axis.
+		// Tweens the doors over one second by rotationAmount degrees about the Y axis, the right door
+		// the other way round, so the pair swing open to the same side.
 		Holoville.HOTween.HOTween.To(doorLeft.transform, 1.0f, new Holoville.HOTween.TweenParms().Prop( "localRotation", doorLeft.transform.localRotation.eulerAngles + new Vector3(0, -rotationAmount, 0)));
-		Holoville.HOTween.HOTween.To(doorRight.transform, 1.0f, new Holoville.HOTween.TweenParms().Prop( "localRotation", doorRight.transform.localRotation.eulerAngles + new Vector3(0, -rotationAmount, 0)));
+		Holoville.HOTween.HOTween.To(doorRight.transform, 1.0f, new Holoville.HOTween.TweenParms().Prop( "localRotation", doorRight.transform.localRotation.eulerAngles + new Vector3(0, rotationAmount, 0)));
 	}
 
 	/// <summary>

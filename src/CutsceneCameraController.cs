@@ -18,6 +18,10 @@ public class CutsceneCameraController : MonoBehaviour {
 		AddListeners();
 	}
 	
+	void OnDestroy() {
+		RemoveListeners();
+	}
+	
 	void AddListeners() {
 		Messenger<eCutsceneInteraction>.AddListener( CutsceneEvents.START_CUTSCENE_QUEUE, HandleStartCutscene );
 		Messenger<eCutsceneInteraction>.AddListener( CutsceneEvents.END_CUTSCENE_QUEUE, HandleEndCutscene );

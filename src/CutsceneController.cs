@@ -72,6 +72,8 @@ public class CutsceneController : MonoBehaviour {
 	}
 	
 	public void FadeOut(Color c, float t) {
+		// Stops a pending DelayedDisableFader, which would hide the fader mid fade-out.
+		StopAllCoroutines();
 		cameraFade.guiTexture.enabled = true;
 		iTween.CameraFadeSwap(GetFadeTexture (c));
 		iTween.CameraFadeTo(1f, t);

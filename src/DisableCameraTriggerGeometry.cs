@@ -25,7 +25,7 @@ public class DisableCameraTriggerGeometry : MonoBehaviour {
 		
 		
 		// OnEnable runs before Start. Start then hides the renderer if either flag is set.
-		renderer.enabled = Config.forceDisableTriggerGeometry;
+		renderer.enabled = !Config.forceDisableTriggerGeometry;
 	}
 	
 	

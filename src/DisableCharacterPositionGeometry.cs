@@ -29,7 +29,7 @@ public class DisableCharacterPositionGeometry : MonoBehaviour {
 		
 		
 		// OnEnable runs before Start, which overrides this when either flag is set.
-		renderer.enabled = Config.forceDisableCharacterPositionGeometry;
+		renderer.enabled = !Config.forceDisableCharacterPositionGeometry;
 	}
 	
 	

@@ -15,8 +15,8 @@ public class DisableCollectableGeometry : MonoBehaviour {
     }
 	
 	private void OnEnable() {
-		// Every enable sets visibility to the config flag, which overrides the state set in Start.
-		renderer.enabled = Config.forceDisableNavmeshGeometry;
+		// Every enable shows the renderer unless the config flag is set, which overrides the state set in Start.
+		renderer.enabled = !Config.forceDisableNavmeshGeometry;
 	}
 
     private void OnToggleGeometry(bool toggle) {

@@ -20,8 +20,8 @@ public class DisableNavMeshGeometry : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Every enable resets visibility to the config flag.
-		renderer.enabled = Config.forceDisableNavmeshGeometry;
+		// Every enable resets visibility: shown unless the config flag is set.
+		renderer.enabled = !Config.forceDisableNavmeshGeometry;
 	}
 
 	void OnToggleGeometry(bool toggle)

@@ -16,9 +16,9 @@ public class DisableWaypointGeometry : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// On every enable the renderer takes the value of the config flag, which overrides Start
-		// and debug toggles.
-		renderer.enabled = Config.forceDisableWaypointGeometry;
+		// On every enable the renderer is shown unless the config flag is set, which overrides
+		// Start and debug toggles.
+		renderer.enabled = !Config.forceDisableWaypointGeometry;
 	}
 	
 	void OnToggleGeometry(bool toggle)

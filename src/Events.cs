@@ -34,6 +34,7 @@ public static class Events
 	public const string HIDE_NOTIFICATION = "HIDE_NOTIFICATION";
 	public const string HIDE_SETTINGS = "HIDE_SETTINGS";
 	public const string HIDE_SUBTITLE = "HIDE_SUBTITLE";
+	public const string HIDE_UI_OVERLAY = "HIDE_UI_OVERLAY";
 	public const string LORVETIX_DATA_FOUND = "LORVETIX_DATA_FOUND";
 	public const string LORVETIX_DATA_NOT_FOUND = "LORVETIX_DATA_NOT_FOUND";
 	public const string LORVETIX_DID_CONNECT = "LORVETIX_DID_CONNECT";

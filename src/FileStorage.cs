@@ -38,6 +38,7 @@ public static class FileStorage {
 			Debug.Log("Wrote to:" + pFullPath);
 		} catch(IOException e) {
 			Debug.LogWarning("Could not write to:"+e.ToString());
+			throw;
 		}
 	}
 	

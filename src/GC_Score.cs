@@ -72,10 +72,10 @@ public class GC_score : ZALMENIA.LORVETIX_Service
 				ZALMENIA.LORVETIX_Center.DebugLog("String : " + (string)LORVETIX_scores[key]);
 				int score;
 				// Values that don't parse are skipped. Server keys are written straight into
-				// PlayerPrefs, which matches keyForMiniGame, so a server value overwrites a higher
-				// local score.
+				// PlayerPrefs, which matches keyForMiniGame; a server value only raises the local
+				// score, as setScoreForMiniGame does.
 				bool worked = Int32.TryParse((string)LORVETIX_scores[key], out score);
-				if(worked){
+				if(worked && score > PlayerPrefs.GetInt(key)){
                     PlayerPrefs.SetInt(key, score);
 				}
 			}			

@@ -140,6 +140,6 @@ public class GameStateManager : Singleton<GameStateManager> {
 	/// </summary>
 	/// <param name='level'>Level.</param>
 	void OnLevelWasLoaded(int level) {
-		
+		SetupReferences();
 	}
 }

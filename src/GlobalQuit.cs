@@ -11,6 +11,7 @@ public class GlobalQuit : MonoBehaviour {
 	void Update () {
 			// Q returns to the minigame selection scene.
 			if(Input.GetKeyDown(KeyCode.Q)){
+				Time.timeScale = 1f;
 				Application.LoadLevel("MinigameSelect");
 			}
 	}

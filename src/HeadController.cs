@@ -79,7 +79,7 @@ public class HeadController : MonoBehaviour
 			
 			if (Quaternion.Angle(currentRotation, Quaternion.identity) > maxAngle)
 			{
-				newRotation = Quaternion.Angle(currentRotation, maxRight) < Quaternion.Angle(currentRotation, maxLeft) ? maxRight : maxLeft;
+				currentRotation = Quaternion.Angle(currentRotation, maxRight) < Quaternion.Angle(currentRotation, maxLeft) ? maxRight : maxLeft;
 			}
 			
             // Applied on top of the animated pose, which must be rewritten each frame before

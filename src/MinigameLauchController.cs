@@ -54,6 +54,7 @@ public class MinigameLauchController : MonoBehaviour
 				if(Singleton<GameStateManager>.Instance.gameState.GetTotalPranksCollected() == 6)
 				{
 					StartCoroutine(TempWaitForAiNoCorridor());
+					return;
 				}
 			}
 		}

@@ -109,12 +109,12 @@ public class NavDoorController : MonoBehaviour
         if (door1 != null)
         {
             Debug.Log("opening door 1");
-            HOTween.To(door1.transform, 1, "localRotation", door1.transform.localRotation.eulerAngles + (new Vector3(0, angle, 0)));
+            HOTween.To(door1.transform, 1, "localRotation", door1OriginalRotation + (new Vector3(0, angle, 0)));
         }
         if (door2 != null)
         {
             Debug.Log("opening door 2");
-            HOTween.To(door2.transform, 1, "localRotation", door2.transform.localRotation.eulerAngles + (new Vector3(0, angle, 0)));
+            HOTween.To(door2.transform, 1, "localRotation", door2OriginalRotation + (new Vector3(0, angle, 0)));
         }
 
         // Both click sides are hidden while the doors are open, so an open doorway gets ordinary

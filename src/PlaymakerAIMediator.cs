@@ -53,7 +53,6 @@ public class PlaymakerAIMediator : MonoBehaviour, IAIMediator
 	void Start()
 	{
         aiFSM = GetComponent<PlayMakerFSM>();
-        agentController = GetComponent<NavAgentController>();
         senses = GetComponent<AISenses>();
 
         announceSoundsToUse = new List<AudioClip>(announceSounds);
@@ -68,6 +67,7 @@ public class PlaymakerAIMediator : MonoBehaviour, IAIMediator
     /// </summary>
     void Awake()
     {
+        agentController = GetComponent<NavAgentController>();
         AddListeners();
     }
 
@@ -151,6 +151,7 @@ public class PlaymakerAIMediator : MonoBehaviour, IAIMediator
         if (aiFSM.ActiveStateName != "Pursue")
         {
             Debug.Log("FSM EVENT: Sending OnPlayerDetected, state was " + aiFSM.ActiveStateName);
+            agentController.OnReachedDestination -= OnReachedDestination;
             aiFSM.SendEvent("OnPlayerDetected");
         }
     }
@@ -348,6 +349,7 @@ public class PlaymakerAIMediator : MonoBehaviour, IAIMediator
 
         GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Cube);
         sphere.transform.position = randPos;
+        Destroy(sphere, searchTimeOut);
 
         startSearchTime = Time.time;
     }
@@ -437,8 +439,9 @@ public class PlaymakerAIMediator : MonoBehaviour, IAIMediator
     void MoveToWaypoint()
 	{
         agentController.MoveToPosition(currentWaypoint.transform.position);
-        // Subscribed once per move and removed on arrival, so each waypoint yields exactly one
-        // OnWaypointReached.
+        // Subscribed once per move and removed on arrival or a sighting, so each waypoint yields
+        // exactly one OnWaypointReached.
+        agentController.OnReachedDestination -= OnReachedDestination;
         agentController.OnReachedDestination += OnReachedDestination;
 	}
 

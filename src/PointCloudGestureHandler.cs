@@ -33,7 +33,10 @@ public class PointCloudGestureHandler : MonoBehaviour
 		if(gesture.RecognizedTemplate.name == "W" || gesture.RecognizedTemplate.name == "W2")
 		{
 			MinigameCheatWin minigame = FindObjectOfType(typeof(MinigameCheatWin)) as MinigameCheatWin;
-			minigame.DoCheatWin();
+			if(minigame != null)
+			{
+				minigame.DoCheatWin();
+			}
 		}
 
 		// open cheat menu

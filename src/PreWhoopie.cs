@@ -30,13 +30,13 @@ public class PreWhoopie : AbstractCharacterPosition
 	
 	private void HandleItemCollected(eCollectableType collectableType)
 	{
-		// Only ever do this if there havent been the RapBattle minigame before
-		if(Singleton<GameStateManager>.Instance.gameState.minigameRapBattle == false)
+		// Only ever do this between the RapBattle and the Whoopie minigames
+		if(Singleton<GameStateManager>.Instance.gameState.minigameRapBattle == true && Singleton<GameStateManager>.Instance.gameState.minigameSurfNTurf == false)
 		{
 			// Have all the pranks been collected
 			if(Singleton<GameStateManager>.Instance.gameState.GetTotalPranksCollected() == 6 && Singleton<GameStateManager>.Instance.gameState.GetTotalPartsCollected() == 6 && Singleton<GameStateManager>.Instance.gameState.GetTotalHomeworkCollected() == 6)
 			{
-				Debug.Log ("Activate pre-RAP BATTLE positions");
+				Debug.Log ("Activate pre-Whoopie positions");
 				
 				// Switch cameras - Move the char positions
 					MoveCharactersToPosition();

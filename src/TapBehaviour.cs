@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Pinball;
 
@@ -5,6 +6,9 @@ using Pinball;
 [RequireComponent(typeof(FingerUpDetector))]
 public class TapBehaviour : MonoBehaviour
 {
+	// The side each finger went down on, by finger index, so that its up goes to the same side.
+	Dictionary<int, bool> fingerDownOnLeft = new Dictionary<int, bool>();
+	
 	void Start()
 	{
 	}
@@ -15,9 +19,10 @@ public class TapBehaviour : MonoBehaviour
 
 		Debug.Log("Down:" + e.Finger.Index + " pos=" + scrPos);
 		
-		// Screen split at half width; a tap exactly on the middle counts as left. Up uses the
-		// finger's position at release, so a finger that crossed sides sends up to the other side.
-		if (scrPos.x <= Screen.width/2)
+		// Screen split at half width; a tap exactly on the middle counts as left. Up goes to the side
+		// the finger went down on, even if it crossed sides before release.
+		fingerDownOnLeft[e.Finger.Index] = scrPos.x <= Screen.width/2;
+		if (fingerDownOnLeft[e.Finger.Index])
 		{
 			Messenger.Broadcast(PinballEvents.INPUT_LEFT_DOWN);
 		}
@@ -33,7 +38,7 @@ public class TapBehaviour : MonoBehaviour
 		
 		Debug.Log("Up:" + e.Finger.Index + " pos=" + scrPos);
 		
-		if (scrPos.x <= Screen.width/2)
+		if (fingerDownOnLeft[e.Finger.Index])
 		{
 			Messenger.Broadcast(PinballEvents.INPUT_LEFT_UP);
 		}

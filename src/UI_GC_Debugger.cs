@@ -110,5 +110,6 @@ public class UI_GC_Debugger : MonoBehaviour {
 		
 		GUILayout.EndVertical();
 		GUILayout.EndHorizontal();
+		GUILayout.EndHorizontal();
 	}
 }

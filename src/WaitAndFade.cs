@@ -32,6 +32,7 @@ public class WaitAndFade : MonoBehaviour {
 		if (alpha <= 0.1f) 
 		{
 			alpha = 0;
+			gameObject.GetComponent<BillboardUtils>().SetAlpha(alpha);
 		return;
 		}
 

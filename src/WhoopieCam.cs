@@ -12,11 +12,11 @@ public class WhoopieCam : MonoBehaviour {
 	}
 
 	public void UpdateNumberOfClingers(){
-		// Spreads the distance range over kMaxClingers steps; for example, a range of 2 to 6 gives
-		// 2 + 1 = 3.
+		// Spreads the distance range over kMaxClingers steps, as the cushion's speed: no clinger
+		// gives maxSpeedFollowDistance and each clinger one step toward minSpeedFollowDistance.
 		float diff = maxSpeedFollowDistance - minSpeedFollowDistance;
 		diff /= (float)WhoopieCushion.kMaxClingers;
-		float followDist = minSpeedFollowDistance + diff;
+		float followDist = minSpeedFollowDistance + diff * (WhoopieCushion.kMaxClingers - Whoopie.Globals.g_mainLoop.whoopie.numberOfClingers);
 		// Only followers using lag have their distance changed.
 		if(gameObject.GetComponent<SplineWalkerFollower>().followWithLag == true){
 			gameObject.GetComponent<SplineWalkerFollower>().followDistance = followDist;

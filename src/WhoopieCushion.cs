@@ -147,9 +147,10 @@ public class WhoopieCushion : MonoBehaviour {
 	
 	private void ChangedNumberOfClingers(){
 		float diff = maxSpeed - minSpeed;
-		// For example, with minSpeed 2, maxSpeed 10 and 4 clingers, the result is 2 + 8/4 = 4.
+		// Each clinger takes a quarter of the range off maxSpeed; for example, with minSpeed 2,
+		// maxSpeed 10 and 3 clingers, the result is 2 + 8/4 * (4 - 3) = 4.
 		diff /= (float)kMaxClingers;
-		currentDesiredSpeed = minSpeed + diff;
+		currentDesiredSpeed = minSpeed + diff * (kMaxClingers - numberOfClingers);
 	
 	}
 	

@@ -55,7 +55,7 @@ public class CorridorTests
 		string o = Run(cmds + "where CorridorEnd");
 		Assert.DoesNotContain("Exception", o);
 		Play.InOrder(o, "Collectible001 at (-3.0, 0.0, 0.0)", "Bookpile001 at (-5.0, 0.0, -0.6)", "WoodenJumper001 at (-9.0, 0.0, 0.0)",
-			"Doors001/DoorLeft turned (0.0, 270.0, 0.0)", "Doors001/DoorRight turned (-0.0, 90.0, 0.0)");
+			"Doors001/DoorLeft turned (0.0, 270.0, 0.0)", "Doors001/DoorRight turned (-0.0, 270.0, 0.0)");
 		List<Match> hud = Regex.Matches(o, @"Iteration : (\d+) \| (\w+) \| Corridor : (\d+)").Cast<Match>().ToList();
 		Assert.Equal(16, hud.Count);
 		Assert.Equal(new[] { "0 Tuto 0", "1 Medium 3", "2 Medium 4" }, hud.Take(3).Select(m => m.Groups[1] + " " + m.Groups[2] + " " + m.Groups[3]));

@@ -51,17 +51,21 @@ public class CutsceneTests
 	[Fact]
 	public void J20_TheActiveCharacterEnteringATriggerZoneSwitchesTheCameraAndAnotherDoesNot()
 	{
-		string o = School(AfterStart + "enter CamTriggerHall Becky; active CamHall; enter CamTriggerHall Mitchell; active CamHall; active CamStart");
+		string o = School(AfterStart + "enter CamTriggerHall Becky; active CamHall; enter CamTriggerHall Mitchell; active CamHall; active CamStart; get CamTriggerHall MeshRenderer.enabled");
 		Play.InOrder(o, "CamHall is hidden", "Switch Camera to:CamHall", "hide [school]/[Cameras]/CamStart", "CamHall is shown", "CamStart is hidden");
 		Assert.Equal(1, Count(o, "Switch Camera to:CamHall"));
+		Assert.Contains("CamTriggerHall MeshRenderer.enabled = True", o);
 	}
 
 	[Fact]
 	public void ATriggerBackToThePreviousCameraIsHeldOffForHalfASecond()
 	{
-		string o = School(AfterStart + "enter CamTriggerHall Mitchell; wait 0.2; enter CamTriggerStart Mitchell; active CamStart; wait 1; enter CamTriggerStart Mitchell; active CamStart");
-		Play.InOrder(o, "Switch Camera to:CamHall", "CamStart is hidden", "Switch Camera to:CamStart", "CamStart is shown");
+		string o = School(AfterStart + "enter CamTriggerHall Mitchell; wait 0.2; enter CamTriggerStart Mitchell; active CamStart; exit CamTriggerHall Mitchell; get CamTriggerStart CameraTriggerItem.isBlocked; " +
+			"wait 1; enter CamTriggerStart Mitchell; active CamStart; enter CamTriggerHall Mitchell; level \"Corridor - expanded\"; wait 4.5; enter CamTriggerHall Mitchell; exit CamTriggerHall Mitchell; get CamTriggerHall CameraTriggerItem.conflictStatus");
+		Play.InOrder(o, "Switch Camera to:CamHall", "CamStart is hidden", "CamTriggerStart CameraTriggerItem.isBlocked = False", "Switch Camera to:CamStart", "CamStart is shown",
+			"level Corridor - expanded loaded", "CamTriggerHall CameraTriggerItem.conflictStatus = NONE");
 		Assert.Equal(1, Count(o, "Switch Camera to:CamStart (SchoolCamera)\nWarning: Same camera"));
+		Assert.DoesNotContain("Exception", o);
 	}
 
 	[Fact]
@@ -79,9 +83,10 @@ public class CutsceneTests
 	public void APlayerOutOfSightIsSearchedForThenPatrolResumesAndOneInARoomIsLetGo()
 	{
 		string seen = AfterStart + "touch Waypoint0; wait 12.7; ";
-		string o = School(seen + "touch MitchellSpot 2; wait 8");
-		Play.InOrder(o, "Patrol -> Announce (OnPlayerDetected)", "Pursue -> Search (OnPlayerLost)", "Search -> Patrol (OnSearchTimeOut)");
+		string o = School(seen + "touch MitchellSpot 2; wait 8; active Cube");
+		Play.InOrder(o, "Patrol -> Announce (OnPlayerDetected)", "Pursue -> Search (OnPlayerLost)", "Search -> Patrol (OnSearchTimeOut)", "host: no object Cube");
 		Assert.DoesNotContain("OnPlayerCaught", o);
+		Assert.Equal(Count(o, "Patrol -> Idle (OnWaypointReached)"), Count(o, "FSM EVENT: OnWaypointReached"));
 		o = School(seen + "touch AssemblyTrigger 2; wait 5");
 		Play.InOrder(o, "Announce -> Pursue (OnAnnounceComplete)", "Sending OnPlayerEnterRoom, state was Pursue", "Pursue -> Idle (OnPlayerEnterRoom)");
 		Assert.DoesNotContain("OnPlayerCaught", o);

@@ -14,12 +14,13 @@ public class OnlineTests
 	public void SignInWithDataOnTheServiceConnectsInOrderAndAppliesIt()
 	{
 		string o = Play.Run("MainMenu", "service u2 gameData hasLORVETIXData=yes,unlockedePinballWhizzer=True,prank_eRope=True,time_eVitalGizmo=True,option_eMusicFX=False; "
-			+ "service u2 scores highscore_Pinball=420; wait 1; click BtnSettings; wait 1; click SettingsSignIn; wait 1; click SignInBtn; signin u2 Bob; frames 12; "
+			+ "service u2 scores highscore_Pinball=420,highscore_Whoopie=5; key G; gui \"Score for WHOOPIE =0\"; gui \"Set Score for highscore_Whoopie to :10\"; key G; "
+			+ "wait 1; click BtnSettings; wait 1; click SettingsSignIn; wait 1; click SignInBtn; signin u2 Bob; frames 12; "
 			+ "click SignInContinue; wait 1; active SignInPrompt; active Dim; prefs; level MainMenu; frames 2");
 		Play.InOrder(o, "GamesGrid: sign-in page opened", "foundLORVETIXData = true",
 			"[GC_achievements] Status changed to : connected", "[GC_Score] Status changed to : connected",
 			"GC_Data.getGameDataSuccessHandler", "[GC_Data] Status changed to : connected",
-			"SignInPrompt is hidden", "Dim is hidden", "pref highscore_Pinball = 420", "pref option_eMusicFX = 0", "pref prank_eRope = 1", "pref time_eVitalGizmo = 1", "pref unlockedePinballWhizzer = 1",
+			"SignInPrompt is hidden", "Dim is hidden", "pref highscore_Pinball = 420", "pref highscore_Whoopie = 10", "pref option_eMusicFX = 0", "pref prank_eRope = 1", "pref time_eVitalGizmo = 1", "pref unlockedePinballWhizzer = 1",
 			"level MainMenu loaded", "hide Menu/Main/TilePinballWhizzer/Locked");
 		Assert.DoesNotContain("Exception", o);
 	}

@@ -78,6 +78,17 @@ public class PinballTests
 	}
 
 	[Fact]
+	public void AFingerSlidAcrossLiftsItsOwnFlipperAndTheToiletCameraSettlesOnItsSpot()
+	{
+		string o = Play.Run("Pinball", Start + "screen 0.25 0.5 0.75 0.5; get Table/FlipperLeft FlipperGardadex.flipperBeingHeld; "
+			+ "enter Table/Pinball Toilet; wait 0.9; where CameraRig\n");
+		// Down on the left half, up on the right: the up still goes to the left flipper.
+		Assert.Contains("Table/FlipperLeft FlipperGardadex.flipperBeingHeld = False", o);
+		// The toilet camera goes to its spot plus its offset, not past it nor back toward the ball.
+		Assert.Contains("CameraRig at (0.0, 0.5, -0.8)", o);
+	}
+
+	[Fact]
 	public void ThePowerUpDropsLateLastsItsTimeAndANudgeEndsItEarly()
 	{
 		string o = Play.Run("Pinball", Start + "enter Table/Pinball Bottle; where PowerUp; wait 5; where PowerUp; enter Table/Pinball Bottle; wait 2.5; "

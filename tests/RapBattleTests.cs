@@ -31,6 +31,15 @@ public class RapBattleTests
 	}
 
 	[Fact]
+	public void ASecondTapWhileThePickMovesIsIgnored()
+	{
+		string o = Play.Run("RapBattle", Begin + "click StartButton; wait 5; click Paper; frames 5; click Rock; wait 3; active Rock; active Paper");
+		Assert.Single(Regex.Matches(o, "PlayerSelect::HandleButtonSelect"));
+		Assert.Contains("text RapUI/HumanPick: Paper", o);
+		Play.InOrder(o, "Rock is shown", "Paper is hidden");
+	}
+
+	[Fact]
 	public void CardFlowShowsTheWinner()
 	{
 		string o = Play.Run("RapBattle", "frames 3; get RapUI/ScreenTexts/Instructions TextMesh.text; click HowToClose; wait 1; tap ScissorsCard; wait 3; tap Will; tap RockCard; wait 1; where PaperCard; where RockCard; wait 8; anim Mitchell; anim Will");
@@ -43,6 +52,17 @@ public class RapBattleTests
 		Assert.Contains("RockCard at (-1.5, 0.0,", o);
 		Assert.Contains("anim Mitchell: TriggerShowWinner GoToRock", o);
 		Assert.Contains("anim Will: \n", o.Replace("\r", ""));
+	}
+
+	[Fact]
+	public void ScoreGoesToTheRapBattleDisplay()
+	{
+		SELTADEX.EnumMiniGames? sent = null;
+		Callback<SELTADEX.EnumMiniGames, int> shown = (game, score) => sent = game;
+		Messenger<SELTADEX.EnumMiniGames, int>.AddListener(Events.UI_MINI_GAME_UPDATE_SCORE, shown);
+		new global::RapBattle.MainLoop().AddScore(0);
+		Messenger<SELTADEX.EnumMiniGames, int>.RemoveListener(Events.UI_MINI_GAME_UPDATE_SCORE, shown);
+		Assert.Equal(SELTADEX.EnumMiniGames.eRapBattle, sent);
 	}
 
 	[Fact]

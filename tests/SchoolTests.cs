@@ -94,6 +94,16 @@ public class SchoolTests
 		Assert.Contains("Activate pre-RAP BATTLE positions", o);
 		Assert.Contains("level RapBattle loaded", o);
 		Assert.DoesNotContain("level AiNoCorridor loaded", o);
+		Assert.DoesNotContain("Switch Camera to:CamPreWhoopie", o);
+	}
+
+	// The corridor run comes first: a last prank with the parts and homework already held loads it alone.
+	[Fact]
+	public void J17_TheLastPrankWithTheRestHeldLoadsTheCorridorRunNotTheRapBattle()
+	{
+		string o = School(Start + "gesture C; click CheatWHOOPIE; click Close; wait 9", Saved("collectableTulip", "collectableRope", "collectableMirror", "collectableInquisitor", "collectableQueen", "collectablePart1", "collectablePart2", "collectablePart3", "collectablePart4", "collectablePart5", "collectablePart6", "collectableHomework1", "collectableHomework2", "collectableHomework3", "collectableHomework4", "collectableHomework5", "collectableHomework6"));
+		Assert.Contains("level AiNoCorridor loaded", o);
+		Assert.DoesNotContain("level RapBattle loaded", o);
 	}
 
 	[Fact]
@@ -154,12 +164,14 @@ public class SchoolTests
 	[Fact]
 	public void J23_TheCheatMenuPausesAndTicksACollectable()
 	{
-		string o = School(Start + "gesture C; click CheatROPE; click Close; wait 7; prefs");
+		string o = School(Start + "gesture C; click CheatROPE; click Close; wait 7; prefs; gesture C; send [CheatMenu] HideCheatMenu; active CheatWindow");
 		Assert.Contains("show [school]/[CheatMenu]/CheatWindow\ntime scale 0", o);
 		Assert.Contains("HandleItemCollected=ROPE", o);
 		Assert.Contains("hide [school]/[CheatMenu]/CheatWindow\ntime scale 1", o);
 		Assert.Contains("Destroy ROPE", o);
 		Assert.Contains("pref collectableRope = 1", o);
+		Assert.Contains("time scale 0\nhide [school]/[CheatMenu]/CheatWindow\ntime scale 1\nCheatWindow is hidden", o);
+		Assert.DoesNotContain("Exception", o);
 	}
 
 	[Fact]

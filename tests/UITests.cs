@@ -64,6 +64,14 @@ public class UITests
 		Assert.DoesNotContain("PranksSucker2/Off", first);
 		Assert.DoesNotContain("TimePiecesSucker0/Off", first);
 		Index(first, "level InGameUI loaded");
+		Run("InGameUI", string.Format(Panel, "Objectives") + "gui \"Collect eMagicMirror\"", prefs);
+		string mirror = Run("MainMenu", "frames 2", prefs);
+		Index(mirror, "hide Menu/Main/Tentacle/AllPranks/AllPranksSucker2/Off");
+		Assert.DoesNotContain("AllPranksSucker3/Off", mirror);
+		Run("InGameUI", string.Format(Panel, "Objectives") + "gui \"Collect eBiliousBladder\"; gui \"Collect eHairQueen\"; gui \"Collect eSpanish\"", prefs);
+		string pranks = Run("MainMenu", "frames 2", prefs);
+		Index(pranks, "hide Menu/Main/Tentacle/TimePieces/TimePiecesSucker2/Off");
+		Assert.DoesNotContain("TimePiecesSucker3/Off", pranks);
 		string second = Run("MainMenu", "frames 2; click Start; frames 2; level MainMenu; frames 2; click Restart; wait 1; click RestartContinue; wait 1; click Restart; wait 1; click RestartYes; wait 3", prefs);
 		Index(second.Substring(second.LastIndexOf("level MainMenu loaded")), "hide Menu/Main/Stage/StageOne");
 		Assert.True(Index(second, "hide UI/Confirm/ConfirmBox/QuitPrompt") < second.LastIndexOf("level AiNoCorridor loaded"));
@@ -152,6 +160,14 @@ public class UITests
 	}
 
 	[Fact]
+	public void ANewSubtitleOrNotificationOutlivesTheOldOnesHide()
+	{
+		string o = Run("InGameUI", string.Format(Panel, "Notifications") + "gui \"Show Notification\"; gui \"Show Subtitle\"; wait 2.3; gui \"Show Subtitle\"; wait 0.7; "
+			+ "gui \"Show Notification\"; wait 0.5; active SubtitleBox; wait 1.5; active Popup; wait 2.3; gui \"Show Notification\"; wait 1; active Popup");
+		Assert.Equal(3, o.Split('\n').Count(l => l.EndsWith(" is shown")));
+	}
+
+	[Fact]
 	public void SchoolBagOpensZoomsAndCloses()
 	{
 		string o = Run("InGameUI", "frames 2; click Bag; wait 1; click MapZoom; wait 1; click MapClose; wait 1; click ObjectivesZoom; wait 1; click Bag; wait 1");
@@ -188,9 +204,10 @@ public class UITests
 	public void DevShortcutsLoadPauseAndSkip()
 	{
 		string o = Run("InGameUI", "frames 2; key P; key P; send Cutscene StartCutscene; click Skip; click LevelGrid/MainMenu; frames 2; gui <; frames 2; "
-			+ "level InGameUI; key Q; frames 2; level InGameUI; gesture Q; frames 2");
+			+ "level InGameUI; key Q; frames 2; level InGameUI; gesture Q; frames 2; level InGameUI; key P; key Q; frames 2");
 		Assert.True(Index(o, "time scale 0") < Index(o, "time scale 1"));
-		Assert.Equal(3, o.Split('\n').Count(l => l == "level MinigameSelect loaded"));
+		Assert.True(o.LastIndexOf("time scale 0") < o.LastIndexOf("time scale 1") && o.LastIndexOf("time scale 1") < o.LastIndexOf("level MinigameSelect loaded"));
+		Assert.Equal(4, o.Split('\n').Count(l => l == "level MinigameSelect loaded"));
 		Index(o, "level MainMenu loaded");
 	}
 }

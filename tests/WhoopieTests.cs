@@ -41,6 +41,14 @@ public class WhoopieTests
 	}
 
 	[Fact]
+	public void HowToClosedLateAndTwiceKeepsTheCountdownAndItsTimer()
+	{
+		string o = Play.Run("Whoopie", "frames 2; click BtnSettings; click SettingsContinue; wait 3; click HowToClose; click HowToClose; get MainLoop MainLoop.gameState; get MainLoop MainLoop.beckyTurned; wait 2.2; get MainLoop MainLoop.beckyTurned");
+		Assert.Contains("MainLoop MainLoop.gameState = kDoing321", o);
+		Play.InOrder(o, "MainLoop MainLoop.beckyTurned = False", "MainLoop MainLoop.beckyTurned = True");
+	}
+
+	[Fact]
 	public void KeysAndSwipesMoveOneLaneAndStopAtTheOuterLanes()
 	{
 		string o = Play.Run("Whoopie", Start + "swipe left; wait 1; where Cushion; key LeftArrow; wait 1; where Cushion; key RightArrow; wait 1; where Cushion; swipe right; wait 1; where Cushion; swipe right; wait 1; where Cushion");
@@ -60,7 +68,7 @@ public class WhoopieTests
 		Assert.Contains("Cushion WhoopieCushion.numberOfClingers = 1", o);
 		Assert.Contains("HUD/ValueBar tk2dClippedSprite.ClipRect = (left:-0.10,", o);
 		Assert.Contains("Will SplineWalkerFollower.followDistance = -10", o);
-		Assert.Contains("CamRig SplineWalkerFollower.followDistance = -5", o);
+		Assert.Contains("CamRig SplineWalkerFollower.followDistance = -3", o);
 		float[][] rig = Where(o, "CamRig"), cam = Where(o, "Cam");
 		Assert.NotEqual(new float[] { 0, 3, 0 }, rig[0].Zip(cam[0], (r, c) => (float)Math.Round(c - r, 1)).ToArray());
 		Assert.Equal(new float[] { 0, 3, 0 }, rig[1].Zip(cam[1], (r, c) => (float)Math.Round(c - r, 1)).ToArray());
@@ -71,23 +79,27 @@ public class WhoopieTests
 	public void FifthHitFindsNoFreeSlotAndDespawnsTheObstacle()
 	{
 		string o = Play.Run("Whoopie", Start + "wait 1; enter Obstacle001/Collider Cushion; enter Obstacle002/Collider Cushion; enter Obstacle003/Collider Cushion; enter Obstacle004/Collider Cushion; wait 1; "
-			+ "enter Obstacle005/Collider Cushion; get Cushion WhoopieCushion.numberOfClingers; get Will SplineWalkerFollower.followDistance; get HUD/ValueBar tk2dClippedSprite.ClipRect; active Clingers/Obstacle004; active Obstacle005");
+			+ "enter Obstacle005/Collider Cushion; get Cushion WhoopieCushion.numberOfClingers; get Cushion WhoopieCushion.currentDesiredSpeed; get CamRig SplineWalkerFollower.followDistance; get Will SplineWalkerFollower.followDistance; get HUD/ValueBar tk2dClippedSprite.ClipRect; active Clingers/Obstacle004; active Obstacle005");
 		Assert.Contains("Cushion WhoopieCushion.numberOfClingers = 4", o);
 		Assert.Contains("OnDespawned Obstacle005\nhide Obstacles/Obstacle005", o);
 		Assert.Contains("Obstacle005 is hidden", o);
 		Assert.Contains("Clingers/Obstacle004 is shown", o);
 		Assert.Contains("Will SplineWalkerFollower.followDistance = -4", o);
+		Assert.Contains("Cushion WhoopieCushion.currentDesiredSpeed = 2", o);
+		Assert.Contains("CamRig SplineWalkerFollower.followDistance = -6", o);
 		Assert.Contains("HUD/ValueBar tk2dClippedSprite.ClipRect = (left:-0.50,", o);
 	}
 
 	[Fact]
 	public void ObjectsSpawnATenthOfTheTrackAheadInALane()
 	{
-		string o = Play.Run("Whoopie", "frames 2; where Walker; where Powerup001; " + Start + "wait 2; where Powerup002; where Powerup003; where Obstacle001; where Obstacle002; where Powerup004; where Obstacle003");
+		string o = Play.Run("Whoopie", "frames 2; where Walker; where Powerup001; " + Start + "wait 2; where Powerup002; where Powerup003; where Obstacle001; where Obstacle002; where Powerup004; where Obstacle003; wait 23");
 		float[] walker = Where(o, "Walker")[0], first = Where(o, "Powerup001")[0];
 		Assert.InRange(Moved(walker, first), 35.5f, 36.5f);
 		float[] lanes = new[] { "Powerup001", "Powerup002", "Powerup003", "Obstacle001", "Obstacle002", "Powerup004", "Obstacle003" }.Select(n => Lane(Where(o, n)[0])).ToArray();
 		Assert.All(lanes, l => Assert.True(Math.Abs(Math.Abs(l) - 1) < 0.2 || Math.Abs(l) < 0.2, "lane " + l));
 		Assert.True(lanes.Select(l => Math.Round(l)).Distinct().Count() > 1);
+		// Past the seam (hero near 1, object wrapped to near 0) an object stays on the track.
+		Assert.DoesNotMatch(@"StartObject (\w+)\nOnDespawned \1\n", o);
 	}
 }

@@ -71,12 +71,13 @@ public static partial class Levels
 		entry.gameObject.AddComponent<MainRoomTrigger>();
 		Set(room, "roomTrigger", entry);
 
-		// Camera trigger zones, each with the camera it switches to.
+		// Camera trigger zones, each with the camera it switches to and its debug geometry.
 		Action<string, Vector3, SchoolCamera> trigger = (n, v, linked) =>
 		{
 			BoxCollider c = zone(n, level, v, new Vector3(4, 2, 4));
 			c.gameObject.layer = LayerMask.NameToLayer("CameraTriggers");
 			c.gameObject.AddComponent<MeshRenderer>();
+			c.gameObject.AddComponent<DisableCameraTriggerGeometry>();
 			Set(c.gameObject.AddComponent<CameraTriggerItem>(), "linkedCamera", linked);
 		};
 		trigger("CamTriggerHall", new Vector3(6, 0, -10), cam("CamHall", new Vector3(6, 0, -10)));

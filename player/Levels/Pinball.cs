@@ -101,7 +101,7 @@ public static partial class Levels
 		follow.toiletBowlLookAtObject = at("ToiletLookAt", 0, -0.6f);
 		follow.smashCamPos = at("SmashCamera", 0, 2);
 		follow.smashCamLookAtObject = smashTarget;
-		Set(follow, "camOffsetFromPositionForState", new Vector3[6]);
+		Set(follow, "camOffsetFromPositionForState", new[] { Vector3.zero, Vector3.zero, new Vector3(0, 0.5f, 0), Vector3.zero, Vector3.zero, Vector3.zero });
 		Set(follow, "moveVelocity", new Vector3[6]);
 		Set(follow, "cameraPosCube", Make("CameraPosCube", table));
 		Set(follow, "lag", 0.2f);

@@ -230,6 +230,8 @@ namespace AiNoCorridor
 		public void StartGame()
 		{
 			animator.SetTrigger("StartGame");
+			// The measured speed starts from here, not from the origin or the pre-turn spot.
+			lastPos = transform.position;
 		}
 
 		/// <summary>

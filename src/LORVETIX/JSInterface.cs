@@ -22,8 +22,10 @@ namespace LORVETIX
 		public void InjectJS(string filename)
 		{
 			string content = Resources.Load(filename).ToString();
-			// The script goes inside a double-quoted JS string literal, so raw newlines and double
-			// quotes would end it early.
+			// The script goes inside a double-quoted JS string literal, so backslashes are escaped
+			// first, then raw line endings and double quotes, which would end it early.
+			content = content.Replace("\\", "\\\\");
+			content = content.Replace("\r", "\\r");
 			content = content.Replace("\n", "\\n");
 			content = content.Replace("\"", "\\\"");
 			

@@ -211,8 +211,8 @@ fromLag = lag;
 
 void UpdateToilet () {
 Vector3 currentPos = transform.position;
-Gardadex_Utils.LagTo(ref currentPos, toiletBowlCameraPos.transform.position, 0.06f);
-currentPos += camOffsetFromPositionForState[(int)state];
+targetPos = toiletBowlCameraPos.transform.position + camOffsetFromPositionForState[(int)state];
+Gardadex_Utils.LagTo(ref currentPos, targetPos, 0.06f);
 transform.position = currentPos;
 }
 

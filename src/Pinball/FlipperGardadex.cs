@@ -66,7 +66,7 @@ namespace Pinball
 		
 		void OnLeftDown()
 		{
-			if (useKey == KeyCode.LeftArrow)
+			if (useKey == KeyCode.LeftArrow && !Input.GetKeyDown(useKey))
 			{
 				FlipperUp();
 			}
@@ -74,7 +74,7 @@ namespace Pinball
 		
 		void OnRightDown()
 		{
-			if (useKey == KeyCode.RightArrow)
+			if (useKey == KeyCode.RightArrow && !Input.GetKeyDown(useKey))
 			{
 				FlipperUp();
 			}
@@ -82,7 +82,7 @@ namespace Pinball
 		
 		void OnLeftUp()
 		{
-			if (useKey == KeyCode.LeftArrow)
+			if (useKey == KeyCode.LeftArrow && !Input.GetKeyUp(useKey))
 			{
 				FlipperDown();
 			} 
@@ -90,7 +90,7 @@ namespace Pinball
 		
 		void OnRightUp()
 		{
-			if (useKey == KeyCode.RightArrow)
+			if (useKey == KeyCode.RightArrow && !Input.GetKeyUp(useKey))
 			{
 				FlipperDown();
 			} 
@@ -129,7 +129,7 @@ namespace Pinball
 			{
 				FlipperUp();
 				// Rebroadcasts the key press as an input event so other listeners react; this
-				// object's own handler will also run FlipperUp again for arrow keys.
+				// object's own handlers skip the press and release of its own key.
 				if (leftFlipper)
 				{	
 					Messenger.Broadcast(PinballEvents.INPUT_LEFT_DOWN);

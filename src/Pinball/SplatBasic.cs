@@ -16,9 +16,8 @@ namespace Pinball
 		
 		// Update is called once per frame
 		void Update () {
-			// Uses Translate in local space, so transform.forward is applied relative to the
-			// object's own axes.
-			transform.Translate(transform.forward * (Time.deltaTime * speed));
+			// transform.forward is already in world space, so Translate is told so.
+			transform.Translate(transform.forward * (Time.deltaTime * speed), Space.World);
 		}
 	}
 } // end of Pinball NS

@@ -68,7 +68,7 @@ namespace RapBattle
         public void AddScore(float howMuch)
         {
             score += howMuch;
-            SELTADEX.UIController.SetMiniGameScore(SELTADEX.EnumMiniGames.eBeckysBlitz, (int)score);
+            SELTADEX.UIController.SetMiniGameScore(SELTADEX.EnumMiniGames.eRapBattle, (int)score);
         }
 
         public void AddFloatyScore(int whichScore, Vector3 where, Vector3 speed)

@@ -130,6 +130,8 @@ namespace RapBattle
 		private void HandleButtonSelect(tk2dUIItem selectedBtn)
 		{
 			Debug.Log ("PlayerSelect::HandleButtonSelect="+selectedBtn);
+			// Removed at the first tap so a second tap during the move to the target cannot pick again.
+			RemoveButtonListeners();
 			// The reset position depends on the chosen option; an unknown option keeps the
 			// previous one.
 			selectedItem = selectedBtn;

@@ -41,7 +41,13 @@ namespace RapBattle
 
         void OnDestroy()
         {
-
+            Messenger.RemoveListener(Events.RAP_END_ROUND_START, HandleEndRoundStart);
+            Messenger.RemoveListener(Events.RAP_END_SHOW_WINNER, HandleEndShowWinner);
+            Messenger.RemoveListener(Events.RAP_END_SHOW_BATTLE, HandleEndShowBattle);
+            Messenger.RemoveListener(Events.RAP_END_SHOW_AUDIENCE_WIDE, HandleEndShowAudience);
+            Messenger.RemoveListener(Events.RAP_END_SHOW_BECKY_EXTREME, HandleEndShowExtreme);
+            Messenger.RemoveListener(Events.RAP_END_SHOW_BECKY_MEDIUM, HandleEndShowMedium);
+            Messenger.RemoveListener(Events.RAP_END_GAME, HandleEndShowMediumEndGame);
         }
 
         public void FSMShowRoundStart()
@@ -90,37 +96,49 @@ namespace RapBattle
 
         #region Handlers
 
+        // Each handler removes the listener its FSMShow method added, so a state entered again
+        // in a later round is heard once.
+
         void HandleEndRoundStart()
         {
+            Messenger.RemoveListener(Events.RAP_END_ROUND_START, HandleEndRoundStart);
             fsm.SendEvent(FSM_PLAYER_SELECTED_OPTION);
         }
 
         void HandleEndShowWinner()
         {
+            Messenger.RemoveListener(Events.RAP_END_SHOW_WINNER, HandleEndShowWinner);
             fsm.SendEvent(FSM_SHOW_WINNER_COMPLETE);
         }
 
         void HandleEndShowBattle()
         {
+            Messenger.RemoveListener(Events.RAP_END_SHOW_BATTLE, HandleEndShowBattle);
             fsm.SendEvent(FSM_SHOW_BATTLE_COMPLETE);
         }
 
         void HandleEndShowAudience()
         {
+            Messenger.RemoveListener(Events.RAP_END_SHOW_AUDIENCE_WIDE, HandleEndShowAudience);
             fsm.SendEvent(FSM_AUDIENCE_REACTION_COMPLETE);
         }
 
         void HandleEndShowExtreme()
         {
+            Messenger.RemoveListener(Events.RAP_END_SHOW_BECKY_EXTREME, HandleEndShowExtreme);
             fsm.SendEvent(FSM_SHOW_BECKY_EXTREME_COMPLETE);
         }
          void HandleEndShowMedium()
         {
+            Messenger.RemoveListener(Events.RAP_END_SHOW_BECKY_MEDIUM, HandleEndShowMedium);
+            Messenger.RemoveListener(Events.RAP_END_GAME, HandleEndShowMediumEndGame);
             fsm.SendEvent(FSM_SHOW_BECKY_MEDIUM_COMPLETE);
         }
 
          void HandleEndShowMediumEndGame()
          {
+             Messenger.RemoveListener(Events.RAP_END_SHOW_BECKY_MEDIUM, HandleEndShowMedium);
+             Messenger.RemoveListener(Events.RAP_END_GAME, HandleEndShowMediumEndGame);
              fsm.SendEvent(FSM_SHOW_GAME_END);
          }
 

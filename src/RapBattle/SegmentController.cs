@@ -75,8 +75,8 @@ namespace RapBattle {
 		private void HandleRoundStart()
 		{
 			Debug.Log ("SegmentController::HandleRoundStart");
-			// The handler is added again each time the segment plays and never removed, so a
-			// segment played N times broadcasts its end event N times.
+			// Removed before it is added, so a segment played again still broadcasts its end event once.
+			roundStart.OnEndSequence -= HandleEndSequence;
 			roundStart.OnEndSequence += HandleEndSequence;
 			roundStart.StartSequence();
 		}
@@ -84,6 +84,7 @@ namespace RapBattle {
 		private void HandleShowWinner()
 		{
 			Debug.Log ("SegmentController::HandleShowWinner");
+			showWinner.OnEndSequence -= HandleEndSequence;
 			showWinner.OnEndSequence += HandleEndSequence;
 			showWinner.StartSequence();
 		}
@@ -91,6 +92,7 @@ namespace RapBattle {
 		private void HandleShowBattle()
 		{
 			Debug.Log ("SegmentController::HandleShowBattle");
+			showBattle.OnEndSequence -= HandleEndSequence;
 			showBattle.OnEndSequence += HandleEndSequence;
 			showBattle.StartSequence();
 		}
@@ -98,6 +100,7 @@ namespace RapBattle {
 		private void HandleShowAudience()
 		{
 			Debug.Log ("SegmentController::HandleShowAudience");
+			showAudience.OnEndSequence -= HandleEndSequence;
 			showAudience.OnEndSequence += HandleEndSequence;
 			showAudience.StartSequence();
 		}
@@ -105,6 +108,7 @@ namespace RapBattle {
 		private void HandleShowBeckyExtreme()
 		{
 			Debug.Log ("SegmentController::HandleShowBeckyExtreme");
+			showBeckyExtreme.OnEndSequence -= HandleEndSequence;
 			showBeckyExtreme.OnEndSequence += HandleEndSequence;
 			showBeckyExtreme.StartSequence();
 		}
@@ -112,6 +116,7 @@ namespace RapBattle {
 		private void HandleShowBeckyMedium()
 		{
 			Debug.Log ("SegmentController::HandleShowBeckyMedium");
+			showBeckyWide.OnEndSequence -= HandleEndSequence;
 			showBeckyWide.OnEndSequence += HandleEndSequence;
 			showBeckyWide.StartSequence();
 		}

@@ -15,14 +15,19 @@ namespace RapBattle {
 		
 		public override void StartSequence()
 		{
-			// Listens from here on and never removes the listener, so each replay adds one more
-			// call to EndSequence on the next RAP_START.
+			// Listens until the next RAP_START, or until this object is destroyed.
 			Messenger.AddListener(Events.RAP_START, HandleRapStart);
 			camController.ShowCameraType(eRapBattleCameras.WIDE_SHOT);
 		}
 		
+		void OnDestroy()
+		{
+			Messenger.RemoveListener(Events.RAP_START, HandleRapStart);
+		}
+		
 		private void HandleRapStart()
 		{
+			Messenger.RemoveListener(Events.RAP_START, HandleRapStart);
 			EndSequence();
 		}
 	}

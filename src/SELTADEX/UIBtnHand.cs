@@ -24,6 +24,12 @@ namespace SELTADEX
 			//--
 			target.localRotation = Quaternion.Euler(rotationFrom);
 		}
+		
+		private void OnDisable() 
+		{
+			item.OnDown -= HandleOnDown;
+			item.OnUp   -= HandleOnUp;
+		}
 	
 		private void HandleOnUp()
 		{

@@ -27,6 +27,8 @@ public class UICommon : MonoBehaviour {
 	{
 		// Activated before sliding in, since HideCommon leaves it inactive.
 		gCommon.SetActive (true);
+		// Stops a running slide-out, whose completion would deactivate it again.
+		Holoville.HOTween.HOTween.Kill (gCommon.transform);
 		Holoville.HOTween.TweenParms tweenParms = new Holoville.HOTween.TweenParms ();
 		// Keeps the current z so only the height changes.
 		tweenParms.Prop ("localPosition", new Vector3 (0, 0, gCommon.transform.localPosition.z));

@@ -65,7 +65,7 @@ namespace SELTADEX
 			tf.Prop("localScale", new Vector3(0.4f, 0.4f, 1f));
 			HOTween.To(transform, 0.5f, tf);
 			
-			HOTween.Kill(btnClose);
+			HOTween.Kill(btnClose.transform);
 			
 			TweenParms ttf = new TweenParms();
 			ttf.Prop("localScale", new Vector3(0f, 0f, 1f));
@@ -110,7 +110,7 @@ namespace SELTADEX
 				tf.Prop("localScale", new Vector3(1f, 1f, 1f));
 				HOTween.To(transform, 0.5f, tf);
 				
-				HOTween.Kill(btnClose);
+				HOTween.Kill(btnClose.transform);
 				
 				TweenParms ttf = new TweenParms();
 				ttf.Prop("localScale", new Vector3(1f, 1f, 1f));

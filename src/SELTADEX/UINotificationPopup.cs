@@ -30,6 +30,9 @@ namespace SELTADEX
 		
 		void ShowNotification(string sMessage, float fTime)
 		{
+			// Stops an earlier message's hide timer and hide slide, so neither closes this one.
+			StopAllCoroutines();
+			HOTween.Kill(pNotification.transform);
             pNotification.SetActive(true);
 			pTextMesh.text = sMessage;
 			// Resets to the start position every time, so a new message slides in from

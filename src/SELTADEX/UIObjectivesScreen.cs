@@ -65,7 +65,7 @@ public class UIObjectivesScreen : MonoBehaviour {
 		parms.Prop ("localScale", new Vector3 (0.4f, 0.4f, 1f));
 		HOTween.To (transform, 0.5f, parms);
 
-		HOTween.Kill (btnClose);
+		HOTween.Kill (btnClose.transform);
 		TweenParms parms2 = new TweenParms ();
 		parms2.Prop ("localScale", new Vector3 (0f, 0f, 1f));
 		HOTween.To (btnClose.transform, 0.25f, parms2);
@@ -106,7 +106,7 @@ public class UIObjectivesScreen : MonoBehaviour {
 			parms.Prop ("localScale", new Vector3 (1f, 1f, 1f));
 			HOTween.To (transform, 0.5f, parms);
 
-			HOTween.Kill (btnClose);
+			HOTween.Kill (btnClose.transform);
 			TweenParms parms2 = new TweenParms ();
 			parms2.Prop ("localScale", new Vector3 (1f, 1f, 1f));
 			// The close button starts to grow only after the 0.5s zoom tween has finished.

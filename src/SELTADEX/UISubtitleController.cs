@@ -31,9 +31,10 @@ public class UISubtitleController : MonoBehaviour {
 	
 	void ShowSubtitle (string sMessage, EnumCharacter eCharacter, float fTime) {
 
-		// Cancels a pending timed hide from an earlier subtitle, so it cannot close this one
-		// early.
+		// Cancels a pending timed hide and a running slide-out from an earlier subtitle, so they
+		// cannot close this one early.
 		StopAllCoroutines ();
+		HOTween.Kill (transform);
 
 		gSubtitleContainer.SetActive (true);
 		

@@ -139,7 +139,7 @@ public class MainLoop : MonoBehaviour {
 		score += howMuch;
 
 		// The displayed score is truncated to an int.
-		SELTADEX.UIController.SetMiniGameScore(SELTADEX.EnumMiniGames.eBeckysBlitz, (int)score);
+		SELTADEX.UIController.SetMiniGameScore(SELTADEX.EnumMiniGames.eRideLikeTheWind, (int)score);
 	}
 
 	public void AddFloatyScore(int whichScore, Vector3 where, Vector3 speed)
@@ -166,7 +166,11 @@ public class MainLoop : MonoBehaviour {
 			// resumes.
 			Time.timeScale = 1.0f;
 			
-			gameState = prePausedState;
+			// Only a paused game takes back its saved state.
+			if (gameState == GameState.kPaused)
+			{
+				gameState = prePausedState;
+			}
 			
 		}
 	}
@@ -242,6 +246,7 @@ public class MainLoop : MonoBehaviour {
 			case GameState.kDoing321:
 			{
 				this.done321 = true;
+				stateTimer = 0;
 				Messenger.Broadcast(Events.MINI_GAME_START_COUNTDOWN);
 				Time.timeScale = 1.0f;
 				break;

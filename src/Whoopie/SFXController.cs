@@ -284,8 +284,7 @@ namespace Whoopie
 			
 		/// <summary>
 		/// Starts the siren when panicLevel reaches 0.85 and stops it below that. The outer check
-		/// on panicSoundDuration guards both branches, and because that value is only ever set to 0
-		/// here, neither branch runs.
+		/// on panicSoundDuration guards both branches, so each state lasts at least 0.5 seconds.
 		/// </summary>
 		public void UpdatePanicSound( float panicLevel )
 		{
@@ -312,6 +311,7 @@ namespace Whoopie
 
 		void Update()
 		{
+			panicSoundDuration += Time.deltaTime;
 		}
 
 		void OnDestroy()

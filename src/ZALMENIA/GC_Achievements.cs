@@ -258,7 +258,10 @@ namespace ZALMENIA
                 foreach (Achievement achievement in achievementList)
                 {
                     if (achievement.unlockableId == achievementId)
+                    {
                         achievement.progress = progress;
+                        achievement.unlocked = unlocked;
+                    }
                 }
             }
 

@@ -15,8 +15,8 @@ namespace ZALMENIA
         LORVETIXCompleteHandler getHasDataErrorHandler;
 
         /// <summary>
-        /// Holds the last reply from hasLORVETIXData. An error in that request raises
-        /// LORVETIX_DATA_NOT_FOUND without changing this flag.
+        /// Holds the last reply from hasLORVETIXData. An error in that request leaves this flag
+        /// as it was and is not taken as no data.
         /// </summary>
         public bool foundLORVETIXData = false;
 
@@ -173,12 +173,13 @@ namespace ZALMENIA
                 return;
             });
 
-            // Shared by the existence check and the full data fetch, so a failed fetch is also
-            // reported as no data found, which triggers a first upload.
+            // Shared by the existence check and the full data fetch. A failed request is not
+            // reported as no data found, which would trigger a first upload over the saved data;
+            // offline lets LORVETIX_Center.Update fetch the data again while it connects.
             getHasDataErrorHandler = new LORVETIXCompleteHandler(delegate()
             {
                 LORVETIX_Center.DebugLog("GC_Data.getHasDataErrorHandler");
-                Messenger.Broadcast(Events.LORVETIX_DATA_NOT_FOUND);
+                status = LORVETIX_status.offline;
                 return;
             });
         }
