@@ -49,8 +49,8 @@ public class Flipper : MonoBehaviour {
 	private void OnLeftDown()
 	{
 		// Only LeftArrow and RightArrow flippers answer the shared tap events; any other key works
-		// only through Update.
-		if (useKey == KeyCode.LeftArrow)
+		// only through Update, which also handles the press and release of this flipper's own key.
+		if (useKey == KeyCode.LeftArrow && !Input.GetKeyDown(useKey))
 		{
 			FlipperUp();
 		}
@@ -58,7 +58,7 @@ public class Flipper : MonoBehaviour {
 	
 	private void OnRightDown()
 	{
-		if (useKey == KeyCode.RightArrow)
+		if (useKey == KeyCode.RightArrow && !Input.GetKeyDown(useKey))
 		{
 			FlipperUp();
 		}
@@ -66,7 +66,7 @@ public class Flipper : MonoBehaviour {
 	
 	private void OnLeftUp()
 	{
-		if (useKey == KeyCode.LeftArrow)
+		if (useKey == KeyCode.LeftArrow && !Input.GetKeyUp(useKey))
 		{
 			FlipperDown();
 		} 
@@ -74,7 +74,7 @@ public class Flipper : MonoBehaviour {
 	
 	private void OnRightUp()
 	{
-		if (useKey == KeyCode.RightArrow)
+		if (useKey == KeyCode.RightArrow && !Input.GetKeyUp(useKey))
 		{
 			FlipperDown();
 		} 

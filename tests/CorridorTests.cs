@@ -41,6 +41,14 @@ public class CorridorTests
 			"UI_MINI_GAME_PLAY_AGAIN", "level AiNoCorridor loaded", "MainLoop - SHOW 3-2-1", "MainLoop SetState kInPlay");
 	}
 
+	[Fact]
+	public void HowToClosedLateAndTwiceKeepsTheCountdownAndItsTimer()
+	{
+		string o = Run("frames 2; click BtnSettings; click SettingsContinue; wait 3; click HowToClose; click HowToClose; get MainLoop MainLoop.gameState; get MainLoop MainLoop.beckyTurned; wait 2.2; get MainLoop MainLoop.beckyTurned");
+		Assert.Contains("MainLoop MainLoop.gameState = kDoing321", o);
+		Play.InOrder(o, "MainLoop MainLoop.beckyTurned = False", "MainLoop MainLoop.beckyTurned = True");
+	}
+
 	// Layouts in name order: tutorial first, then the fixed medium ones, then random ones drawn from their difficulty's files;
 	// each door opens the next corridor and the fifteenth ends the run with a win.
 	[Fact]

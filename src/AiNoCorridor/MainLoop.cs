@@ -128,7 +128,10 @@ public class MainLoop : MonoBehaviour {
 			this.SetState(GameState.kDoing321);
 		} else {
 			Time.timeScale = 1;
-			this.gameState = this.prePausedState;
+			// Only a paused game takes back its saved state.
+			if( this.gameState == GameState.kPaused ) {
+				this.gameState = this.prePausedState;
+			}
 		}
 	}
 
@@ -143,7 +146,7 @@ public class MainLoop : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update() {
-		// The timer stops while paused; it is only reset in Start.
+		// The timer stops while paused; it is reset when the countdown starts.
 		if( this.gameState != GameState.kPaused ) {
 			this.stateTimer += Time.deltaTime;
 		}
@@ -180,6 +183,7 @@ public class MainLoop : MonoBehaviour {
 		case GameState.kDoing321:
 			cameraScript.SetState(CameraTrackingPoint.State.kStartRace);
 			this.done321 = true;
+			this.stateTimer = 0;
 
 			Messenger.Broadcast(Events.MINI_GAME_START_COUNTDOWN);
 
