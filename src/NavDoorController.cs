@@ -68,19 +68,18 @@ public class NavDoorController : MonoBehaviour
         {
             return;
         }
-        // Despite its name, allClear is true when some agent is close, and that keeps the doors
-        // open.
-        bool allClear = false;
+        // An agent close by keeps the doors open.
+        bool agentNearby = false;
         foreach (NavMeshAgent character in characters)
         {
             // Squared distances are compared, so the radius is 1.5 units.
             if ((character.transform.position - this.transform.position).sqrMagnitude <1.5f*1.5f )
             {
-                allClear = true;
+                agentNearby = true;
             }
         }
 
-        if (!allClear)
+        if (!agentNearby)
         {
             CloseDoors();
         }
