@@ -28,15 +28,13 @@ public class BreadCrumbItem : MonoBehaviour {
 	{
 		// Cleared so that a warp does not count as arriving.
 		hasDestination = false;
-		Vector3 dest2 = NavigationController.GetPositionOnNavMesh(dest);
-		agent.Warp(dest2);
+		agent.Warp(NavigationController.GetPositionOnNavMesh(dest));
 	}
 	
 	public void SetDestination(Vector3 dest)
 	{
 		hasDestination = true;
-		Vector3 dest2 = NavigationController.GetPositionOnNavMesh(dest);
-		agent.SetDestination(dest2);
+		agent.SetDestination(NavigationController.GetPositionOnNavMesh(dest));
 	}	
 	#endregion
 	
