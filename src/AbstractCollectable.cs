@@ -174,10 +174,8 @@ public class AbstractCollectable : MonoBehaviour {
 	}
 	
 	public bool isUserInRange() {
-        Vector3 playerPos2 = Singleton<SchoolSceneManager>.Instance.tempPlayerTF.position;
-        
 		// The player counts as in range within 0.25 units of the waypoint.
-		if (Vector3.Distance(playerPos2, navDest.position) < 0.25f) {
+		if (Vector3.Distance(Singleton<SchoolSceneManager>.Instance.tempPlayerTF.position, navDest.position) < 0.25f) {
 			return true;
 		}
 		return false;
