@@ -195,16 +195,15 @@ public class NavigationController : MonoBehaviour
             }
             else if (hit.collider.gameObject.layer == LayerMask.NameToLayer("Collectables"))
             {
-                CollectableCollider cc = hit.collider.GetComponent<CollectableCollider>();
-                AbstractCollectable ac = cc.GetCollectable();
-                if (ac.isUserInRange())
+                AbstractCollectable collectable = hit.collider.GetComponent<CollectableCollider>().GetCollectable();
+                if (collectable.isUserInRange())
                 {
-                    ac.CollectItem();
+                    collectable.CollectItem();
                     updateMarkerFlag = false;
                 }
                 else
                 {
-                    destination = GetPositionOnNavMesh(ac.GetNavDest().position);
+                    destination = GetPositionOnNavMesh(collectable.GetNavDest().position);
                     updateDestinationFlag = true;
                 }
             }
