@@ -5,7 +5,7 @@ public class SchoolLoader : MonoBehaviour {
 	
 	private tk2dTextMesh textMesh;
 	private int dots = 0;
-	private float t = 0f;
+	private float dotTimer = 0f;
 	
 	private bool loadingStarted = false;
 	
@@ -25,11 +25,11 @@ public class SchoolLoader : MonoBehaviour {
 		
 		textMesh.text = "Loading" + new string('.', dots );
 		
-		t += Time.deltaTime;
+		dotTimer += Time.deltaTime;
 		// Adds a dot every half second and cycles 0 to 3 dots.
-		if(t >= 0.5f)
+		if(dotTimer >= 0.5f)
 		{
-			t = 0f;
+			dotTimer = 0f;
 			dots ++;
 			if(dots > 3){
 				dots = 0;
