@@ -100,7 +100,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main { get { return (Camera)Engine.All().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); } }
+		public static Camera main { get { return Engine.All().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); } }
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		// Perspective projection between the world and the screen (pixels, origin bottom left; z = distance).

@@ -101,8 +101,7 @@ namespace UnityEngine
 			try
 			{
 				ParameterInfo[] ps = m.GetParameters();
-				object r = m.Invoke(c, ps.Length == 0 ? null : new object[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
-				return r;
+				return m.Invoke(c, ps.Length == 0 ? null : new object[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			catch (ArgumentException e) { Debug.LogException(e); }

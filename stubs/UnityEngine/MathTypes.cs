@@ -158,7 +158,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		static int s;
 
 		public static float value => (float)(rng.Next(0x1000001) / 16777216.0);
 		public static float Range(float min, float max) => min + (max - min) * value;
