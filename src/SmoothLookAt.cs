@@ -38,7 +38,7 @@ public class SmoothLookAt : MonoBehaviour
 								_myTransform.rotation = Quaternion.Slerp (_myTransform.rotation, rotation, Time.deltaTime * damping);
 						} else {
 								// Points the object's back axis, not its forward, at the target.
-								_myTransform.rotation = Quaternion.FromToRotation (-Vector3.forward, (new Vector3 (target.position.x, target.position.y, target.position.z) - _myTransform.position).normalized);
+								_myTransform.rotation = Quaternion.FromToRotation (-Vector3.forward, (target.position - _myTransform.position).normalized);
 
 								float distance = Vector3.Distance (target.position, _myTransform.position);
 
