@@ -20,7 +20,7 @@ public class MirrorController : MonoBehaviour {
 	// Remembers the starting count so the crack texture index becomes the number of hits so far.
 	maxHitsAtStart = maxHits;
 	AddListeners();
-	mirrorObject.renderer.sharedMaterial.mainTexture = (Texture)crackTextures[0];
+	mirrorObject.renderer.sharedMaterial.mainTexture = crackTextures[0];
 	mirrorPieces.SetActive (false);
 	}
 
@@ -42,7 +42,7 @@ public class MirrorController : MonoBehaviour {
 	maxHits --;
 	textMesh.text = maxHits.ToString ();
 	//image collection
-	mirrorObject.renderer.sharedMaterial.mainTexture = (Texture)crackTextures[maxHitsAtStart - maxHits] ;
+	mirrorObject.renderer.sharedMaterial.mainTexture = crackTextures[maxHitsAtStart - maxHits] ;
 	SELTADEX.UIController.SetMiniGameValueBar (0.5f);
 	Globals.g_mainLoop.AddScore (1000);
 	// The final hit sets off the smash camera, the explosion and game over together.
