@@ -15,8 +15,7 @@ public class JiggleTable : MonoBehaviour {
 	
 	void Update()
 	{
-		bool jiggleKeyPressed = Input.GetKeyDown(key);
-		if (jiggleKeyPressed)
+		if (Input.GetKeyDown(key))
 		{
 			StartJiggle();
 		}

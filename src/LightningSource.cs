@@ -18,9 +18,7 @@ public class LightningSource : MonoBehaviour
 		bolt = GetComponent<LightningBolt>();
 
 		// A child empty object used as a movable aim point when no target is near.
-		GameObject go = new GameObject();
-
-		fallbackTF = go.transform;
+		fallbackTF = new GameObject().transform;
 		fallbackTF.parent = this.transform;
 	}
 	

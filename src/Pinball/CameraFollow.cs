@@ -186,8 +186,6 @@ transform.position = currentPos;
 }
 
 void UpdatePiping () {
-Vector3 currentPos = transform.position;
-
 // When the last pipe point is done, the ball is reset and targetPos keeps its last value.
 if (Singleton<PinballManager>.Instance.cameraThroughPiping.UpdatePipingPoint()) {
 lookAtObject.SetNormalLag();
@@ -201,7 +199,6 @@ targetPos += camOffsetFromPositionForState[(int)state];
 }
 
 void UpdatePlugHole () {
-Vector3 currentPos = transform.position;
 targetPos = inWhichPlughole.cameraPosition.gameObject.transform.position + camOffsetFromPositionForState[(int)state];
 // Called every frame, so changeLagTime keeps being reset to the full duration while in a plughole.
 desiredLag = 0.03f;

@@ -201,8 +201,7 @@ namespace Pinball
 
 		public void PlayVO(AudioClip[] clips)
 		{
-			int index = UnityEngine.Random.Range(0, clips.Length);
-			PlayVO(clips[index]);	
+			PlayVO(clips[UnityEngine.Random.Range(0, clips.Length)]);
 		}
 
 
