@@ -106,8 +106,8 @@ namespace SELTADEX
 			{
 				GUILayout.BeginVertical();
 				GUILayout.Label(""+eMinigame);
-				bool bIsLocked = DataStorage.HasUnlockedMinigame(eMinigame);
-				if(!bIsLocked)
+				bool bIsUnlocked = DataStorage.HasUnlockedMinigame(eMinigame);
+				if(!bIsUnlocked)
 				{
 					if(GUILayout.Button("Unlock"))
 					{
@@ -115,7 +115,7 @@ namespace SELTADEX
 					}
 				}
 
-				if(bIsLocked)
+				if(bIsUnlocked)
 				{
 					if(GUILayout.Button("Lock"))
 					{

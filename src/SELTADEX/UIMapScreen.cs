@@ -142,9 +142,7 @@ namespace SELTADEX
 			var xPos = Mathf.Lerp(-309, 204, vPos.x);
 			var yPos =  Mathf.Lerp(-114, 196, vPos.y);
 			
-			var vVec = new Vector3(xPos, yPos, -0.4f);
-			
-			tIcon.localPosition = vVec;
+			tIcon.localPosition = new Vector3(xPos, yPos, -0.4f);
 		}
 		
 	}

@@ -113,7 +113,7 @@ namespace SELTADEX
 
         void HideObject(TweenEvent p_callbackData)
         {
-            Transform tTempObj = ((object[])p_callbackData.parms)[0] as Transform;
+            Transform tTempObj = p_callbackData.parms[0] as Transform;
 
             if (tTempObj != null)
             {
