@@ -13,7 +13,7 @@ public class UIAboutScroll : MonoBehaviour {
 	private bool bIsMovingUp = false;
 	private bool bIsMovingDown = false;
 	private bool bIsHoldingScrollBar = false;
-	private tk2dUIItem iItem;
+	private tk2dUIItem scrollBarItem;
 	private float yOffset = 0.0f;
 
 	//================================================================================================
@@ -27,11 +27,11 @@ public class UIAboutScroll : MonoBehaviour {
 		Messenger.AddListener (Events.UI_ABOUT_BTN_DOWN_DOWNSTATE, ScrollDownButtonDown);
 		Messenger.AddListener (Events.UI_ABOUT_BTN_DOWN_UPSTATE, ScrollDownButtonUp);
 
-		iItem = gAboutScrollBar.GetComponent<tk2dUIItem> ();
-		iItem.OnDown += HandleOnDown;
+		scrollBarItem = gAboutScrollBar.GetComponent<tk2dUIItem> ();
+		scrollBarItem.OnDown += HandleOnDown;
 		// OnRelease rather than OnUp, so the drag ends only when the pointer is let go, even off
 		// the bar.
-		iItem.OnRelease += HandleOnUp;
+		scrollBarItem.OnRelease += HandleOnUp;
 	}
 
 	//================================================================================================
@@ -56,8 +56,8 @@ public class UIAboutScroll : MonoBehaviour {
 		Messenger.RemoveListener (Events.UI_ABOUT_BTN_DOWN_DOWNSTATE, ScrollDownButtonDown);
 		Messenger.RemoveListener (Events.UI_ABOUT_BTN_DOWN_UPSTATE, ScrollDownButtonUp);
 
-		iItem.OnDown -= HandleOnDown;
-		iItem.OnRelease -= HandleOnUp;
+		scrollBarItem.OnDown -= HandleOnDown;
+		scrollBarItem.OnRelease -= HandleOnUp;
 	}
 
 	//================================================================================================

@@ -118,13 +118,13 @@ namespace SELTADEX
 			}
 		}
 
-		void Transition( UIScreen eScreen, bool bTransitionIn, Transform tTransform )
+		void Transition( UIScreen screen, bool bTransitionIn, Transform tTransform )
 		{
 			if( bTransitionIn )
 			{
 				tTransform.gameObject.SetActive( true );
 				
-				if( eScreen.screenType != EnumUIScreen.eAchievements )
+				if( screen.screenType != EnumUIScreen.eAchievements )
 				{
 					// Screens other than achievements slide in from 1000 units right, keeping
 					// their own z.
@@ -148,7 +148,7 @@ namespace SELTADEX
 			}
 			else
 			{
-				if( eScreen.screenType != EnumUIScreen.eAchievements )
+				if( screen.screenType != EnumUIScreen.eAchievements )
 				{
 					Holoville.HOTween.TweenParms tParms = new Holoville.HOTween.TweenParms();
 					tParms.Prop( "localPosition", new Vector3( 1000, 0, tTransform.localPosition.z ) );
