@@ -347,9 +347,9 @@ public class PlaymakerAIMediator : MonoBehaviour, IAIMediator
         Vector3 randPos = NavigationController.GetRandomPositionWithinCircle(senses.GetLastKnownPlayerPosition(), searchRadius);
         agentController.MoveToPosition(randPos);
 
-        GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Cube);
-        sphere.transform.position = randPos;
-        Destroy(sphere, searchTimeOut);
+        GameObject marker = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        marker.transform.position = randPos;
+        Destroy(marker, searchTimeOut);
 
         startSearchTime = Time.time;
     }
