@@ -73,9 +73,7 @@ public class CutsceneCameraController : MonoBehaviour {
 		
 		// Returns null when no child has that name; with duplicate names the later child in
 		// hierarchy order wins.
-		AbstractCutsceneCamera foundCam = (AbstractCutsceneCamera)camHashtable[camName];
-
-		return foundCam;
+		return (AbstractCutsceneCamera)camHashtable[camName];
 	}
 	
 	void CreateCameraLookupTable() {
