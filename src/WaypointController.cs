@@ -22,9 +22,7 @@ public class WaypointController : MonoBehaviour {
 			currentWaypoints.AddRange(allWaypoints);
 		}
 
-		Waypoint wp = currentWaypoints[ Random.Range(0,currentWaypoints.Count)];
-
-		return wp;
+		return currentWaypoints[ Random.Range(0,currentWaypoints.Count)];
 	}
 	
 	
