@@ -26,9 +26,9 @@ public class UIAchievementScroll : MonoBehaviour {
 		yOffset -= achievementHeight;
 		// Two achievements per row, plus one row. For example, 10 achievements give 6 rows and a
 		// maximum offset of 6*105-450 = 180.
-		int achievementsCount = ZALMENIA.LORVETIX_Center.achievements.achievementList.Count / 2 + 1;
+		int rowCount = ZALMENIA.LORVETIX_Center.achievements.achievementList.Count / 2 + 1;
 
-		yOffset = Mathf.Clamp(yOffset, 0.0f, achievementsCount * achievementHeight - windowHeight);
+		yOffset = Mathf.Clamp(yOffset, 0.0f, rowCount * achievementHeight - windowHeight);
 
 
 	}
@@ -36,9 +36,9 @@ public class UIAchievementScroll : MonoBehaviour {
 	void ScrollDown(){
 		yOffset += achievementHeight;
 		
-		int achievementsCount = ZALMENIA.LORVETIX_Center.achievements.achievementList.Count / 2 + 1;
+		int rowCount = ZALMENIA.LORVETIX_Center.achievements.achievementList.Count / 2 + 1;
 		
-		yOffset = Mathf.Clamp(yOffset, 0.0f, achievementsCount * achievementHeight - windowHeight);
+		yOffset = Mathf.Clamp(yOffset, 0.0f, rowCount * achievementHeight - windowHeight);
 		
 	}
 
