@@ -144,7 +144,7 @@ public class LorvetixShell : MonoBehaviour {
 		
 
 		if (GUI.Button (new Rect (x, y, 150, 30), "Set Ach. Progress")) {
-			string achievementId = "2761";
+			string achievementId = ZALMENIA.GC_Achievements.ACH_Survivalist_Bronze;
 			// The int overload of Range excludes the upper bound, so progress is a whole number
 			// from 1 to 98.
 			float progress = UnityEngine.Random.Range(1,99);
@@ -204,7 +204,7 @@ public class LorvetixShell : MonoBehaviour {
 			// get can be matched to this set.
 			float rng = UnityEngine.Random.Range(1,99);
 			Dictionary<string,object> data = new Dictionary<string,object>{{"private","priv_data " + rng}, {"foo", "bar " + rng}};
-			logMsg("Setting user data with '" + ((string) data["private"]) + "' and '" + ((string)data["foo"]) + "'...");
+			logMsg("Setting user data with '" + data["private"] + "' and '" + data["foo"] + "'...");
 			// permission: "public" or "private"
 			// can only access data owned by your app, or data for which the user has explicitly granted permission to open-id someone.
 			GamesGrid.dataModule.SetData(successHandler, errorHandler, "private", "config", data);
