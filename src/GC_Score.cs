@@ -115,8 +115,7 @@ public class GC_score : ZALMENIA.LORVETIX_Service
         }
 
         // The local best is kept separately and only raised, whatever happened with the upload.
-        int localScore = PlayerPrefs.GetInt(keyForMiniGame(miniGameType));
-        if (score > localScore) {
+        if (score > PlayerPrefs.GetInt(keyForMiniGame(miniGameType))) {
             PlayerPrefs.SetInt(keyForMiniGame(miniGameType), score);
         }
     }

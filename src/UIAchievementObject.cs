@@ -30,11 +30,9 @@ public class UIAchievementObject : MonoBehaviour {
 	{
 		// Entries without an achievement keep their prefab texts.
 		if (achievement == null) return;
-		tk2dTextMesh title = titleText.GetComponent<tk2dTextMesh>();
-		title.text = achievement.title;
+		titleText.GetComponent<tk2dTextMesh>().text = achievement.title;
 
-		tk2dTextMesh description = descriptionText.GetComponent<tk2dTextMesh>();
-		description.text = achievement.description;
+		descriptionText.GetComponent<tk2dTextMesh>().text = achievement.description;
 	}
 
 	//================================================================================================

@@ -222,9 +222,7 @@ namespace ZALMENIA
 
         public static void SetSettingsOption(SELTADEX.EnumOptionType eOptionType, bool bIsActive, bool saveToLORVETIX)
         {
-            int iValue = bIsActive ? 1 : 0;
-
-            PlayerPrefs.SetInt("option_" + eOptionType, iValue);
+            PlayerPrefs.SetInt("option_" + eOptionType, bIsActive ? 1 : 0);
 
             // Every option change uploads the whole game-data record when signed in.
             if (saveToLORVETIX && LORVETIX_Center.LORVETIX_isUserSignedIn())

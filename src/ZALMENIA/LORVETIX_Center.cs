@@ -78,10 +78,7 @@ namespace ZALMENIA
 
         void onSignInButtonPressed()
         {
-            bool connected = GamesGrid.userDetails.IsUserSignedIn();
-
-
-            if (connected == false)
+            if (GamesGrid.userDetails.IsUserSignedIn() == false)
             {
                 DebugLog("[LORVETIX_CENTER] : !signed in -> GamesGrid.userDetails.RedirectToIdentitySignin();");
                 GamesGrid.userDetails.RedirectToIdentitySignin();
