@@ -13,15 +13,12 @@ public class ObstacleFactory : MonoBehaviour
 
 	public CurvySpline curvySpline;
 
-	/// <summary>
-	/// Counts seconds, not distance.
-	/// </summary>
-	float distanceTilNextObstacle;
+	float timeTilNextObstacle;
 	
 	// Use this for initialization
 	void Start () 
 	{
-		this.distanceTilNextObstacle = 0;
+		this.timeTilNextObstacle = 0;
 	}
 	
 
@@ -95,13 +92,13 @@ public class ObstacleFactory : MonoBehaviour
 	void Update () 
 	{
 
-		this.distanceTilNextObstacle -= Time.deltaTime ;
+		this.timeTilNextObstacle -= Time.deltaTime ;
 
 		// Spawns every 0.5 seconds, starting on the first frame.
-		if (this.distanceTilNextObstacle <= 0)
+		if (this.timeTilNextObstacle <= 0)
 		{
 			AddObstacle();
-			this.distanceTilNextObstacle = 0.5f;
+			this.timeTilNextObstacle = 0.5f;
 
 		}
 
