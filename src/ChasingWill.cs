@@ -25,7 +25,7 @@ public class ChasingWill : MonoBehaviour
 		// The range is split into four equal steps, one per clinger.
 		float dist = this.maxChasingDistance - this.minChasingDistance;
 
-		dist = dist / 4;
+		dist = dist / WhoopieCushion.kMaxClingers;
 
 
 		// Example: min 2, max 10, 3 clingers gives 2 + 2 * 3 = 8; more than four clingers goes

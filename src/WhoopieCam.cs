@@ -15,7 +15,7 @@ public class WhoopieCam : MonoBehaviour {
 		// Spreads the distance range over kMaxClingers steps, as the cushion's speed: no clinger
 		// gives maxSpeedFollowDistance and each clinger one step toward minSpeedFollowDistance.
 		float diff = maxSpeedFollowDistance - minSpeedFollowDistance;
-		diff /= (float)WhoopieCushion.kMaxClingers;
+		diff /= WhoopieCushion.kMaxClingers;
 		float followDist = minSpeedFollowDistance + diff * (WhoopieCushion.kMaxClingers - Whoopie.Globals.g_mainLoop.whoopie.numberOfClingers);
 		// Only followers using lag have their distance changed.
 		if(gameObject.GetComponent<SplineWalkerFollower>().followWithLag == true){

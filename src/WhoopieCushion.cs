@@ -149,7 +149,7 @@ public class WhoopieCushion : MonoBehaviour {
 		float diff = maxSpeed - minSpeed;
 		// Each clinger takes a quarter of the range off maxSpeed; for example, with minSpeed 2,
 		// maxSpeed 10 and 3 clingers, the result is 2 + 8/4 * (4 - 3) = 4.
-		diff /= (float)kMaxClingers;
+		diff /= kMaxClingers;
 		currentDesiredSpeed = minSpeed + diff * (kMaxClingers - numberOfClingers);
 	
 	}
