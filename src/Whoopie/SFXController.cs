@@ -340,14 +340,12 @@ namespace Whoopie
 		public void HandlePlayerJump()
 		{
 			// Random volume from 80 to 100 percent so repeated swishes don't sound identical.
-			float x = Gardadex_Utils.GetRandBetween(0.8f, 1f);
-			Play(jumpSwish, x*jumpSwishVol);
+			Play(jumpSwish, Gardadex_Utils.GetRandBetween(0.8f, 1f)*jumpSwishVol);
 		}
 
 		public void HandlePlayerJumpLeftOrRight()
 		{
-			float x = Gardadex_Utils.GetRandBetween(0.8f, 1f);
-			Play(jumpSwish, x*jumpSwishVol);
+			Play(jumpSwish, Gardadex_Utils.GetRandBetween(0.8f, 1f)*jumpSwishVol);
 		}
 		
 		void RemoveListeners()
@@ -420,16 +418,12 @@ namespace Whoopie
 		
 		public void PlayVO( AudioClip[] clips, float vol )
 		{
-			int index = Random.Range( 0, clips.Length );
-			AudioClip clip = clips[index];
-			PlayVO ( clip, vol );
+			PlayVO( clips[Random.Range( 0, clips.Length )], vol );
 		}
 		
 		public void PlayVO( AudioClip[] clips )
 		{
-			int index = Random.Range( 0, clips.Length );
-			AudioClip clip = clips[index];
-			PlayVO ( clip, 1 );
+			PlayVO( clips[Random.Range( 0, clips.Length )], 1 );
 		}
 		
 		private void PlayVO( AudioClip clip, float vol )
