@@ -326,7 +326,7 @@ namespace RapBattle
 					{	
 						break;	
 					}
-					Vector2 targetMovePos2D = (Vector2)cardController.opponentCard.startPosition;
+					Vector2 targetMovePos2D = cardController.opponentCard.startPosition;
 					// Mirrors the opponent card's home x, so the picked card crosses to the
 					// opposite side.
 					targetMovePos2D.x = -(targetMovePos2D.x);

@@ -32,10 +32,10 @@ namespace RapBattle {
 		/// </summary>
 		private void FindSegments()
 		{
-			roundStart = gameObject.GetComponent<RoundStartSegment>() as AbstractRapBattleSegment;
-			showWinner = gameObject.GetComponent<ShowWinnerStartSegment>() as AbstractRapBattleSegment;
-			showBattle = gameObject.GetComponent<ShowBattleSegment>() as AbstractRapBattleSegment;
-			showAudience = gameObject.GetComponent<ShowAudienceSegment>() as AbstractRapBattleSegment;
+			roundStart = gameObject.GetComponent<RoundStartSegment>();
+			showWinner = gameObject.GetComponent<ShowWinnerStartSegment>();
+			showBattle = gameObject.GetComponent<ShowBattleSegment>();
+			showAudience = gameObject.GetComponent<ShowAudienceSegment>();
 			showBeckyExtreme = gameObject.GetComponent<ShowBeckyExtremeSegment>();
 			showBeckyWide = gameObject.GetComponent<ShowBeckyWideSegment>();
 		}
