@@ -61,8 +61,7 @@ namespace RapBattle {
 			// computer choice changes until StopCycle.
 			if(doCycle)
 			{
-				ePlayerOption _option = ChooseRandomOption();
-				SetComputerOption(_option);
+				SetComputerOption(ChooseRandomOption());
 			}
 		}
 		
@@ -94,8 +93,7 @@ namespace RapBattle {
 		private void ShowButton()
 		{
 			gameObject.SetActive(true);
-			ePlayerOption _option = ChooseRandomOption();
-			SetComputerOption(_option);
+			SetComputerOption(ChooseRandomOption());
 			
 			// Runs after the random pick so the computer never ends on the player's option.
 			CheckForSameResultHack();

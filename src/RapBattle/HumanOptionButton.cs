@@ -95,8 +95,7 @@ namespace RapBattle {
 		/// </summary>
 		private void SetOption()
 		{
-			ePlayerOption selectedOption = RapBattleData.GetPlayerSelectedOption();
-			switch(selectedOption)
+			switch(RapBattleData.GetPlayerSelectedOption())
 			{
 				case ePlayerOption.ROCK:
 				textMesh.text = "Rock";

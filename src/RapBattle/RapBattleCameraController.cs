@@ -101,8 +101,7 @@ namespace RapBattle
 		void DisableCameras()
 		{
 			Debug.Log("Disable Cameras..");
-			RapBattleCamera[] cams = gameObject.GetComponentsInChildren<RapBattleCamera>(true);
-			foreach(RapBattleCamera c in cams)
+			foreach(RapBattleCamera c in gameObject.GetComponentsInChildren<RapBattleCamera>(true))
 			{
 				c.gameObject.SetActive(false);
 				Debug.Log("   Cam=" + c.name);

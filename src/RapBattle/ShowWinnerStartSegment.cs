@@ -16,9 +16,8 @@ namespace RapBattle
 		public override void StartSequence()
 		{
 			Debug.Log ("TriggerShowWinner");
-			eWinnerType winner = RapBattleData.GetWinnerType();
 			// Only COMPUTER gets the computer's camera; every other result frames the human.
-			if(winner == eWinnerType.COMPUTER)
+			if(RapBattleData.GetWinnerType() == eWinnerType.COMPUTER)
 			{
 				camController.ShowCameraType(eRapBattleCameras.WILL_MEDIUM);
 			}
