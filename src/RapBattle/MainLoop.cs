@@ -74,8 +74,8 @@ namespace RapBattle
         public void AddFloatyScore(int whichScore, Vector3 where, Vector3 speed)
         {
             // Spawns from the "FloatyScores" pool, which has to exist in PoolManager.
-            Transform agent = PoolManager.Pools["FloatyScores"].Spawn(floatyScorePrefab.transform);
-            agent.GetComponent<FloatyScore>().StartFloatyScore(where, new Vector3(speed.x, 0, speed.z), FloatyScore.FloatyScoreType.k200);		
+            Transform floatyScore = PoolManager.Pools["FloatyScores"].Spawn(floatyScorePrefab.transform);
+            floatyScore.GetComponent<FloatyScore>().StartFloatyScore(where, new Vector3(speed.x, 0, speed.z), FloatyScore.FloatyScoreType.k200);		
         }
 
 
