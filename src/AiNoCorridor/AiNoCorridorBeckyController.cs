@@ -30,7 +30,7 @@ namespace AiNoCorridor
 		public float score;
 		int lastScoreShown;
 		
-		int nextThousand;
+		int nextFlashScore;
 
 		[SerializeField] float maxHeight;
 
@@ -189,7 +189,7 @@ namespace AiNoCorridor
 			jumpQueued = false;
 			// First score threshold for the flash; it advances by the same step each time it is
 			// crossed.
-			nextThousand = Globals.g_mainLoop.scoreFlashAmount;
+			nextFlashScore = Globals.g_mainLoop.scoreFlashAmount;
 			score = 0f;
 			panicLevel = 0f;
 			channels = Singleton<AiNoCorridorManager>.Instance.channels;
@@ -241,7 +241,7 @@ namespace AiNoCorridor
 		/// </summary>
 		void UpdateDontGoThroughWalls()
 		{
-			float distancefromstart = Singleton<AiNoCorridorManager>.Instance.segmentController.GetDistanceFromEnd(gameObject.transform.position.x);
+			float distanceFromEnd = Singleton<AiNoCorridorManager>.Instance.segmentController.GetDistanceFromEnd(gameObject.transform.position.x);
 			// Distance bands measured by GetDistanceFromEnd: under 0.03 counts as already at the
 			// wall, under 0.18 (0.6 with a shield) triggers the bump.
 			float areaToTriggerBump = 0.18f;
@@ -257,14 +257,14 @@ namespace AiNoCorridor
 			if (checkingForBump)
 			{
 				// if hittin the wall
-				if (distancefromstart < areaTolerance)
+				if (distanceFromEnd < areaTolerance)
 				{
 					// Too close to react, so the bump is skipped for this wall and only re-armed
 					// once past the trigger area.
 					checkingForBump = false;
 				}
 				// if about to hit a door
-				else if (distancefromstart < areaToTriggerBump)
+				else if (distanceFromEnd < areaToTriggerBump)
 				{
 					// if at last lane then move out of the way
 					bool hitDoorEffect = false;
@@ -306,11 +306,11 @@ namespace AiNoCorridor
 			else
 			{
 				// if locked by door look out for end of door
-				if (leftRightLocked && distancefromstart < 0f)
+				if (leftRightLocked && distanceFromEnd < 0f)
 				{
 					leftRightLocked = false;
 				}
-				if (distancefromstart > areaToTriggerBump)
+				if (distanceFromEnd > areaToTriggerBump)
 				{
 					checkingForBump = true;
 				}
@@ -372,9 +372,9 @@ namespace AiNoCorridor
 
 				// Only one flash per frame even if the score jumps past several thresholds at
 				// once.
-				if (score >= nextThousand)
+				if (score >= nextFlashScore)
 				{
-					nextThousand += Globals.g_mainLoop.scoreFlashAmount;
+					nextFlashScore += Globals.g_mainLoop.scoreFlashAmount;
 					SELTADEX.UIController.FlashMiniGameScore();
 				}
 				lastScoreShown = (int)score;
@@ -385,7 +385,7 @@ namespace AiNoCorridor
 				UpdateQueuedJumps ();
 				
 				if(isInvincible){
-					animateInvicibility();
+					AnimateInvincibility();
 				}
 			}
 			// Runs even during pause and the end sequence; CheckSpeed checks the game state
@@ -393,7 +393,7 @@ namespace AiNoCorridor
 			CheckSpeed();
 		}
 
-		void animateInvicibility(){
+		void AnimateInvincibility(){
 			invincibilityMarker.SetActive(true);
 			// Marker scale follows the curve over invincibilityDuration, clamped to 0..1 and then
 			// scaled down to 0.1.
@@ -588,9 +588,9 @@ namespace AiNoCorridor
 		{
 			// holdUpWeight 10 applies the full modifier; 5 applies half. Clamped so acceleration
 			// restarts from zero, not below it.
-			float actualTofire = accelerationModifierWhenHitObstacle*(whichObstacle.transform.parent.gameObject.GetComponent<AbstractObstacle>().holdUpWeight/10f);
+			float accelerationLoss = accelerationModifierWhenHitObstacle*(whichObstacle.transform.parent.gameObject.GetComponent<AbstractObstacle>().holdUpWeight/10f);
 
-			accelerationTime -= actualTofire;
+			accelerationTime -= accelerationLoss;
 			if (accelerationTime < 0f)
 				accelerationTime = 0f;
 		}
