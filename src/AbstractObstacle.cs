@@ -128,7 +128,7 @@ public class AbstractObstacle : MonoBehaviour, IObstacle {
 			if( corridorArea.GotOneCollectible() ) {
 				Gardadex_Utils.Log("GOT ALL OBSTACLES");
 
-				AiNoCorridor.Globals.g_mainLoop.GotAllColeectablesInThisCorridor(this.corridorArea);
+				AiNoCorridor.Globals.g_mainLoop.GotAllCollectiblesInThisCorridor(this.corridorArea);
 
 				SELTADEX.UIController.PlayMiniGameSparkles();
 				AiNoCorridor.Globals.g_sfxController.HandleGotAllCollectiblesInCorridor();

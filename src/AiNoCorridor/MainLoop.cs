@@ -100,7 +100,7 @@ public class MainLoop : MonoBehaviour {
 		floatyScoreInstance.GetComponent<FloatyScore>().StartFloatyScore(where, new Vector3(speed.x, 0, speed.z), FloatyScore.FloatyScoreType.k10);
 	}
 
-	public void GotAllColeectablesInThisCorridor(CorridorArea corridorArea) {
+	public void GotAllCollectiblesInThisCorridor(CorridorArea corridorArea) {
 		AddScore(corridorArea.GetScoreForAllCollectibles());
 
 		// The x2 floaty appears 0.2 seconds after the bonus score is added.
