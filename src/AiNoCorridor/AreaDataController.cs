@@ -103,14 +103,14 @@ namespace AiNoCorridor
 
 		// Get the difficulty the corridor should be drawn from
 		// Hard corridors become more likely as the iteration number increases
-		public CorridorDifficulty getDifficultyForIteration(int ti_iteration)
+		public CorridorDifficulty getDifficultyForIteration(int iteration)
 		{
 			// Random.Range with ints excludes the upper bound, so the roll is 0 to 10 inclusive:
 			// eleven equally likely values.
 			int randomRoll = Random.Range(0, 11);
             
             // first 10 iterations after the tutorial and fixed medium corridors
-            if (ti_iteration < tutorialCount + mediumCount + 10)
+            if (iteration < tutorialCount + mediumCount + 10)
             {
                 // In this band 0-6 gives Medium (7 in 11), 7-8 gives Hard (2 in 11) and 9-10 gives
                 // Easy (2 in 11).
@@ -128,7 +128,7 @@ namespace AiNoCorridor
                 }  
             }
             // for the next 10 iterations
-            else if (ti_iteration < tutorialCount + mediumCount + 20)
+            else if (iteration < tutorialCount + mediumCount + 20)
             {
                 // Medium drops to 5 in 11 and Hard rises to 4 in 11; Easy stays at 2 in 11 in
                 // every band.
@@ -146,7 +146,7 @@ namespace AiNoCorridor
                 }  
             }
             // for the next 10 iterations
-            else if (ti_iteration < tutorialCount + mediumCount + 30)
+            else if (iteration < tutorialCount + mediumCount + 30)
             {
                 // Medium 3 in 11, Hard 6 in 11.
                 if (randomRoll <= 2)
