@@ -131,10 +131,10 @@ public class FloatyScore : MonoBehaviour {
 		number[(int)floatyScoreType].GetComponent<BillboardUtils>().SetIsVisible(true);
 		bubbleBack[(int)bubbleBackType].GetComponent<BillboardUtils>().SetIsVisible(true);
 		
-		Vector3 milEuler = number[(int)floatyScoreType].transform.localEulerAngles;
+		Vector3 numberEuler = number[(int)floatyScoreType].transform.localEulerAngles;
 		// Random tilt between -4 and 8 degrees, leaning toward one side.
-		milEuler.z = Gardadex_Utils.GetRandBetween(-4f, 8f);
-		number[(int)floatyScoreType].transform.localEulerAngles = milEuler;
+		numberEuler.z = Gardadex_Utils.GetRandBetween(-4f, 8f);
+		number[(int)floatyScoreType].transform.localEulerAngles = numberEuler;
 	}
 
 	void Update ()

@@ -13,26 +13,26 @@ public class Poster : MonoBehaviour {
 		// Needs at least one texture name and the texture loaded from Resources.
 		int rand = Gardadex_Utils.GetRand(posterTextures.Length);
 		
-		Texture2D myText = Resources.Load("Textures/Posters/" + posterTextures[rand]) as Texture2D;
-		planeObject.renderer.material.mainTexture = myText;
+		Texture2D myTexture = Resources.Load("Textures/Posters/" + posterTextures[rand]) as Texture2D;
+		planeObject.renderer.material.mainTexture = myTexture;
 		
 		//conserve aspect ratio
-		float imageAspect = (float)myText.height/myText.width;
+		float imageAspect = (float)myTexture.height/myTexture.width;
 		float frameAspect = gameObject.transform.localScale.y/gameObject.transform.localScale.x;
 		
 		Vector3 myNewScale = gameObject.transform.localScale;
 		//3 thick vs 2 tall
 		if (imageAspect < frameAspect)
 		{
-			float widthRatio = gameObject.transform.localScale.x/myText.width;
-			myNewScale.y = myText.height * widthRatio;
+			float widthRatio = gameObject.transform.localScale.x/myTexture.width;
+			myNewScale.y = myTexture.height * widthRatio;
 			gameObject.transform.localScale = myNewScale;
 		}
 		else
 		{
 			//4 tall vs 3 thick
-			float heightRatio = gameObject.transform.localScale.y/myText.height;
-			myNewScale.x = myText.width * heightRatio;
+			float heightRatio = gameObject.transform.localScale.y/myTexture.height;
+			myNewScale.x = myTexture.width * heightRatio;
 			gameObject.transform.localScale = myNewScale;
 		}
 	}
