@@ -734,8 +734,6 @@ namespace AiNoCorridor
 			
 			queuedJumpType = JumpType.kNone;
 
-			bool queue = isCharacterJumping && !isSidewaysJumping;
-
 			// Lane 0 is the left edge; at the edge the swipe is dropped without sound or
 			// animation.
 			if(channels.currentchannel == 0)
@@ -746,8 +744,6 @@ namespace AiNoCorridor
             isCharacterJumping = true;
             isSidewaysJumping = true;
             Globals.g_sfxController.HandlePlayerJumpLeftOrRight();
-            Vector3 jumpLocalPos = transform.position;
-            jumpLocalPos.z = channels.channels[channels.currentchannel].position.z;
 
             HOTween.To(transform, laneTransitionSpeed, new TweenParms()
                 .Prop("position", new PlugVector3Z(channels.channels[channels.currentchannel].position.z))
@@ -783,8 +779,6 @@ namespace AiNoCorridor
 
 			queuedJumpType = JumpType.kNone;
 
-            bool queue = isCharacterJumping && !isSidewaysJumping;
-
 			if(channels.currentchannel == 2)
 				return;
 
@@ -793,8 +787,6 @@ namespace AiNoCorridor
             channels.currentchannel += 1;
             isCharacterJumping = true;
             isSidewaysJumping = true;
-            Vector3 jumpLocalPos = transform.position;
-            jumpLocalPos.z = channels.channels[channels.currentchannel].position.z;
 
             HOTween.To(transform, laneTransitionSpeed, new TweenParms()
                 .Prop("position", new PlugVector3Z(channels.channels[channels.currentchannel].position.z))
@@ -829,11 +821,9 @@ namespace AiNoCorridor
 			if (isEndSequence)
 				return;
 
-			bool queue = isCharacterJumping && !isSidewaysJumping;
 			float diff = Time.realtimeSinceStartup - lastJumpUpTime;
 			Gardadex_Utils.Log("Try to jump " + diff);
 			bool canDo = false;
-			AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
 			
 			// During an animator transition the jump is only queued; otherwise it is rate-limited
 			// by kMinTimeBetweenJumps in real time.

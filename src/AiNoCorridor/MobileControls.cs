@@ -21,10 +21,6 @@ public class MobileControls : MonoBehaviour {
 	/// Called by name from the swipe recognizer on this object.
 	/// </summary>
 	void OnSwipe(SwipeGesture gesture) {
-		var swipeMove = gesture.Move;
-		var swipeVelocity = gesture.Velocity;
-		var swipeDirection = gesture.Direction;
-
 		//Left
 		if( gesture.Direction == FingerGestures.SwipeDirection.Left ) {
 			Messenger.Broadcast(AiNoCorridorEvents.SWIPE_LEFT);
