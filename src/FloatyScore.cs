@@ -79,7 +79,7 @@ public class FloatyScore : MonoBehaviour {
 		
 		// Relies on the enum order: 0 to 3 are positive scores (yellow), 4 to 7 negative (red),
 		// kX2 its own.
-		if ((int)fsType <= (int)FloatyScoreType.k200)
+		if (fsType <= FloatyScoreType.k200)
 		{
 			bubbleBackType = BubbleBackType.kYellow;
 		}
