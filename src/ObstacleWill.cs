@@ -131,16 +131,7 @@ public class ObstacleWill : MonoBehaviour
                
             // Despawns once the hero is 0.1 past it; across the wrap from 1 back to 0 the hero's
             // position is taken a lap on or back.
-            float heroPosition = whoopie.GetSplinePosition();
-            if (heroPosition < this.splinePosition - 0.5f)
-            {
-                heroPosition += 1;
-            }
-            else if (heroPosition > this.splinePosition + 0.5f)
-            {
-                heroPosition -= 1;
-            }
-            if ( this.splinePosition + 0.1f < heroPosition)
+            if ( this.splinePosition + 0.1f < whoopie.GetSplinePositionNear(this.splinePosition))
             {
                 PathologicalGames.PoolManager.Pools["Obstacles"].Despawn(this.transform);
             }

@@ -79,6 +79,19 @@ public class WhoopieCushion : MonoBehaviour {
 		return splineWalkerNew.TF;	
 	}
 	
+	// The hero's position taken a lap on or back across the wrap from 1 to 0, so that it lies
+	// within half a lap of splinePosition.
+	public float GetSplinePositionNear(float splinePosition){
+		float heroPosition = GetSplinePosition();
+		if(heroPosition < splinePosition - 0.5f){
+			heroPosition += 1;
+		}
+		else if(heroPosition > splinePosition + 0.5f){
+			heroPosition -= 1;
+		}
+		return heroPosition;
+	}
+	
 	public void HitObstacle(){
 		speed = 0f;
 		// An impact stops the cushion dead; UpdateSpeed then eases it back up to the desired

@@ -91,16 +91,7 @@ namespace Whoopie
                 this.transform.localEulerAngles = angles;
 
                 // Despawns 0.1 behind the hero, across the wrap from 1 back to 0, as obstacles do.
-                float heroPosition = whoopie.GetSplinePosition();
-                if (heroPosition < this.splinePosition - 0.5f)
-                {
-                    heroPosition += 1;
-                }
-                else if (heroPosition > this.splinePosition + 0.5f)
-                {
-                    heroPosition -= 1;
-                }
-                if (this.splinePosition + 0.1f < heroPosition)
+                if (this.splinePosition + 0.1f < whoopie.GetSplinePositionNear(this.splinePosition))
                 {
                     PathologicalGames.PoolManager.Pools["Obstacles"].Despawn(this.transform);
                 }
